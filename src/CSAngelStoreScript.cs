@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; Initial is empty.
+/// </summary>
+public class CSAngelStoreScript : MonoBehaviour 
+{
+	void Initial () 
+	{
+	
+	}
+}

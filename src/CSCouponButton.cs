@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class CSCouponButton : MonoBehaviour {
+	
+	public GameObject	m_StageMenu;
+	public GameObject	m_MenuRoot;
+	protected GameObject m_StageMenuInstance;
+	
+	public CSCouponButton()
+	{
+
+	}//End:Constructor
+
+	void OnDestroy()
+	{
+		Destroy(m_StageMenuInstance);
+	}
+	
+	/// <summary>
+	/// Opens the coupon page held in save data and plays click sound 0; it never checks fade state,
+	/// so it responds even while menus are moving.
+	/// </summary>
+	void OnClick()
+	{
+        Debug.Log("coupon click");
+        CSEtceteraScript.ShowWebPage(CSSaveDataScript.m_CouponUrl);
+        CSAudioManager.PlaySound(0);
+	}//End:OnClick()
+	
+}//End:Class

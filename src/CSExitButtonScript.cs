@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class CSExitButtonScript : MonoBehaviour 
+{
+	public	GameObject	m_MenuRoot;
+
+	/// <summary>
+	/// The Escape key takes the same path as clicking the back button.
+	/// </summary>
+	void		Update ( )
+	{
+		if ( Input.GetKeyDown ( KeyCode.Escape ) == true )
+		{
+			OnClick ( );
+		}
+	}
+
+	void					OnClick ( )
+	{
+		CSAudioManager.PlaySound ( CSGlobalDefineScript.SOUND_ITEMID.BUTTON );
+
+		if ( CSPanelControllerScript.IsMenuFading == true )
+			return;
+
+		// An open sub-panel is closed first. Only with no sub-panel open does the current menu
+		// fade out.
+		if ( CSPanelControllerScript.CurrentPanel != null )
+		{
+			CSPanelControllerScript.HideSubPanel ( );
+			return;
+		}
+
+		GameObject		obj = null;
+		// Menu types not listed here leave obj null, so nothing happens.
+		switch ( CSPanelControllerScript.MenuType )
+		{
+		case CSPanelControllerScript.MENU_TYPE.THEME_MENU:
+			{
+				obj = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.THEME_PANEL );
+				break;
+			}
+		case CSPanelControllerScript.MENU_TYPE.LEVEL_MENU:
+			{
+				obj = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.LEVEL_PANEL );
+				break;
+			}
+		case CSPanelControllerScript.MENU_TYPE.SELECT_MENU:
+			{
+				obj = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.SHOPPING_PANEL );
+				break;
+			}
+		}
+		
+		
+		if ( obj != null )
+		{			
+			obj.SendMessage ( "FadeOut" );
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component, kept so a scene object can reference it.
+/// </summary>
+public class CSItemOverBuyButtonScript : MonoBehaviour {
+}

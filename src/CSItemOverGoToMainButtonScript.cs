@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class CSItemOverGoToMainButtonScript : MonoBehaviour {
+
+	// Call when user click the button
+	void OnClick()
+	{
+		// A click is ignored while a fade is running, so double taps do not start two transitions.
+		if(CSFadeUIScript.FadeType == 0){
+			// Restores time scale in case the game was paused, or the fade would not advance.
+			Time.timeScale = 1;
+			CSFadeUIScript.Instance.SetActive(true);
+			CSFadeUIScript.CallFadeIn(FinishForHome, 1);
+			CSAudioManager.PlaySound(2);
+		}
+		
+	}
+	
+	void FinishForHome()
+	{
+		// Unhooks this handler first so a later fade-in does not call it again.
+		CSFadeUIScript.DestoryFadeInAction(FinishForHome);
+		CSModuleSystemInterface.Instance.ChangeModule(1);
+		
+		CSMainMenuControlScript.directOpenStageMenu = true;
+		CSFadeUIScript.CallFadeOut(null, 0.5f);
+	}
+}

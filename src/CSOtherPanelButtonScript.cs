@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary> 鈕扣按下後，變化 Panel 到指定的類別，或是做指定這個類別內的方法 </summary>
+public class CSOtherPanelButtonScript : MonoBehaviour {
+    public GameObject m_IvokeObjet; //被呼叫的物件與類別
+
+    void OnClick() {
+        //case Credit
+        if (name.Contains("Credit")) {
+            if (m_IvokeObjet) {
+                // DontRequireReceiver keeps a missing Switch handler from raising an error.
+                m_IvokeObjet.SendMessage("Switch", "Credit", SendMessageOptions.DontRequireReceiver);
+            }
+        }
+        //case Facebook
+        else if (name.Contains("Facebook")) { }
+        //case Trophy
+        else if (name.Contains("Trophy")) {
+            if (m_IvokeObjet) {
+                m_IvokeObjet.SendMessage("Switch", "Trophy", SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        CSAudioManager.PlaySound(CSGlobalDefineScript.AUDIO_CODE_DETAIL.MENU_BUTTON_CLICK);
+
+        //Effect
+        GameObject spriteEffectGameObject = CSEffectManagerScript.PlaySprite(
+            CSGlobalDefineScript.SPRITE_EFFECT_CODE.UI_BUTTON_CLICK,
+            this.transform,
+            CSEffectManagerScript.CAMERA_TYPE.CAMERA_2D
+            );
+        {
+            // Assumes PlaySprite returns an object; a null result would throw here.
+            HTSpriteSheet composite = spriteEffectGameObject.GetComponent<HTSpriteSheet>();
+            if (composite) {
+                composite.sizeStart = CSGlobalDefineScript.m_UIButtonClickEffectSize;
+                composite.sizeEnd = CSGlobalDefineScript.m_UIButtonClickEffectSize;
+            }
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class CSTutorialPageScript : MonoBehaviour {
+	public UIAnchor m_LeftAnchor;
+	public UIAnchor m_LeftTopAnchor;
+	public UIAnchor m_LeftBottomAnchor;
+	public UIAnchor m_RightAnchor;
+	public UIAnchor m_RightTopAnchor;
+	public UIAnchor m_RightBottomAnchor;
+	public int m_Index;
+
+	public CSTutorialControlScript	m_TutorialControlScript;
+
+	/// <summary>
+	/// Freezes each page anchor at the position and scale of the matching anchor on the control.
+	/// </summary>
+	void FirstUpdate() {
+		if(m_LeftAnchor) {
+			m_LeftAnchor.enabled = false;
+			m_LeftAnchor.transform.localPosition = m_TutorialControlScript.m_LeftAnchor.transform.localPosition;
+			m_LeftAnchor.transform.localScale = m_TutorialControlScript.m_LeftAnchor.transform.localScale;
+		}
+		
+		if(m_LeftTopAnchor) {
+			m_LeftTopAnchor.enabled = false;
+			m_LeftTopAnchor.transform.localPosition = m_TutorialControlScript.m_LeftTopAnchor.transform.localPosition;
+			m_LeftTopAnchor.transform.localScale = m_TutorialControlScript.m_LeftTopAnchor.transform.localScale;
+		}
+		
+		if(m_LeftBottomAnchor) {
+			m_LeftBottomAnchor.enabled = false;
+			m_LeftBottomAnchor.transform.localPosition = m_TutorialControlScript.m_LeftBottomAnchor.transform.localPosition;
+			m_LeftBottomAnchor.transform.localScale = m_TutorialControlScript.m_LeftBottomAnchor.transform.localScale;
+		}
+		
+		if(m_RightAnchor) {
+			m_RightAnchor.enabled = false;
+			m_RightAnchor.transform.localPosition = m_TutorialControlScript.m_RightAnchor.transform.localPosition;
+			m_RightAnchor.transform.localScale = m_TutorialControlScript.m_RightAnchor.transform.localScale;
+		}
+		
+		if(m_RightTopAnchor) {
+			m_RightTopAnchor.enabled = false;
+			m_RightTopAnchor.transform.localPosition = m_TutorialControlScript.m_RightTopAnchor.transform.localPosition;
+			m_RightTopAnchor.transform.localScale = m_TutorialControlScript.m_RightTopAnchor.transform.localScale;
+		}
+		
+		if(m_RightBottomAnchor) {
+			m_RightBottomAnchor.enabled = false;
+			m_RightBottomAnchor.transform.localPosition = m_TutorialControlScript.m_RightBottomAnchor.transform.localPosition;
+			m_RightBottomAnchor.transform.localScale = m_TutorialControlScript.m_RightBottomAnchor.transform.localScale;
+		}
+		
+		// Page 0 stays where it is. Page n moves n times twice the right anchor's x, plus 50, so
+		// with x = 300 page 1 sits at 650.
+		if(m_Index > 0) {
+			transform.localPosition = m_TutorialControlScript.m_RightAnchor.transform.localPosition * 2.0f * m_Index + new Vector3(50.0f, 0.0f, 0.0f);
+		}
+	}
+}
