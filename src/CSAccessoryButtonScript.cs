@@ -28,7 +28,7 @@ public class CSAccessoryButtonScript : MonoBehaviour
 	/// </summary>
 	void 		OnClick ( )
 	{
-		if ( CSFadeUIScript.FadeType != CSGlobalDefineScript.FADETYPE.NONE )
+		if ( CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE )
 			return;
 
 
@@ -96,7 +96,7 @@ public class CSAccessoryButtonScript : MonoBehaviour
 				CSPanelControllerScript.ShowSubPanel ( CSGlobalDefineScript.PANEL_TYPE.GIFT_PANEL );
 		}
 		
-		CSAudioManager.PlaySound ( CSGlobalDefineScript.SOUND_ITEMID.BUTTON );
+		CSAudioManager.PlaySound ( 0 );
 	}
 
 	/// <summary>

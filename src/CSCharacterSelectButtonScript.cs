@@ -79,7 +79,7 @@ public class CSCharacterSelectButtonScript : MonoBehaviour
 		if(m_IsFade)
 			return;
 		
-		if(CSFadeUIScript.FadeType != CSFadeUIScript.FADETYPE.NONE)
+		if(CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE)
 			return;
 			
 	    if(CSCharacterSelectMenuControlScript.m_CurrentButtonType == m_ButtonType)
@@ -92,7 +92,7 @@ public class CSCharacterSelectButtonScript : MonoBehaviour
 			//Item Is Over,we will give player a notification 
 			CSItemOverControlScript.ITEMOVER_TYPE itemovertype = CSItemOverControlScript.IsItemOver();
 			// When an item is used up a notification is shown and the race does not start.
-			if(itemovertype != CSItemOverControlScript.ITEMOVER_TYPE.NONE)
+			if(itemovertype != CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
 			{
 				GameObject notification = CSPanelControllerScript.ShowNotification();
 				notification.SendMessage("Show",CSLocalizedStringScript.GetString(375),SendMessageOptions.DontRequireReceiver);
@@ -221,7 +221,7 @@ public class CSCharacterSelectButtonScript : MonoBehaviour
 	
 	void FadeInFinish()
 	{
-        CSModuleSystemInterface.Instance.ChangeModule(CSModuleSystemInterface.ModuleType.GAMEPLAY_MODULE);
+        CSModuleSystemInterface.Instance.ChangeModule(2);
 		
     	CSFadeUIScript.DestoryFadeInAction(FadeInFinish);
 		CSFadeUIScript.CallFadeOut(null,2.0f);

@@ -105,7 +105,7 @@ public class CSCharacterSelectScript : MonoBehaviour
 			m_CurrentSelect = this;
 			
 			//audio
-			CSAudioManager.PlaySound(CSAudioManager.AUDIO_ID.HANGGLIDE_UNLOCK);
+			CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.HANGGLIDE_UNLOCK);
 		}
 		else
 		{
@@ -124,15 +124,15 @@ public class CSCharacterSelectScript : MonoBehaviour
 			// Sound effect
 			if(CSSelectScript.m_SelectAngel.m_AngelType == CSGlobalDefineScript.ANGEL_TYPE.ANGEL_01)
 			{
-				CSAudioManager.PlaySound(CSAudioManager.AUDIO_ID.RINA_SHOW);
+				CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.RINA_SHOW);
 			}
 			else if(CSSelectScript.m_SelectAngel.m_AngelType == CSGlobalDefineScript.ANGEL_TYPE.ANGEL_02)
 			{
-				CSAudioManager.PlaySound(CSAudioManager.AUDIO_ID.ANOTIN_SHOW);
+				CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.ANOTIN_SHOW);
 			}
 			else if(CSSelectScript.m_SelectAngel.m_AngelType == CSGlobalDefineScript.ANGEL_TYPE.ANGEL_03)
 			{
-				CSAudioManager.PlaySound(CSAudioManager.AUDIO_ID.KOLIN_SHOW);
+				CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.KOLIN_SHOW);
 			}
 		}
 	}	

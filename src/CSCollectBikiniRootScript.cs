@@ -8,7 +8,7 @@ public class CSCollectBikiniRootScript : MonoBehaviour
 	public GameObject m_Item;
 	public Vector3 m_Offset;	
 	
-	public CSCollectBikiniScript m_CollectBikiniScript;
+	public CSCollectBikiniControlScript m_CollectBikiniScript;
 	
 	public UIButton m_PreButton;
 	public UIButton m_NextButton;	
@@ -27,7 +27,7 @@ public class CSCollectBikiniRootScript : MonoBehaviour
 	{
 		CSDataBaseScript.CSBikiniData data = CSDataBaseScript.instance.m_BikiniDataArray[m_Index];
 		
-		m_CollectBikiniScript.Enable(data);	
+		m_CollectBikiniScript.SwitchBikini(data.m_BikiniType);	
 		RefreshButton();
 	}
 	
@@ -66,7 +66,7 @@ public class CSCollectBikiniRootScript : MonoBehaviour
 			
 			CSDataBaseScript.CSBikiniData data = CSDataBaseScript.instance.m_BikiniDataArray[m_Index];
 		
-			m_CollectBikiniScript.Enable(data);									
+			m_CollectBikiniScript.SwitchBikini(data.m_BikiniType);									
 		}
 		else
 		{
@@ -80,7 +80,7 @@ public class CSCollectBikiniRootScript : MonoBehaviour
 			
 			CSDataBaseScript.CSBikiniData data = CSDataBaseScript.instance.m_BikiniDataArray[m_Index];
 		
-			m_CollectBikiniScript.Enable(data);							
+			m_CollectBikiniScript.SwitchBikini(data.m_BikiniType);							
 		}
 		
 		RefreshButton();

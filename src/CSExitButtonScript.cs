@@ -17,7 +17,7 @@ public class CSExitButtonScript : MonoBehaviour
 
 	void					OnClick ( )
 	{
-		CSAudioManager.PlaySound ( CSGlobalDefineScript.SOUND_ITEMID.BUTTON );
+		CSAudioManager.PlaySound ( 0 );
 
 		if ( CSPanelControllerScript.IsMenuFading == true )
 			return;

@@ -17,7 +17,7 @@ public class CSFailButtonScript : MonoBehaviour
 	void OnClick()
 	{
 		// Clicks are ignored while a fade is already running, so a transition cannot start twice.
-		if (CSFadeUIScript.FadeType != CSGlobalDefineScript.FADE_TYPE.NONE) return;
+		if (CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE) return;
 		// The time scale is reset so the fade and its tweens keep running after a pause.
 		Time.timeScale = 1;
 		CSFadeUIScript.Instance.SetActive (true);
@@ -37,7 +37,7 @@ public class CSFailButtonScript : MonoBehaviour
 			CSFlurryEventHandler.Instance.Stage_End(mobMapId + mobLevel, "DeadRetry", CSSaveDataScript.m_GameplayMaxCombo, CSSaveDataScript.m_GameplayGold, CSSaveDataScript.m_GameplayScore);
 			// Retry goes back into play only when there are enough items. Otherwise it opens the
 			// item screen.
-			if (CSItemOverControlScript.IsItemOver() == CSGlobalDefineScript.BUY_RESULT.ENOUGH)
+			if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
 			{
 				m_ChangeModule = CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE;
 			}

@@ -22,7 +22,7 @@ public class CSGiftControllScript : MonoBehaviour
 		CSAccessoryButtonPanelControlScript.instance.FadeOutOption();
 		// Fades out whichever menu is open now, found by tag. If no tagged object is found, that
 		// menu is left as it is.
-		if (CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.NONE_MENU ||
+		if (CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.NONE ||
 			CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.MAIN_MENU)
 		{
 			CSMainMenuControlScript.instance.SendMessage("FadeOut");

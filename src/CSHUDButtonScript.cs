@@ -25,11 +25,11 @@ public class CSHUDButtonScript : MonoBehaviour
     else if (this.gameObject.name.Contains("Home"))
     {
       // Ignored while a fade is running, so double taps cannot start two transitions.
-      if (CSFadeUIScript.FadeType == CSFadeUIScript.TYPE.NONE)
+      if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
       {
         // The stage number sent to analytics is the scene offset from the first scene type plus
         // the level.
-        int stage = CSSelectScript.m_SelectScene.m_SceneType - CSSceneData.TH_SCENE_TYPE.TH_CHICAGO;
+        int stage = CSSelectScript.m_SelectScene.m_SceneType - CSGlobalDefineScript.SCENE_TYPE.SCENE_SEA;
         int stage_level = CSSelectScript.m_SelectScene.m_SceneLevel;
 
         CSFlurryEventHandler.Instance.Stage_End(stage + stage_level, "PauseHome",
@@ -51,9 +51,9 @@ public class CSHUDButtonScript : MonoBehaviour
     }
     else if (this.gameObject.name.Contains("Retry"))
     {
-      if (CSFadeUIScript.FadeType == CSFadeUIScript.TYPE.NONE)
+      if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
       {
-        int stage = CSSelectScript.m_SelectScene.m_SceneType - CSSceneData.TH_SCENE_TYPE.TH_CHICAGO;
+        int stage = CSSelectScript.m_SelectScene.m_SceneType - CSGlobalDefineScript.SCENE_TYPE.SCENE_SEA;
         int stage_level = CSSelectScript.m_SelectScene.m_SceneLevel;
 
         CSFlurryEventHandler.Instance.Stage_End(stage + stage_level, "PauseRetry",
@@ -91,7 +91,7 @@ public class CSHUDButtonScript : MonoBehaviour
   {
     // When the item check returns ALL the game goes straight back to gameplay; otherwise module 6
     // opens instead.
-    if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEM_OVER.ALL)
+    if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
     {
       CSModuleSystemInterface.Instance.ChangeModule(2);  // to gameplay module
     }

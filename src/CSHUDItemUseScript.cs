@@ -93,7 +93,7 @@ public class CSHUDItemUseScript : MonoBehaviour
       CSSendPacketScript.SendUpdateUserItem((int)CSGlobalDefineScript.UPDATE_ITEM_TYPE.USE, (int)m_ItemType, 1);
       CSSaveDataScript.m_ItemSaveArray[(int)m_ItemType].m_Count--;
       m_ItemCount.text = CSSaveDataScript.m_ItemSaveArray[(int)m_ItemType].m_Count.ToString();
-      CSAudioManager.PlaySound((int)CSGlobalDefineScript.SOUND_TYPE.BUFF);
+      CSAudioManager.PlaySound((int)CSAudioManager.GAMEPLAY_SOUND.SFX_BUFF);
           
       int tCount = CSSaveDataScript.m_ItemSaveArray[(int)m_ItemType].m_Count;
       // The cooldown only starts when items remain; using the last one disables the button for
@@ -117,7 +117,7 @@ public class CSHUDItemUseScript : MonoBehaviour
     }
     else
     {
-      CSAudioManager.PlaySound((int)CSGlobalDefineScript.SOUND_TYPE.BUFF_FAIL);
+      CSAudioManager.PlaySound((int)CSAudioManager.GAMEPLAY_SOUND.SFX_BUFF_FAIL);
     }
   }
   

@@ -446,7 +446,7 @@ public class CSHUDScript : UnityEngine.MonoBehaviour
     public static void EnableFail(bool enable)
     {
         // A fail request during any running fade is ignored, so a run cannot fail twice.
-        if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.NONE)
+        if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
         {
             CSFadeUIScript.Instance.SetActive(true);
             CSFadeUIScript.CallFadeIn(new System.Action(FinishForFail), 1.0f);

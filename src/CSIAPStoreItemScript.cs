@@ -17,14 +17,14 @@ public class CSIAPStoreItemScript : UnityEngine.MonoBehaviour
 
         // These range checks depend on the order of the IAP_PRODUCT enum values. Any other type
         // leaves both icons as they were.
-        if (type >= IAP_PRODUCT.RESTORE_COIN_200 &&
-            type <= IAP_PRODUCT.RESTORE_COIN_2000)
+        if (type >= IAP_PRODUCT.CHILDHOOD_COIN_1 &&
+            type <= IAP_PRODUCT.CHILDHOOD_COIN_5)
         {
             m_IAPIcon.gameObject.SetActive(true);
             m_IAPIcon2.gameObject.SetActive(false);
         }
-        else if (type >= IAP_PRODUCT.LIFEPREVENT_ITEM_200 &&
-                 type <= IAP_PRODUCT.LIFEPREVENT_ITEM_2000)
+        else if (type >= IAP_PRODUCT.GAME_COIN_1 &&
+                 type <= IAP_PRODUCT.GAME_COIN_5)
         {
             m_IAPIcon.gameObject.SetActive(false);
             m_IAPIcon2.gameObject.SetActive(true);

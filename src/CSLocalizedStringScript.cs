@@ -13,6 +13,22 @@ public class CSLocalizedStringScript : MonoBehaviour
 		MAX_LANGUAGES
 	};
 
+	/// <summary>
+	/// String table ids used by name. COIN and CHILDHOODCOIN are the same strings as the literal
+	/// ids 445 and 444.
+	/// </summary>
+	public enum TITLE_ID
+	{
+		CHILDHOODCOIN           = 444,
+		COIN                    = 445,
+		DIALY_MISSION           = 600,
+		CHALLENGE_MISSION       = 601,
+		TUTORIAL_MISSION        = 602,
+		WEEKLY_MISSION          = 603,
+		TASKYET                 = 604,
+		EXCHANGE_SUCCESS_TITLE  = 605,
+	};
+
 	public LANGUAGE m_language;
 	private static CSLocalizedStringScript m_instance = null;
 	private static Dictionary<int, string> m_strings = null;
@@ -133,6 +149,11 @@ public class CSLocalizedStringScript : MonoBehaviour
 
         Debug.Log("string(" + id + ") not exist!");
         return id.ToString();
+    }
+
+    public static string GetString(TITLE_ID id)
+    {
+        return GetString((int)id);
     }
 
     /// <summary>

@@ -49,7 +49,7 @@ public class CSLoginButtonScript : MonoBehaviour
 	void OnClick()
 	{
 		// The click sound plays for every function, NONE included.
-		CSAudioManager.PlaySound(IND_SOUND.IND_SOUND_BUTTON_CLICK);
+		CSAudioManager.PlaySound(0);
 
 		switch(m_function)
 		{

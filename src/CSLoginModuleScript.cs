@@ -45,7 +45,7 @@ public class CSLoginModuleScript : CSModuleBaseScript {
 			return;
 		}
 		
-		if(CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.NONE){
+		if(CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE){
 			CSFadeUIScript.Instance.SetActive(true);
 			CSFadeUIScript.CallFadeIn(new System.Action(FadeInFinish), 1.0f);
 		}

@@ -24,7 +24,7 @@ public class CSMainMenuButtonScript : MonoBehaviour
 	/// </summary>
 	void OnClick()
 	{
-		if(CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.NONE)
+		if(CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE)
 		{
 			return;
 		}

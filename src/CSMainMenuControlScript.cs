@@ -104,7 +104,7 @@ public class CSMainMenuControlScript : MonoBehaviour
     {
 
         // During the two press-play tutorial steps only Play stays enabled.
-        if (CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY || CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY_SECOND)
+        if (CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY_FIRST || CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY_SECOND)
         {
             UIButton uiBtn = m_CollectButton.GetComponent<UIButton>();
             uiBtn.isEnabled = false;
@@ -319,7 +319,7 @@ public class CSMainMenuControlScript : MonoBehaviour
             // The announcement page opens only for the CHINESE_CHT language in the GLOBAL region,
             // once per run, and only with a non-empty URL.
             if (CSLocalizedStringScript.Language == CSLocalizedStringScript.LANGUAGE.CHINESE_CHT
-                && CSRegionDatabaseManagerScript.regionVersion == CSRegionDatabaseManagerScript.REGION_VERSION.GLOBAL
+                && CSRegionDatabaseManagerScript.regionVersion == CSGlobalDefineScript.REGION_VERSION.DEFAULT
                 && !m_didShowBullentin 
                 && CSSaveDataScript.m_AnnounceUrl != null && CSSaveDataScript.m_AnnounceUrl.Length > 0)
             {
@@ -448,7 +448,7 @@ public class CSMainMenuControlScript : MonoBehaviour
     {
         
         GameObject theme = CSPanelControllerScript.ShowTheme();
-        CSThemeControlScript themeMenu = theme.GetComponent<CSThemeControlScript>();
+        CSStageMenuControlScript2 themeMenu = theme.GetComponent<CSStageMenuControlScript2>();
         themeMenu.PreMenu = this.gameObject;
 
         theme.SendMessage("FadeIn");
@@ -458,7 +458,7 @@ public class CSMainMenuControlScript : MonoBehaviour
 
         // Opening the stage menu moves the tutorial on: PRESS_PLAY goes to SELECT_TUTORIAL_THEME,
         // and PRESS_PLAY_SECOND goes to PRESS_MISSION_BUTTON.
-        if (CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY)
+        if (CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY_FIRST)
         {
             CSSaveDataScript.m_TutorialStep = CSSaveDataScript.TUTORIALSTEP_TYPE.SELECT_TUTORIAL_THEME;
             CSTutorialStepScript.ChangeStep(true);

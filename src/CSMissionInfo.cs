@@ -10,7 +10,7 @@ public class CSMissionInfo
 	public int						m_rewardCount	= 0;
 	public string					m_descript		= "None";
 	public bool						m_completed		= false;
-	public CSMissionScript.MISSION_CLASS		m_missionClass	= CSMissionScript.MISSION_CLASS.NONE;
+	public CSMissionScript.MISSION_CLASS		m_missionClass	= CSMissionScript.MISSION_CLASS.MAX_CLASS;
 	public int						m_missionIndex	= 0;
 	public int						m_missionId		= 0;
 }

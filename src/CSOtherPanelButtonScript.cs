@@ -21,11 +21,11 @@ public class CSOtherPanelButtonScript : MonoBehaviour {
             }
         }
 
-        CSAudioManager.PlaySound(CSGlobalDefineScript.AUDIO_CODE_DETAIL.MENU_BUTTON_CLICK);
+        CSAudioManager.PlaySound(0);
 
         //Effect
         GameObject spriteEffectGameObject = CSEffectManagerScript.PlaySprite(
-            CSGlobalDefineScript.SPRITE_EFFECT_CODE.UI_BUTTON_CLICK,
+            0,
             this.transform,
             CSEffectManagerScript.CAMERA_TYPE.CAMERA_2D
             );

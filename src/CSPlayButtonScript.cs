@@ -21,7 +21,7 @@ public class CSPlayButtonScript : MonoBehaviour
     /// </summary>
     void OnClick()
     {
-        if (CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.NONE)
+        if (CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE)
         {
             return;
         }
@@ -54,14 +54,14 @@ public class CSPlayButtonScript : MonoBehaviour
         m_StageMenuInstance.transform.localPosition = new Vector3(-1500f, 0, 30);
         m_StageMenuInstance.transform.localScale = Vector3.one;
 
-        CSThemeControlScript ThemeMenu = m_StageMenuInstance.GetComponent<CSThemeControlScript>();
+        CSStageMenuControlScript2 ThemeMenu = m_StageMenuInstance.GetComponent<CSStageMenuControlScript2>();
         ThemeMenu.PreMenu = m_MenuRoot;
 
         m_StageMenuInstance.SendMessage("FadeIn");
         CSAudioManager.PlaySound(0);
 
         // Same tutorial step changes as CSMainMenuControlScript.ShowStageMenu.
-        if (CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY)
+        if (CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY_FIRST)
         {
             CSSaveDataScript.m_TutorialStep = CSSaveDataScript.TUTORIALSTEP_TYPE.SELECT_TUTORIAL_THEME;
             CSTutorialStepScript.ChangeStep(true);

@@ -117,7 +117,7 @@ public class CSResultButtonScript : MonoBehaviour
             CSPanelControllerScript.HideSubPanel();
 
             // A new fade starts only when none is running. The sub panel is hidden either way.
-            if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.NONE)
+            if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
             {
                 // The time scale is reset in case gameplay left it paused or slowed.
                 Time.timeScale = 1f;
@@ -147,7 +147,7 @@ public class CSResultButtonScript : MonoBehaviour
                 CSSaveDataScript.SaveStepTutorial();
             }
 
-            if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.NONE)
+            if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
             {
                 Time.timeScale = 1f;
 
@@ -161,7 +161,7 @@ public class CSResultButtonScript : MonoBehaviour
         {
             CSPanelControllerScript.HideSubPanel();
 
-            if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.NONE)
+            if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
             {
                 Time.timeScale = 1f;
                 
@@ -255,7 +255,7 @@ public class CSResultButtonScript : MonoBehaviour
 
         CSMainMenuControlScript.directOpenStageMenu = false;
 
-        CSModuleSystemInterface.Instance.ChangeModule(CSModuleSystemInterface.MODULE_TYPE.MAIN_MENU_MODULE);
+        CSModuleSystemInterface.Instance.ChangeModule(1);
         
         CSFadeUIScript.CallFadeOut(null, 0.5f);
     }
@@ -264,7 +264,7 @@ public class CSResultButtonScript : MonoBehaviour
     {
         CSFadeUIScript.DestoryFadeInAction(FinishForStageMenu);
         
-        CSModuleSystemInterface.Instance.ChangeModule(CSModuleSystemInterface.MODULE_TYPE.MAIN_MENU_MODULE);
+        CSModuleSystemInterface.Instance.ChangeModule(1);
         
         // This flag is set after ChangeModule, whereas the main-menu path sets it before.
         CSMainMenuControlScript.directOpenStageMenu = true;
@@ -276,13 +276,13 @@ public class CSResultButtonScript : MonoBehaviour
     {
         // Retry goes to the item-over module instead of gameplay when the item check reports
         // anything other than ITEM_OVER_NONE.
-        if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEM_OVER.ITEM_OVER_NONE)
+        if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
         {
-            CSModuleSystemInterface.Instance.ChangeModule(CSModuleSystemInterface.MODULE_TYPE.GAME_PLAY_MODULE);
+            CSModuleSystemInterface.Instance.ChangeModule(2);
         }
         else
         {
-            CSModuleSystemInterface.Instance.ChangeModule(CSModuleSystemInterface.MODULE_TYPE.ITEM_OVER_MODULE);
+            CSModuleSystemInterface.Instance.ChangeModule(6);
         }
         
         CSFadeUIScript.DestoryFadeInAction(FinishForRetry);

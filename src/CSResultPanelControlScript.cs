@@ -55,7 +55,7 @@ public class CSResultPanelControlScript : MonoBehaviour {
 		GetCoin();
 		
 		// Progress is saved only from this tutorial step onward.
-		if(CSSaveDataScript.m_TutorialStep >= CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_FRIEND_RANK_0)
+		if(CSSaveDataScript.m_TutorialStep >= CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_HOME_BUTTON)
 		{
 			SaveData();
 		}

@@ -38,9 +38,9 @@ public class CSRewardNotificationScript : MonoBehaviour {
 		// The popup starts at half size and fully transparent, then grows and fades in together
 		// over 0.75 seconds.
 		m_Root.localScale = Vector3.one * 0.5f;
-		CSCommonFunctionScript.LocalScaleTo(m_Root, Vector3.one, 0.75f, Holoville.HOTween.EaseType.easeOutElastic);
+		CSCommonFunctionScript.LocalScaleTo(m_Root, Vector3.one, 0.75f, Holoville.HOTween.EaseType.EaseOutElastic);
 		m_MyPanel.alpha = 0.0f;
-		CSCommonFunctionScript.BlendingToOne(m_MyPanel, "alpha", 0.75f, Holoville.HOTween.EaseType.easeInSine,null);
+		CSCommonFunctionScript.BlendingToOne(m_MyPanel, "alpha", 0.75f, Holoville.HOTween.EaseType.EaseInSine,null);
 	}
 
 	/// <summary>
@@ -51,9 +51,9 @@ public class CSRewardNotificationScript : MonoBehaviour {
 		m_RewardIcon.transform.localScale = new Vector3(m_RewardIcon.GetAtlasSprite().inner.width, m_RewardIcon.GetAtlasSprite().inner.height, 0.0f);
 		m_RewardDesc.text = string.Empty;
 		m_Root.localScale = Vector3.one * 0.5f;
-		CSCommonFunctionScript.LocalScaleTo(m_Root, Vector3.one, 0.5f, Holoville.HOTween.EaseType.easeOutElastic);
+		CSCommonFunctionScript.LocalScaleTo(m_Root, Vector3.one, 0.5f, Holoville.HOTween.EaseType.EaseOutElastic);
 		m_MyPanel.alpha = 0.0f;
-		CSCommonFunctionScript.BlendingToOne(m_MyPanel, "alpha", 0.5f, Holoville.HOTween.EaseType.easeInSine,null);
+		CSCommonFunctionScript.BlendingToOne(m_MyPanel, "alpha", 0.5f, Holoville.HOTween.EaseType.EaseInSine,null);
 	}
 
 	/// <summary>
@@ -61,8 +61,8 @@ public class CSRewardNotificationScript : MonoBehaviour {
 	/// the tween ends.
 	/// </summary>
 	private void Hide() {
-		CSCommonFunctionScript.LocalScaleTo(m_Root, Vector3.one * 0.5f, 0.5f, Holoville.HOTween.EaseType.easeInCubic);
-		CSCommonFunctionScript.BlendingToZero(m_MyPanel, "alpha", 0.5f, Holoville.HOTween.EaseType.easeInSine,(Holoville.HOTween.Core.TweenDelegate.TweenCallback)Finish);
+		CSCommonFunctionScript.LocalScaleTo(m_Root, Vector3.one * 0.5f, 0.5f, Holoville.HOTween.EaseType.EaseInCubic);
+		CSCommonFunctionScript.BlendingToZero(m_MyPanel, "alpha", 0.5f, Holoville.HOTween.EaseType.EaseInSine,(Holoville.HOTween.Core.TweenDelegate.TweenCallback)Finish);
 	}
 
 	private void Finish() {

@@ -10,7 +10,7 @@ public class CSRewardOKButtonScript : MonoBehaviour {
 	void OnClick() {
 		if(m_RewardUIRoot != null) {
 			m_RewardUIRoot.SendMessage("Hide");
-			CSAudioManager.PlaySound(CSAudioManager.AUDIO_ID.CLICK);
+			CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 		}
 	}
 }

@@ -7,7 +7,7 @@ public class CSSceneItemScript : MonoBehaviour
 {
     public UILabel m_SceneName ;
     public UISprite m_ScenePhoto;
-    public CSSelectSceneButton[] m_SceneSelectButton ;
+    public CSLevelButtonScript[] m_SceneSelectButton ;
     public CSGlobalDefineScript.SCENE_TYPE m_SceneType;
     public Color m_DisableColor;
     public UILabel m_SceneDesc;
@@ -66,7 +66,7 @@ public class CSSceneItemScript : MonoBehaviour
                 UIButtonOffset buttonOffset = m_SceneSelectButton[i].GetComponent<UIButtonOffset>();
                 buttonOffset.enabled = true;
 
-                CSSelectSceneButton selectSceneButton = m_SceneSelectButton[i].GetComponent<CSSelectSceneButton>();
+                CSLevelButtonScript selectSceneButton = m_SceneSelectButton[i].GetComponent<CSLevelButtonScript>();
                 selectSceneButton.enabled = true;
             }
             else
@@ -83,7 +83,7 @@ public class CSSceneItemScript : MonoBehaviour
                 UIButtonOffset buttonOffset = m_SceneSelectButton[i].GetComponent<UIButtonOffset>();
                 buttonOffset.enabled = false;
 
-                CSSelectSceneButton selectSceneButton = m_SceneSelectButton[i].GetComponent<CSSelectSceneButton>();
+                CSLevelButtonScript selectSceneButton = m_SceneSelectButton[i].GetComponent<CSLevelButtonScript>();
                 selectSceneButton.enabled = false;
             }
         }

@@ -7,7 +7,7 @@ public class CSSceneItemScript2 : MonoBehaviour
 {
     public UILabel m_SceneName;
     public UISprite m_ScenePhoto;
-    public CSSelectSceneButton2[] m_SceneSelectButton;
+    public CSLevelButtonScript[] m_SceneSelectButton;
     public CSGlobalDefineScript.SCENE_TYPE m_SceneType ;
     public Color m_DisableColor;
     public UILabel m_SceneBestTime;
@@ -63,7 +63,7 @@ public class CSSceneItemScript2 : MonoBehaviour
                 UIButtonOffset buttonOffset = m_SceneSelectButton[i].GetComponent<UIButtonOffset>();
                 buttonOffset.enabled = true;
 
-                CSSelectSceneButton2 selectSceneButton = m_SceneSelectButton[i].GetComponent<CSSelectSceneButton2>();
+                CSLevelButtonScript selectSceneButton = m_SceneSelectButton[i].GetComponent<CSLevelButtonScript>();
                 selectSceneButton.enabled = true;
             }
             else
@@ -80,7 +80,7 @@ public class CSSceneItemScript2 : MonoBehaviour
                 UIButtonOffset buttonOffset = m_SceneSelectButton[i].GetComponent<UIButtonOffset>();
                 buttonOffset.enabled = false;
 
-                CSSelectSceneButton2 selectSceneButton = m_SceneSelectButton[i].GetComponent<CSSelectSceneButton2>();
+                CSLevelButtonScript selectSceneButton = m_SceneSelectButton[i].GetComponent<CSLevelButtonScript>();
                 selectSceneButton.enabled = false;
             }
         }

@@ -145,6 +145,6 @@ public class CSSceneLevelScript : MonoBehaviour
         menuScript.preMenu = stageMenu;
         characterSelect_Menu.SendMessage("FadeIn");
 
-        CSAudioManager.PlaySound( (int)CSAudioStabaleScript.SOUND_TYPE.SOUND_TYPE_BUTTON_CLICK );
+        CSAudioManager.PlaySound( 0 );
     }
 }

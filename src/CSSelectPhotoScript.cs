@@ -36,7 +36,7 @@ public class CSSelectPhotoScript : MonoBehaviour
 		
         // A fade is only started when none is running, so repeated clicks during a fade do not
         // queue another module change.
-        if(CSFadeUIScript.FadeType == CSFadeUIScript.FADETYPE.NONE)
+        if(CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
 		    CSFadeUIScript.CallFadeIn(FadeInFinish,1.0f);
 		
 		if(CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.SELECT_PHOTO)
@@ -66,7 +66,7 @@ public class CSSelectPhotoScript : MonoBehaviour
 	
 	void FadeInFinish()
 	{
-	    CSModuleSystemInterface.Instance.ChangeModule(CSModuleSystemInterface.ModuleType.HOME_MODULE);
+	    CSModuleSystemInterface.Instance.ChangeModule(3);
 	
 	    // The callback is removed before fading out so it does not run again on a later fade-in.
 	    CSFadeUIScript.DestoryFadeInAction(FadeInFinish);
@@ -87,7 +87,7 @@ public class CSSelectPhotoScript : MonoBehaviour
 		
 		m_ShinningObject.SetActive(false);
 		
-        if(rank == CSGlobalDefineScript.PHOTORANK_TYPE.BEST)
+        if(rank == CSGlobalDefineScript.PHOTORANK_TYPE.EXCELLENT)
 		{
             m_RankSprite.spriteName = "UIRank_1";
 			m_ShinningObject.SetActive(true);

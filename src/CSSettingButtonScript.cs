@@ -23,7 +23,7 @@ public class CSSettingButtonScript : MonoBehaviour
     /// </summary>
     void OnClick()
     {
-    	if (CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.NONE) return;
+    	if (CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE) return;
 
 		if (CSPanelControllerScript.IsMenuFading) return;
 

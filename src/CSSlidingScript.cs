@@ -473,7 +473,7 @@ public class CSSlidingScript : MonoBehaviour
             Camera.main.transform.position = transform.position + m_FinishDir * 3;
             Camera.main.transform.LookAt(transform.position);
 
-            if (CSFadeUIScript.FadeType == CSFadeUIScript.FADEUI_TYPE.FadeUI_Birggs)
+            if (CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
             {
                 CSFadeUIScript.Instance.SetActive(true);
                 CSFadeUIScript.CallFadeIn(SlidingWithFinishFadeOver, 1);
@@ -509,7 +509,7 @@ public class CSSlidingScript : MonoBehaviour
             m_CaptureModeScript.StartFlyToStage();
         }
 
-        CSAudioManager.PlayMusic(CSAudioManager.MUSIC_TYPE.BGM_MAIN, true, true);
+        CSAudioManager.PlayMusic((int)CSAudioManager.MUSIC.MUSIC_LOBBY, true, true);
     }
 
     public void TakePictureTutorialOver()

@@ -29,7 +29,7 @@ public class CSStagePanelButtonScript : MonoBehaviour
 			ReadyToPlay();
 			break;
 		case FUNCTION.DRESSUP:
-            CSAudioManager.PlaySound(IND_SOUND.IND_SOUND_BUTTON_CLICK);
+            CSAudioManager.PlaySound(0);
             m_rootPanel.ShowDressUpPanel();
 			break;
 		}
@@ -39,7 +39,7 @@ public class CSStagePanelButtonScript : MonoBehaviour
 	{
 		CSItemOverControlScript.ITEMOVER_TYPE type = CSItemOverControlScript.IsItemOver();
 		// Any item-over state stops play and shows a notice, before anything else has changed.
-		if(type != CSItemOverControlScript.ITEMOVER_TYPE.NONE)
+		if(type != CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
 		{
 			GameObject notificator = CSPanelControllerScript.ShowNotification();
 			notificator.SendMessage("Show", CSLocalizedStringScript.GetString(375), SendMessageOptions.DontRequireReceiver);
@@ -51,7 +51,7 @@ public class CSStagePanelButtonScript : MonoBehaviour
 		// Set before the fade starts, so clicks during the fade are ignored.
 		m_isFading = true;
 		CSFadeMaskButtonScript.Enable(true);
-		CSAudioManager.PlaySound(IND_SOUND.IND_SOUND_BUTTON_GO);
+		CSAudioManager.PlaySound(2);
 		CSCallSubPanelScript.m_IsGoToGamePlay = true;
 
 		CSFadeUIScript.Instance.SetActive(true);
@@ -71,7 +71,7 @@ public class CSStagePanelButtonScript : MonoBehaviour
 		
 		// Menus are hidden and the module is switched only after the fade completes; then the fade
 		// is reversed over 0.5 s.
-		CSModuleSystemInterface.Instance.ChangeModule(CSGlobalDefineScript.MODULE_TYPE.MODULE_IAH_GAMEPLAY);
+		CSModuleSystemInterface.Instance.ChangeModule(2);
 		CSFadeUIScript.CallFadeOut(null, 0.5f);
 	}
 }

@@ -33,7 +33,7 @@ public class CSStoreButtonScript : MonoBehaviour
         }
 
         m_StoreMenuControlScript.ChangeStoreItem( m_Type );
-        CSAudioManager.PlaySound( (int)CSAudioStabaleScript.SOUND_TYPE.SOUND_TYPE_BUTTON_CLICK );
+        CSAudioManager.PlaySound( 0 );
     }
 
     /// <summary>

@@ -10,11 +10,11 @@ public class CSTaskControlScript : MonoBehaviour {
 
 	void FadeIn() {
 		transform.localPosition = new Vector3(-1500,0,0);
-		CSCommonFunctionScript.LocalMoveTo(transform, new Vector3(0,0,0), 0.75f, Holoville.HOTween.EaseType.easeOutQuad);
+		CSCommonFunctionScript.LocalMoveTo(transform, new Vector3(0,0,0), 0.75f, Holoville.HOTween.EaseType.EaseOutQuad);
 	}
 	
 	void FadeOut() {
-		CSCommonFunctionScript.LocalMoveTo(transform, new Vector3(-1500,0,0), 0.50f, Holoville.HOTween.EaseType.easeInCubic, FadeOutFinish);
+		CSCommonFunctionScript.LocalMoveTo(transform, new Vector3(-1500,0,0), 0.50f, Holoville.HOTween.EaseType.EaseInCubic, FadeOutFinish);
 	}
 	
 	void FadeOutFinish() {

@@ -45,7 +45,7 @@ public class CSThemeBuyButtonScript : MonoBehaviour {
             CSSaveDataScript.SaveBuyScene(m_SceneType, m_level);
 
             // Rebuilds the theme group so the purchase shows.
-            m_ThemeGroup.GetComponent<CSThemeGroupScript>().Initial(m_SceneType, m_level, m_stageIndex);
+            m_ThemeGroup.GetComponent<CSLevelControlScript>().Enable(m_SceneType);
             CSAudioManager.PlaySound(0);
         }
     }

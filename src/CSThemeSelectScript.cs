@@ -60,7 +60,7 @@ public class CSThemeSelectScript : MonoBehaviour {
 		execObject.SendMessage("ChangeToSceneGroup",m_SceneType);
 		
 		//Play enter sound
-		CSAudioManager.PlaySound(CSAudioDefineScript.SOUND_ENUM.SE_MENU_DECISION);	
+		CSAudioManager.PlaySound(0);	
 
 	}
 	

@@ -71,7 +71,7 @@ public class CSTutorialControlScript : MonoBehaviour {
 		transform.localScale = Vector3.zero;
 		// Scales in over 0.75 seconds; the final true argument is passed on to the LocalScaleTo
 		// helper.
-		CSCommonFunctionScript.LocalScaleTo(transform, Vector3.one, 0.75f, Holoville.HOTween.EaseType.easeOutElastic, FadeInFinish, 0.0f, true);
+		CSCommonFunctionScript.LocalScaleTo(transform, Vector3.one, 0.75f, Holoville.HOTween.EaseType.EaseOutElastic, FadeInFinish, 0.0f, true);
 	}
 	
 	void FadeInFinish() {
@@ -85,7 +85,7 @@ public class CSTutorialControlScript : MonoBehaviour {
 	}
 	
 	void FadeOut() {
-		CSCommonFunctionScript.LocalScaleTo(transform, Vector3.zero, 0.75f, Holoville.HOTween.EaseType.easeInCubic, FadeOutFinish, 0.0f, true);
+		CSCommonFunctionScript.LocalScaleTo(transform, Vector3.zero, 0.75f, Holoville.HOTween.EaseType.EaseInCubic, FadeOutFinish, 0.0f, true);
 	}
 	
 	void FadeOutFinish() {

@@ -69,7 +69,7 @@ public class CSTutorialHintScript : MonoBehaviour {
 
 	void FadeIn() {
 		transform.localScale = Vector3.zero;
-		CSCommonFunctionScript.LocalScaleTo(transform, Vector3.one, 0.2f, Holoville.HOTween.EaseType.linear, FadeInFinish, 0.0f, true);
+		CSCommonFunctionScript.LocalScaleTo(transform, Vector3.one, 0.2f, Holoville.HOTween.EaseType.Linear, FadeInFinish, 0.0f, true);
 	}
 	
 	void FadeInFinish() {
@@ -121,7 +121,7 @@ public class CSTutorialHintScript : MonoBehaviour {
                     Holoville.HOTween.HOTween.To(sprite, 0.4f,
                         new Holoville.HOTween.TweenParms().AutoKill(true)
                             .Prop("color", new Color(0.0f, 0.0f, 0.0f, 1.0f))
-                            .Ease(Holoville.HOTween.EaseType.linear)
+                            .Ease(Holoville.HOTween.EaseType.Linear)
                             .Delay(0.0f)
                             .Loops(-1, Holoville.HOTween.LoopType.Yoyo)
                             );
@@ -136,7 +136,7 @@ public class CSTutorialHintScript : MonoBehaviour {
 		foreach(UIAnchor anchor in m_anchors) {
 			anchor.gameObject.SetActive(false);
 		}
-		CSCommonFunctionScript.LocalScaleTo(transform, Vector3.zero, 0.3f, Holoville.HOTween.EaseType.easeInCubic, FadeOutFinish, 0.0f, true);
+		CSCommonFunctionScript.LocalScaleTo(transform, Vector3.zero, 0.3f, Holoville.HOTween.EaseType.EaseInCubic, FadeOutFinish, 0.0f, true);
 	}
 	
 	void FadeOutFinish() {

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+// The game's network path: CSSocketClient, CSConnectionScript, CSSendPacketScript and
+// CSReceivePacketScript against the server stand-in, with a settings file of the test's own.
+public class NetworkTests
+{
+	static void Setup(int port)
+	{
+		Engine.Reset();
+		string root = Path.Combine(Path.GetTempPath(), "network-tests");
+		Directory.CreateDirectory(Path.Combine(root, "Data"));
+		File.WriteAllText(Path.Combine(root, "Data", "ServerConfig.txt"), "host=127.0.0.1\nport=" + port + "\n");
+		Engine.ContentRoot = root;
+		new GameObject("AngelViewCamera").tag = "AngelViewCamera";
+		new GameObject("Angel").tag = "Angel";
+		GameObject network = new GameObject("Network");
+		network.AddComponent<CSSaveDataScript>();
+		network.AddComponent<CSDataBaseScript>();
+		network.AddComponent<CSReceivePacketScript>();
+		network.AddComponent<CSConnectionScript>();
+		Engine.Frame(1f / 30f);
+	}
+
+	static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 200 && !done(); i++) { Engine.Frame(1f / 30f); Thread.Sleep(10); }
+		Assert.True(done());
+	}
+
+	static int FreePort()
+	{
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return port;
+	}
+
+	[Fact]
+	public void LoginThenGetSceneFillSaveData()
+	{
+		using GameServer.Server server = GameServer.Server.Start(FreePort(), null);
+		Setup(server.Port);
+		bool loggedIn = false;
+		Action onLogin = () => loggedIn = true;
+		CSReceivePacketScript.onLoginCompleted += onLogin;
+		try
+		{
+			CSConnectionScript.ConnectToServer();
+			Until(() => CSSocketClient.Instance.isConnected);
+			CSSaveDataScript.m_TotalCoins = 0;
+			CSSendPacketScript.SendLogin();
+			Until(() => loggedIn);
+			string uid = SystemInfo.deviceUniqueIdentifier;
+			Assert.Equal(500, CSSaveDataScript.m_TotalCoins);
+			Assert.Equal(server.GetUser(uid).InviteCode, CSSaveDataScript.m_inviteCode);
+
+			// Scene index 5 is scene 4, level 1: its first clear is stored and comes back with getScene.
+			CSSaveDataScript.m_ThemeSceneSaveData[4].m_IsFinishFirst[1] = false;
+			CSSaveDataScript.m_ThemeSceneSaveData[4].m_LevelUnLock[1] = false;
+			CSSendPacketScript.SendUpdateSceneFlag(2, 5);
+			CSSendPacketScript.SendGetScene();
+			Until(() => server.Received(uid).Contains("getScene") && CSSaveDataScript.m_ThemeSceneSaveData[4].m_IsFinishFirst[1]);
+			Assert.True(CSSaveDataScript.m_ThemeSceneSaveData[4].m_LevelUnLock[1]);
+			Assert.False(CSSaveDataScript.m_ThemeSceneSaveData[4].m_LevelUnLock[0]);
+			Assert.Equal(new[] { "login", "updateSceneFlag", "getScene" }, server.Received(uid));
+		}
+		finally
+		{
+			CSReceivePacketScript.onLoginCompleted -= onLogin;
+			Engine.Reset();
+		}
+	}
+
+	[Fact]
+	public void RefusedConnectionReachesErrorPath()
+	{
+		Setup(FreePort());
+		string message = null;
+		Action<CSSocketErrorCode, string> onError = (code, text) => message = text;
+		CSConnectionScript.onConnectError += onError;
+		try
+		{
+			CSConnectionScript.ConnectToServer();
+			Until(() => message != null);
+			Assert.False(CSSocketClient.Instance.isConnected);
+		}
+		finally
+		{
+			CSConnectionScript.onConnectError -= onError;
+			Engine.Reset();
+		}
+	}
+}
