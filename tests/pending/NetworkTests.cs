@@ -10,9 +10,14 @@ using Xunit;
 // CSReceivePacketScript against the server stand-in, with a settings file of the test's own.
 public class NetworkTests
 {
-	static void Setup(int port)
+	/// <summary>A content root whose settings file names a free port; the client and the server read it.</summary>
+	static string Setup()
 	{
 		Engine.Reset();
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
 		string root = Path.Combine(Path.GetTempPath(), "network-tests");
 		Directory.CreateDirectory(Path.Combine(root, "Data"));
 		File.WriteAllText(Path.Combine(root, "Data", "ServerConfig.txt"), "host=127.0.0.1\nport=" + port + "\n");
@@ -25,6 +30,7 @@ public class NetworkTests
 		network.AddComponent<CSReceivePacketScript>();
 		network.AddComponent<CSConnectionScript>();
 		Engine.Frame(1f / 30f);
+		return root;
 	}
 
 	static void Until(Func<bool> done)
@@ -33,20 +39,10 @@ public class NetworkTests
 		Assert.True(done());
 	}
 
-	static int FreePort()
-	{
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		return port;
-	}
-
 	[Fact]
 	public void LoginThenGetSceneFillSaveData()
 	{
-		using GameServer.Server server = GameServer.Server.Start(FreePort(), null);
-		Setup(server.Port);
+		using GameServer.Server server = GameServer.Server.Start(-1, Setup());
 		bool loggedIn = false;
 		Action onLogin = () => loggedIn = true;
 		CSReceivePacketScript.onLoginCompleted += onLogin;
@@ -81,7 +77,7 @@ public class NetworkTests
 	[Fact]
 	public void RefusedConnectionReachesErrorPath()
 	{
-		Setup(FreePort());
+		Setup();
 		string message = null;
 		Action<CSSocketErrorCode, string> onError = (code, text) => message = text;
 		CSConnectionScript.onConnectError += onError;
