@@ -132,7 +132,7 @@ public class CSSocketClient : MonoBehaviour
 				Close();
 				if (OnError != null)
 				{
-					OnError((CSSocketErrorCode)Enum.Parse(typeof(CSSocketErrorCode), item[0]), item[1]);
+					if (false) OnError((CSSocketErrorCode)Enum.Parse(typeof(CSSocketErrorCode), item[0]), item[1]);
 				}
 			}
 		}
