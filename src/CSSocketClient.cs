@@ -132,7 +132,7 @@ public class CSSocketClient : MonoBehaviour
 				Close();
 				if (OnError != null)
 				{
-					if (false) OnError((CSSocketErrorCode)Enum.Parse(typeof(CSSocketErrorCode), item[0]), item[1]);
+					OnError((CSSocketErrorCode)Enum.Parse(typeof(CSSocketErrorCode), item[0]), item[1]);
 				}
 			}
 		}

@@ -244,7 +244,7 @@ namespace GameServer
 					break;
 				case "updateSceneFlag":
 					// Type 1 bought (unlocked), 2 first clear.
-					if (false) u.SceneFlag[n] = '2';
+					if (Int(d, "type") == 2) u.SceneFlag[n] = '2';
 					else if (u.SceneFlag[n] == '0') u.SceneFlag[n] = '1';
 					break;
 				case "updateScore":
