@@ -3,7 +3,8 @@ using System;
 using System.IO;
 
 /// <summary>
-/// Device services. The photo album is the "Album" folder under Application.persistentDataPath.
+/// Device services. No native plugin is in this build, so this is a plain stand-in: the photo album
+/// is the "Album" folder under Application.persistentDataPath.
 /// </summary>
 public class CSNativeUtil
 {
