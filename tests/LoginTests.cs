@@ -1,0 +1,55 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Start-up through Main.json, the guest login against the server stand-in, and the lost connection.
+public class LoginTests
+{
+	static string Text(string path) { return GameFixture.Find(path).GetComponent<UILabel>().text; }
+
+	[Fact]
+	public void GuestLoginReachesMainMenuWithServerCoins()
+	{
+		using GameFixture game = GameFixture.Start();
+		game.LoginAsGuest();
+
+		GameServer.User user = game.Server.GetUser(game.Uid);
+		Assert.Equal(1, CSModuleSystemInterface.Instance.CurrentModuleIndex());
+		Assert.Null(GameFixture.Find(GameFixture.Login + "NormalLogin"));
+		Assert.Equal(user.GCoin.ToString(), Text(GameFixture.Anchor + "MainMenuPanel(Clone)/Coins/GameCoin"));
+		Assert.Equal(user.CCoin.ToString(), Text(GameFixture.Anchor + "MainMenuPanel(Clone)/Coins/ChildhoodCoin"));
+		string[] after = game.Server.Received(game.Uid).SkipWhile(m => m != "login").Skip(1).Take(6).ToArray();
+		Assert.Equal(new[] { "getAN", "getScene", "getUserItem", "getUserTask", "getAlbum", "getUserGiftList" }, after);
+	}
+
+	[Fact]
+	public void RefusedConnectionShowsReconnectWhichLogsInOnceServerRuns()
+	{
+		using GameFixture game = GameFixture.Start(false);
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Login + "Reconnect") != null, "the Reconnect button");
+		Assert.Null(GameFixture.Find(GameFixture.Login + "NormalLogin"));
+
+		game.StartServer();
+		GameFixture.Click(GameFixture.Login + "Reconnect");
+		game.LoginAsGuest();
+		Assert.NotNull(game.Server.GetUser(game.Uid));
+	}
+
+	[Fact]
+	public void DropAfterLoginEndsOnLoginScreenAfterNoticeOK()
+	{
+		using GameFixture game = GameFixture.Start();
+		game.LoginAsGuest();
+
+		game.StopServer();
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Anchor + "NotificationPanel(Clone)") != null, "the notice");
+		Assert.Null(GameFixture.Find(GameFixture.Anchor + "MainMenuPanel(Clone)"));
+		Assert.Equal(CSLocalizedStringScript.GetString(400), Text(GameFixture.Anchor + "NotificationPanel(Clone)/Message"));
+		Assert.Equal(1, CSModuleSystemInterface.Instance.CurrentModuleIndex());
+
+		GameFixture.Click(GameFixture.Anchor + "NotificationPanel(Clone)/OK");
+		GameFixture.Until(() => CSModuleSystemInterface.Instance.CurrentModuleIndex() == 0, "module 0");
+		Assert.Null(GameFixture.Find(GameFixture.Anchor + "NotificationPanel(Clone)"));
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Login + "Reconnect") != null, "the Reconnect button");
+	}
+}
