@@ -19,7 +19,7 @@ static class Program
 		Object main = Resources.Load("Main");
 		if (main == null) { Console.Error.WriteLine("No startup prefab Main.json in " + Engine.ContentRoot); return 1; }
 		Object.Instantiate(main).name = main.name;
-		Engine.Advance(1f, FrameTime);
+		Wait(1f);
 		string line;
 		while (!Application.isQuitRequested && (line = Console.ReadLine()) != null)
 		{
@@ -29,7 +29,7 @@ static class Program
 			{
 				case "": continue;
 				case "quit": Environment.Exit(0); break;
-				case "wait": Engine.Advance(Number(arg), FrameTime); continue;
+				case "wait": Wait(Number(arg)); continue;
 				case "click": Click(arg); break;
 				case "key":
 					KeyCode key;
@@ -45,6 +45,16 @@ static class Program
 		}
 		Environment.Exit(0);
 		return 0;
+	}
+
+	// Frames at the pace of real time, so that the server's replies come in as they would in play.
+	static void Wait(float seconds)
+	{
+		for (float t = 0; t < seconds; t += FrameTime)
+		{
+			Engine.Frame(FrameTime);
+			System.Threading.Thread.Sleep((int)(FrameTime * 1000));
+		}
 	}
 
 	static string FindRoot(string dir)
