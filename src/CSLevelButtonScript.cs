@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Level button on the stage menu; clicking it opens character selection for the selected scene and
-/// level.
+/// Level button on the stage menu; clicking it opens the level panel for its scene and level
+/// (character selection directly in the tutorial).
 /// </summary>
 public class CSLevelButtonScript : MonoBehaviour {
 
@@ -57,10 +57,9 @@ public class CSLevelButtonScript : MonoBehaviour {
     //按下關卡按鍵，切換到選角菜單
     protected void OnClick() {
 
-        // The scene and level come from the shared selection, not from the inspector values, so
-        // every click overwrites both fields.
-        m_SceneType = CSSelectScript.m_SelectScene.m_SceneType;
-        m_Level = CSSelectScript.m_SelectScene.m_SceneLevel;
+        // The button's own scene and level become the shared selection.
+        CSSelectScript.m_SelectScene.m_SceneType = m_SceneType;
+        CSSelectScript.m_SelectScene.m_SceneLevel = m_Level;
 
         // In the tutorial only the level the current step expects responds. Any other click does
         // nothing, with no error sound.
@@ -83,7 +82,7 @@ public class CSLevelButtonScript : MonoBehaviour {
             //如果黑幕已經恢復 
             //如果選人選單沒有進入lerp
             //如果這個關卡有被解鎖
-            if (m_CharacterSelectMenu == null || CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE
+            if (CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE
                 || CSPanelControllerScript.IsMenuFading || CSSaveDataScript.m_ThemeSceneSaveData[(int)m_SceneType].m_IsBuy == false
                 || CSSaveDataScript.m_ThemeSceneSaveData[(int)m_SceneType].m_LevelUnLock[m_Level - 1] == false) {
                 // Blocked while a fade or a menu slide is running, or while the theme or level is
@@ -92,19 +91,15 @@ public class CSLevelButtonScript : MonoBehaviour {
                 return;
             }
             
-            //切換選人菜單
             CSDataBaseScript.CSSceneData temp = CSDataBaseScript.instance.GetSceneData(m_SceneType);
 
             CSSelectScript.SelectReferee = temp.m_LevelDataArray[m_Level - 1].m_RefereeType;
 
-            GameObject Clone = (GameObject)Instantiate(m_CharacterSelectMenu, Vector3.zero, Quaternion.identity);
-            GameObject MenuItem = GameObject.FindGameObjectWithTag("StageMenu");
-            Clone.transform.parent = MenuItem.transform.parent;
-            Clone.transform.localPosition = new Vector3(0, 1500, 30);
-            Clone.transform.localScale = Vector3.one;
-            CSCharacterSelectMenuControlScript temp2 = Clone.GetComponent<CSCharacterSelectMenuControlScript>();
-            temp2.preMenu = MenuItem;
-            Clone.SendMessage("FadeIn");
+            // The level panel shows the stage and the friends' ranking; its dress-up button opens
+            // the character select menu.
+            CSStageControlScript stage = CSPanelControllerScript.ShowLevel().GetComponent<CSStageControlScript>();
+            stage.ChangeLevel(m_SceneType, m_Level - 1);
+            stage.FadeIn();
             CSPanelControllerScript.HideSubPanel();
 
             CSAudioManager.PlaySound(0);

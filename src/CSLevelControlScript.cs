@@ -36,6 +36,7 @@ public class CSLevelControlScript : MonoBehaviour
             // directly under its level button.
             CSLevelButtonScript currentButton = m_BuyButton[i].transform.parent.GetComponent<CSLevelButtonScript>();
             currentButton.m_SceneType = type;
+            m_BuyButton[i].GetComponent<CSThemeBuyButtonScript>().Initial(type, i, CSDataBaseScript.GetStageIndex(type, i));
             CSLevelSceneSwitchScript photo = m_ScenePhoto[i].GetComponent<CSLevelSceneSwitchScript>();
             if (currentLevelSaveData.m_LevelUnLock[i])
             {

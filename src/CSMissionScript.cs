@@ -442,8 +442,8 @@ public class CSMissionScript : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Marks the reward collected without granting it; the tutorial advances to the next entry or
-	/// clears its slot after the last.
+	/// Grants the reward once and marks it collected (a repeated reply grants nothing); the
+	/// tutorial advances to the next entry or clears its slot after the last.
 	/// </summary>
 	public void SetObtainMissionReward(CSMissionInfo missionInfo)
 	{
@@ -452,10 +452,14 @@ public class CSMissionScript : MonoBehaviour {
 		case MISSION_CLASS.DIALY:
 		case MISSION_CLASS.DIALY_2:
 		case MISSION_CLASS.DIALY_3:
+			if (m_dailyMissionFlag[m] == CSMissionScript.kFlagObtainReward) return;
+			GetReward(m_dailyMissionList[m].m_reward);
 			m_dailyMissionFlag[m] = CSMissionScript.kFlagObtainReward;
 			CSFlurryEventHandler.Instance.MissionDaily_Finished(m);
 			break;
 		case MISSION_CLASS.TUTORIAL:
+			if (m_tutorialMissionFlag[m] == CSMissionScript.kFlagObtainReward) return;
+			GetReward(m_tutorialMissionList[m].m_reward);
 			m_tutorialMissionFlag[m] = CSMissionScript.kFlagObtainReward;
 			if (m < (m_tutorialMissionList.Length-1)) {
 				
@@ -470,6 +474,8 @@ public class CSMissionScript : MonoBehaviour {
 			CSFlurryEventHandler.Instance.MissionDaily_Finished(m);
 			break;
 		case MISSION_CLASS.CHALLENGE:
+			if (m_challengeMissionFlag[m] == CSMissionScript.kFlagObtainReward) return;
+			GetReward(m_challengeMissionList[m].m_reward);
 			m_challengeMissionFlag[m] = CSMissionScript.kFlagObtainReward;
 			CSFlurryEventHandler.Instance.MissionChallenge_Finished( m );
 			break;
@@ -1053,9 +1059,9 @@ public class CSMissionScript : MonoBehaviour {
 			}
 		}
 		if (cond.m_rank != MISSION_RANK.NONE) {
-			// Passes when the play's rank value is at most the target, i.e. equal or better given
-			// lower-is-better ranks.
-			if (((int)cond.m_rank < (int)CSSaveDataScript.m_GameplayRank)
+			// Passes when the play's rank is the target or better, with the same m_rank-1 offset
+			// as the start check (STAR_3 needs RANK_3STAR).
+			if (((int)cond.m_rank-1 < (int)CSSaveDataScript.m_GameplayRank)
 			    || !isAfterGameplay)
 			{
 				return false;
@@ -1416,7 +1422,7 @@ public class CSMissionScript : MonoBehaviour {
 		int sameGroupTwo = (sameMissionTwo != -1) ? m_dailyMissionList[sameMissionTwo].m_group : 0;
 		int sameGroupThree = (sameMissionThree != -1) ? m_dailyMissionList[sameMissionThree].m_group : 0;
 		// First pass takes the lowest index that is not in a slot, not in a slot's nonzero group,
-		// and has a flag past kFlagNone; only when none qualifies does the random probe run.
+		// and is started or finished; only when none qualifies does the random probe run.
 		for(int num = 0; num<m_dailyMissionFlag.Length; num++)
 		{
 			if(num==sameMissionOne ||
@@ -1435,7 +1441,8 @@ public class CSMissionScript : MonoBehaviour {
 				continue;
 			}
 			
-			if(CSMissionScript.kFlagNone == m_dailyMissionFlag[num])
+			if(CSMissionScript.kFlagNone == m_dailyMissionFlag[num] ||
+			   CSMissionScript.kFlagObtainReward == m_dailyMissionFlag[num])
 			{
 				continue;
 			}
@@ -1484,15 +1491,13 @@ public class CSMissionScript : MonoBehaviour {
 						int currentDay = ((int) (DateTime.Now.Ticks / kTicksPreDay));
 						int startDay = m_runningMission[i].m_missionStartDay;
 						
-						// Negative difference means the start day lies ahead (clock moved back);
-						// the slot is left alone until that day arrives.
-						if((currentDay - startDay)< 0){
+						// The slot is left alone on its start day, and while the start day lies
+						// ahead (clock moved back); it is redrawn once a later day arrives.
+						if((currentDay - startDay)<= 0){
 					
 						}
 						else
 						{
-							// Any difference of zero or more re-rolls the slot, so an assigned
-							// slot is redrawn on each 10-second pass, not only on a later day.
 							GetRandomDailyMission( (MISSION_CLASS)i );
 						}
 					} else if (m_tutorialMissionFlag[0] >= CSMissionScript.kFlagFinished) {

@@ -800,6 +800,8 @@ public class CSReceivePacketScript : MonoBehaviour
 
     private void ReceiveGetUserGiftList(Hashtable ht)
     {
+        // The reply is the whole list, so it replaces what an earlier login left.
+        CSGiftListScript.ClearGiftData();
         ParseGiftData(ht);
     }
 

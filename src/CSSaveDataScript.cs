@@ -1016,9 +1016,9 @@ public class CSSaveDataScript : MonoBehaviour
 	public static void RestoreLoginReward( int loginReward  )
 	{
 		// loginReward is 1-based and grouped in sevens. For example, 10 gives reward 9, which is
-		// group 1 and index 2. A value of 0 would give index -1.
-		int reward = loginReward - 1;
-		m_RewardGroupIndex = reward / 7;
+		// group 1 and index 2. After the four weekly groups the days start over at group 0.
+		int reward = Mathf.Max(loginReward, 1) - 1;
+		m_RewardGroupIndex = reward / 7 % 4;
 		m_RewardIndex = reward % 7;
 		m_hasLoginReward = true;
 	}

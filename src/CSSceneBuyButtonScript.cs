@@ -60,7 +60,7 @@ public class CSSceneBuyButtonScript : MonoBehaviour {
             //點數不夠，離開
             CSDataBaseScript.CSSceneData scenedata = CSDataBaseScript.instance.GetSceneData(m_Theme.m_SceneType);
             // A theme costs the price stored on its first level.
-            if (CSSaveDataScript.m_TotalCoins < scenedata.m_LevelDataArray[0].m_Price) {
+            if (CSPanelControllerScript.CheckCoinEnoughToBuySomething(scenedata.m_LevelDataArray[0].m_Price, false) == false) {
                 return;
             }
             //扣除點數
@@ -73,9 +73,8 @@ public class CSSceneBuyButtonScript : MonoBehaviour {
             // Buying a theme also unlocks its first level, so the theme can be played right away.
             CSSaveDataScript.m_ThemeSceneSaveData[(int)m_Theme.m_SceneType].m_LevelUnLock[0] = true;
 
-            // Both the scene and the coins are saved, because coins changed above.
-            CSSaveDataScript.SaveScene();
-            CSSaveDataScript.SaveCoins();
+            // Sends the unlock of the first level and the coins, and saves both.
+            CSSaveDataScript.SaveBuyScene(m_Theme.m_SceneType, 0);
 
             //檢查任務
             CSMissionScript.Instance.UpdateMission(false);

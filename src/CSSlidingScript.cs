@@ -278,11 +278,11 @@ public class CSSlidingScript : MonoBehaviour
         {
             if (m_horizontal < 0f)
             {
-                m_horizontal = Mathf.Clamp(m_horizontal + Time.deltaTime * 3f, 0f, 1f);
+                m_horizontal = Mathf.Clamp(m_horizontal + Time.deltaTime * 3f, -1f, 0f);
             }
             else if (m_horizontal > 0f)
             {
-                m_horizontal = Mathf.Clamp(m_horizontal - Time.deltaTime * 3f, -1f, 0f);
+                m_horizontal = Mathf.Clamp(m_horizontal - Time.deltaTime * 3f, 0f, 1f);
             }
         }
     }

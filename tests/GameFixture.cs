@@ -114,6 +114,18 @@ public class GameFixture : IDisposable
 		Engine.Advance(1f, 1f / 30f);
 	}
 
+	/// <summary>The game closed and started again on this device (its GAME_DATA_PATH kept) against the same server.</summary>
+	public void Restart()
+	{
+		Engine.Reset();
+		foreach (string name in new[] { "s_connected", "s_backToLogin" })
+			typeof(CSConnectionScript).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		CSIAP.s_identifierToType.Clear();
+		Main = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Main"));
+		Main.name = "Main";
+		Engine.Frame(1f / 30f);
+	}
+
 	public void Dispose()
 	{
 		StopServer();

@@ -267,11 +267,12 @@ namespace GameServer
 				case "getPassRank":
 					int index = Int(d, "index");
 					reply["index"] = index;
-					reply["passRank"] = m_users.Values.Where(x => x.Scores[index] > 0).OrderByDescending(x => x.Scores[index])
+					reply["passRank"] = m_users.Values.Where(x => x != u && x.Scores[index] > 0).OrderByDescending(x => x.Scores[index])
 						.Select(x => new Obj { ["userId"] = x.Fid != "" ? x.Fid : x.Uid, ["score"] = x.Scores[index] }).ToList();
 					break;
 				case "getAN":
-					reply = new Obj { ["cnt"] = 0, ["data"] = m_memoUrl };
+					// The client appends the page number to url: announce.txt is the announcement page.
+					reply = new Obj { ["cnt"] = 1, ["url"] = m_memoUrl.Replace("memo.txt", "announce.txt?page="), ["data"] = m_memoUrl };
 					break;
 				case "useInvateCode":
 					string code = Str(d, "code");

@@ -114,6 +114,7 @@ namespace UnityEngine
 			RunCoroutines();
 			RunInvokes();
 			ForEach("LateUpdate");
+			PostRender();
 			RunDestroyQueue();
 			Input.EndFrame();
 		}
@@ -162,6 +163,17 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour b in s_Behaviours.ToArray())
 				if (b.m_Running && b.m_Started) Call(b, message);
+		}
+
+		/// OnPostRender goes to the scripts on objects whose camera is enabled, once the frame's updates are done.
+		static void PostRender()
+		{
+			foreach (MonoBehaviour b in s_Behaviours.ToArray())
+			{
+				if (!b.m_Running || !b.m_Started || FindMessage(b.GetType(), "OnPostRender", false) == null) continue;
+				Camera c = b.GetComponent<Camera>();
+				if (c != null && c.enabled) Call(b, "OnPostRender");
+			}
 		}
 
 		static void RunCoroutines()

@@ -271,12 +271,13 @@ namespace UnityEngine
 	public struct LayerMask
 	{
 		static readonly System.Collections.Generic.List<string> s_Names = new System.Collections.Generic.List<string>
-			{ "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+			{ "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "", "", "angel" };
 		public int value;
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 
-		/// Names the built-in layers by Unity's numbers; any other name gets the next free number from 8 on.
+		/// Names the built-in layers by Unity's numbers and the game's "angel" layer 10 (CSSlidingLineScript tests 10);
+		/// any other name gets the next free number.
 		public static int NameToLayer(string name)
 		{
 			if (string.IsNullOrEmpty(name)) return -1;

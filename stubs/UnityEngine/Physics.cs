@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Rigidbody, colliders and Physics (a small integrator and trigger checks; no collisions).
+// Stand-in for the Unity engine: Rigidbody, colliders and Physics (a small integrator, bodies resting on static boxes, trigger checks; no other collisions).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -113,7 +113,7 @@ namespace UnityEngine
 
 		internal static void ResetState() { s_Touching.Clear(); gravity = new Vector3(0f, -9.81f, 0f); }
 
-		/// One fixed step: integrates the bodies, then sends OnTriggerEnter/Stay/Exit for trigger pairs whose bounds meet
+		/// One fixed step: integrates the bodies, rests them on static boxes, then sends OnTriggerEnter/Stay/Exit for trigger pairs whose bounds meet
 		/// (as in Unity, one of the two needs a Rigidbody).
 		internal static void Step(float dt)
 		{
@@ -122,6 +122,9 @@ namespace UnityEngine
 				foreach (Rigidbody r in g.GetComponents<Rigidbody>()) r.Step(dt);
 			Collider[] cs = live.SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled && c.Overlaps).ToArray();
 			Rigidbody[] bodies = cs.Select(c => c.attachedRigidbody).ToArray();
+			for (int i = 0; i < cs.Length; i++)
+				for (int j = 0; j < cs.Length; j++)
+					if (bodies[i] != null && !bodies[i].isKinematic && bodies[j] == null && !cs[i].isTrigger && !cs[j].isTrigger) Rest(bodies[i], cs[i], cs[j]);
 			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
 			for (int i = 0; i < cs.Length; i++)
 				for (int j = i + 1; j < cs.Length; j++)
@@ -137,6 +140,15 @@ namespace UnityEngine
 			foreach (KeyValuePair<Collider, Collider> gone in s_Touching)
 				if (gone.Key != null && gone.Value != null) Notify(gone.Key, gone.Value, "OnTriggerExit");
 			s_Touching = now;
+		}
+
+		/// A body whose collider has sunk into the top half of a static box is lifted onto it and stops falling.
+		static void Rest(Rigidbody body, Collider c, Collider ground)
+		{
+			Bounds a = c.bounds, b = ground.bounds;
+			if (!a.Intersects(b) || a.min.y < b.center.y) return;
+			body.transform.position += new Vector3(0f, b.max.y - a.min.y, 0f);
+			if (body.velocity.y < 0f) body.velocity = new Vector3(body.velocity.x, 0f, body.velocity.z);
 		}
 
 		static void Notify(Collider a, Collider b, string message)

@@ -29,7 +29,8 @@ namespace UnityEngine
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-		/// <summary>path.txt is a TextAsset, path.json a prefab (a template outside the scene), a missing image a blank Texture2D.</summary>
+		/// <summary>path.txt is a TextAsset, path.json a prefab (a template outside the scene), a missing image a blank Texture2D,
+		/// a render texture a new screen-sized RenderTexture.</summary>
 		public static Object Load(string path, Type type)
 		{
 			if (Engine.ContentRoot == null) { Debug.LogError("Resources.Load(\"" + path + "\"): Engine.ContentRoot is not set"); return null; }
@@ -41,6 +42,8 @@ namespace UnityEngine
 				GameObject g = LoadPrefab(file + ".json");
 				return typeof(Component).IsAssignableFrom(type) ? g.GetComponent(type) : g;
 			}
+			if (type == typeof(RenderTexture))
+				return new RenderTexture(Screen.width, Screen.height, 24) { name = Path.GetFileName(path) };
 			if (typeof(Texture).IsAssignableFrom(type) && type.IsAssignableFrom(typeof(Texture2D)))
 			{
 				Texture2D tex = new Texture2D(2, 2) { name = Path.GetFileName(path) };
