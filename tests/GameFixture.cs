@@ -33,11 +33,7 @@ public class GameFixture : IDisposable
 	public static GameFixture Start(bool serverRunning = true)
 	{
 		if (s_Last != null) s_Last.StopServer();
-		Engine.Reset();
-		// Statics that a new process would start without: the connection state and the product table.
-		foreach (string name in new[] { "s_connected", "s_backToLogin" })
-			typeof(CSConnectionScript).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		CSIAP.s_identifierToType.Clear();
+		NewProcess();
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
 		Engine.ContentRoot = Content();
 		GameFixture game = s_Last = new GameFixture();
@@ -117,13 +113,24 @@ public class GameFixture : IDisposable
 	/// <summary>The game closed and started again on this device (its GAME_DATA_PATH kept) against the same server.</summary>
 	public void Restart()
 	{
+		NewProcess();
+		Main = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Main"));
+		Main.name = "Main";
+		Engine.Frame(1f / 30f);
+	}
+
+	/// <summary>The engine emptied, and the game's statics that a new process would start without: the
+	/// connection state, the product table and the player's selections.</summary>
+	static void NewProcess()
+	{
 		Engine.Reset();
 		foreach (string name in new[] { "s_connected", "s_backToLogin" })
 			typeof(CSConnectionScript).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		CSIAP.s_identifierToType.Clear();
-		Main = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Main"));
-		Main.name = "Main";
-		Engine.Frame(1f / 30f);
+		CSSelectScript.m_SelectAngel = new CSSelectScript.CSSelectAngel();
+		CSSelectScript.m_SelectBikini = new CSSelectScript.CSSelectBikini();
+		CSSelectScript.m_SelectScene = new CSSelectScript.CSSelectScene();
+		CSSelectScript.m_SelectSwimring = new CSSelectScript.CSSelectSwimring();
 	}
 
 	public void Dispose()
