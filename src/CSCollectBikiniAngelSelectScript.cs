@@ -25,7 +25,8 @@ public class CSCollectBikiniAngelSelectScript : MonoBehaviour {
         if (m_ButtonType == BUTTON_TYPE.BEFORE)
         {
             // Steps with wrap-around over indices 0 to 29, skipping entries not in the collection;
-            // if none is collected this loop never ends.
+            // after one full round with none collected it stops where it started.
+            int steps = 0;
             do
             {
                 if (m_BikiniTypeIndex == 0)
@@ -36,10 +37,11 @@ public class CSCollectBikiniAngelSelectScript : MonoBehaviour {
                 {
                     m_BikiniTypeIndex--;
                 }
-            } while (!CSPhotoAlbumDataScript.CheckPhotoInCollect((CSGlobalDefineScript.BIKINI_TYPE)m_BikiniTypeIndex));
+            } while (!CSPhotoAlbumDataScript.CheckPhotoInCollect((CSGlobalDefineScript.BIKINI_TYPE)m_BikiniTypeIndex) && ++steps < 30);
         }
         else if (m_ButtonType == BUTTON_TYPE.NEXT)
         {
+            int steps = 0;
             do
             {
                 if (m_BikiniTypeIndex == 29)
@@ -50,7 +52,7 @@ public class CSCollectBikiniAngelSelectScript : MonoBehaviour {
                 {
                     m_BikiniTypeIndex++;
                 }
-            } while (!CSPhotoAlbumDataScript.CheckPhotoInCollect((CSGlobalDefineScript.BIKINI_TYPE)m_BikiniTypeIndex));
+            } while (!CSPhotoAlbumDataScript.CheckPhotoInCollect((CSGlobalDefineScript.BIKINI_TYPE)m_BikiniTypeIndex) && ++steps < 30);
         }
 
         m_CollectBikiniControlScript.SwitchBikini((CSGlobalDefineScript.BIKINI_TYPE)m_BikiniTypeIndex);

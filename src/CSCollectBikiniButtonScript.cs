@@ -104,12 +104,14 @@ public class CSCollectBikiniButtonScript : MonoBehaviour {
             // reward claimable.
             CSSaveDataScript.m_CollectBikiniRewardArray[(int)m_Bikini].m_GoldRewardGet = true;
             CSSaveDataScript.SaveCollect();
+            Reward(CSDataBaseScript.instance.GetBikiniData(m_Bikini).m_CollectGlodRewardType);
             CanGetReward(CSSaveDataScript.m_CollectBikiniRewardArray[(int)m_Bikini].m_GoldRewardGet, CSGlobalDefineScript.PHOTORANK_TYPE.EXCELLENT);
         }
         else if (changeType == 1 && m_Type == BUTTON_TYPE.GREATREWARD)
         {
             CSSaveDataScript.m_CollectBikiniRewardArray[(int)m_Bikini].m_SilverRewardGet = true;
             CSSaveDataScript.SaveCollect();
+            Reward(CSDataBaseScript.instance.GetBikiniData(m_Bikini).m_CollectSilverRewardData);
             CanGetReward(CSSaveDataScript.m_CollectBikiniRewardArray[(int)m_Bikini].m_SilverRewardGet, CSGlobalDefineScript.PHOTORANK_TYPE.GREAT);
         }
     }

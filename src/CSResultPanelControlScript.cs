@@ -76,7 +76,7 @@ public class CSResultPanelControlScript : MonoBehaviour {
 	
 	void SetPhotoRank()
 	{
-		if(m_SelectPhoto == null)
+		if(CSScreenShotDataScript.m_SelectTexture == null)
 		{
 			m_SelectPhoto.gameObject.SetActive(false);
 			m_PhotoRank.gameObject.SetActive(false);
