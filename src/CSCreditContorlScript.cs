@@ -64,14 +64,6 @@ public class CSCreditContorlScript : MonoBehaviour {
     {
         CSFadeMaskButtonScript.Enable(false);
         Destroy(this.gameObject);
-
-        // The main menu that the settings panel slid out comes back, unless another sub-panel
-        // took this place.
-        if (CSPanelControllerScript.CurrentPanel == null &&
-            (CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.NONE ||
-             CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.MAIN_MENU))
-        {
-            CSMainMenuControlScript.instance.SendMessage("FadeIn");
-        }
+        CSPanelControllerScript.FadeInMainMenuBehind();
     }
 }

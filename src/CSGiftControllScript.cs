@@ -62,13 +62,7 @@ public class CSGiftControllScript : MonoBehaviour
 	void FadeOutFinish()
 	{
 		GameObject.Destroy(gameObject);
-		// The main menu that FadeIn slid out comes back, unless another sub-panel took this place.
-		if (CSPanelControllerScript.CurrentPanel == null &&
-			(CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.NONE ||
-			 CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.MAIN_MENU))
-		{
-			CSMainMenuControlScript.instance.SendMessage("FadeIn");
-		}
+		CSPanelControllerScript.FadeInMainMenuBehind();
 	}
 	#endregion
 }

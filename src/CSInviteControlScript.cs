@@ -160,15 +160,7 @@ public class CSInviteControlScript : MonoBehaviour {
 		//恢复功能选单背后按钮可用性
 		CSFadeMaskButtonScript.Enable(false);
 		Destroy(this.gameObject);//銷毀自己
-		//The main menu that FadeIn slid out comes back, unless another sub-panel took this place
-		switch (CSPanelControllerScript.MenuType)
-		{
-		case CSPanelControllerScript.MENU_TYPE.NONE:
-		case CSPanelControllerScript.MENU_TYPE.MAIN_MENU:
-			if (CSPanelControllerScript.CurrentPanel == null)
-				CSMainMenuControlScript.instance.SendMessage("FadeIn");
-			break;
-		}
+		CSPanelControllerScript.FadeInMainMenuBehind();
 	}
 
 	public void SetRewardContent() {

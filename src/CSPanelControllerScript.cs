@@ -715,6 +715,15 @@ public class CSPanelControllerScript : MonoBehaviour {
 		m_This.DestroyPanel (CSGlobalDefineScript.PANEL_TYPE.TAKEPICTURETUTORIAL_PANEL);
 	}
 	
+	/// <summary>
+	/// A closing sub-panel brings back the main menu that its FadeIn slid out, unless another
+	/// sub-panel has taken its place.
+	/// </summary>
+	public static void FadeInMainMenuBehind() {
+		if (m_CurrentPanel == null && (m_MenuType == MENU_TYPE.NONE || m_MenuType == MENU_TYPE.MAIN_MENU))
+			CSMainMenuControlScript.instance.SendMessage ("FadeIn");
+	}
+	
 	public static void DestroyAllPanel() {
 		m_This.DestroyAllPanel2 ();
 	}				

@@ -90,13 +90,6 @@ public class CSSettingPanelScript : MonoBehaviour
         Object.Destroy(gameObject);
 
         CSFadeMaskButtonScript.Enable(false);
-
-        // The main menu that FadeIn slid out comes back, unless another sub-panel took this place.
-        if (CSPanelControllerScript.CurrentPanel == null &&
-            (CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.NONE ||
-             CSPanelControllerScript.MenuType == CSPanelControllerScript.MENU_TYPE.MAIN_MENU))
-        {
-            CSMainMenuControlScript.instance.SendMessage("FadeIn");
-        }
+        CSPanelControllerScript.FadeInMainMenuBehind();
     }
 }
