@@ -1,9 +1,8 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 // Dress-up: the shopping panel opened by the main menu's DRESSUP button, and buying an angel on its cards.
-public class DressUpTests : IDisposable
+public class DressUpTests
 {
 	const string Store = GameFixture.Anchor + "ShoppingPanel(Clone)/AngelPanel/AngelStore/";
 
@@ -16,13 +15,6 @@ public class DressUpTests : IDisposable
 		GameFixture.Click(GameFixture.Anchor + "MainMenuPanel(Clone)/DressUp");
 		Engine.Advance(1f);
 		return game;
-	}
-
-	// A new start of the program has the default selection; a buy here changes it for the tests after this one.
-	public void Dispose()
-	{
-		CSSelectScript.m_SelectAngel = new CSSelectScript.CSSelectAngel();
-		CSSelectScript.m_SelectBikini = new CSSelectScript.CSSelectBikini();
 	}
 
 	[Fact]

@@ -1,17 +1,10 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 // Falling off the track: the fail module, and its Retry into the level or, when the rental has run out, the item-over screen.
-public class FailTests : IDisposable
+public class FailTests
 {
 	const string Fail = GameFixture.Anchor + "FailPanel(Clone)/Panel/";
-
-	public void Dispose()
-	{
-		CSSelectScript.m_SelectScene = new CSSelectScript.CSSelectScene();
-		CSSelectScript.m_SelectBikini = new CSSelectScript.CSSelectBikini();
-	}
 
 	/// <summary>Slides, holds the right turn button until she has steered off the track and fallen, and waits for the fail screen.</summary>
 	static void SlideOffTheTrack(CSSlidingScript player)

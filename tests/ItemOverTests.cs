@@ -1,22 +1,19 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 // The item-over module, entered as a retry enters it when the worn rental has run out.
-public class ItemOverTests : IDisposable
+public class ItemOverTests
 {
 	const string Panel = GameFixture.Anchor + "ItemOverPanel(Clone)/";
 
 	static string Text(string path) { return GameFixture.Find(path).GetComponent<UILabel>().text; }
-
-	// No save call chooses a bikini, so the selection is set and put back as a new start has it.
-	public void Dispose() { CSSelectScript.m_SelectBikini = new CSSelectScript.CSSelectBikini(); }
 
 	[Fact]
 	public void UsedUpBikiniShowsItAndItsNoticeAndPlayGoesOnAfterTheNotice()
 	{
 		using GameFixture game = GameFixture.Start();
 		game.LoginAsGuest();
+		// No save call chooses a bikini, so the selection is set here.
 		CSSelectScript.m_SelectBikini.m_BikiniType = CSGlobalDefineScript.BIKINI_TYPE.BIKINI_05;
 		CSSaveDataScript.RestoreItem(1000005, 0);
 		CSModuleSystemInterface.Instance.ChangeModule(6);

@@ -1,13 +1,10 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 // Playing a level: the count down, the run to the sliding line, the slide, gold into the HUD, the item buttons.
-public class PlayTests : IDisposable
+public class PlayTests
 {
 	public const string Hud = GameFixture.Anchor + "HUD(Clone)/";
-
-	public void Dispose() { CSSelectScript.m_SelectScene = new CSSelectScript.CSSelectScene(); }
 
 	/// <summary>Enters SEA level 1 as the character-select menu's PLAY does and runs frames until the slide has started.</summary>
 	public static CSSlidingScript Play()
