@@ -23,10 +23,9 @@ public class CSAngelScript : MonoBehaviour
 	/// </summary>
 	public GameObject[] m_AngelArray = new GameObject[0];
 	/// <summary>
-	/// The swim ring models by SWIMRING_TYPE, kept under m_SwimringRoot (the angel when unset).
+	/// The swim ring models by SWIMRING_TYPE, kept under the angel.
 	/// </summary>
 	public GameObject[] m_SwimringArray = new GameObject[0];
-	public Transform m_SwimringRoot;
 	/// <summary>
 	/// A bikini is the texture at this path plus its BIKINI_TYPE name, e.g. Texture/Bikini/BIKINI_01.
 	/// </summary>
@@ -74,7 +73,7 @@ public class CSAngelScript : MonoBehaviour
 
 	/// <summary>
 	/// Voices come in blocks of 12 per angel (11, 23, 35); the fourth and fifth angel share the
-	/// first two blocks, as the buy and pass sounds use them.
+	/// first two blocks, as the buy sounds use them.
 	/// </summary>
 	static int GetVoice(CSGlobalDefineScript.ANGEL_TYPE type)
 	{
@@ -276,7 +275,6 @@ public class CSAngelScript : MonoBehaviour
 	void ShowSwimring(bool show)
 	{
 		m_ShowSwimring = show;
-		Transform root = m_SwimringRoot ? m_SwimringRoot : transform;
 		for (int i = 0; i < m_SwimringArray.Length; i++)
 		{
 			GameObject ring = m_SwimringArray[i];
@@ -286,9 +284,9 @@ public class CSAngelScript : MonoBehaviour
 			}
 
 			// A ring thrown off at the end of a run comes back onto her.
-			if (ring.transform.parent != root)
+			if (ring.transform.parent != transform)
 			{
-				ring.transform.parent = root;
+				ring.transform.parent = transform;
 				ring.transform.localPosition = Vector3.zero;
 				ring.transform.localRotation = Quaternion.identity;
 			}

@@ -5,7 +5,7 @@ using Holoville.HOTween.Core;
 /// <summary>
 /// Tween and lookup helpers shared by the panels. Each tween runs on HOTween: callback runs when
 /// it completes, delay holds its start, and ignoreTimeScale keeps it running while Time.timeScale
-/// is 0 (the pause and tutorial panels).
+/// is 0.
 /// </summary>
 public class CSCommonFunctionScript {
 

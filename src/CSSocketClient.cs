@@ -26,8 +26,8 @@ public class CSSocketClient : MonoBehaviour
 	private bool m_connected = false;
 
 	/// <summary>
-	/// Filled by the reader thread: { "connected", null }, { "data", line }, or an error code name
-	/// and its message. Only the current connection's thread may add to it.
+	/// Filled by the reader thread and by a failed send: { "connected", null }, { "data", line }, or
+	/// an error code name and its message. Only the current connection may add to it.
 	/// </summary>
 	private Queue<string[]> m_queue = new Queue<string[]>();
 

@@ -1,4 +1,4 @@
-// Stand-in for HOTween v1: HOTween.To, Kill, IsTweening, IsLinkedTo and Tweener, driven each frame by a hidden GameObject.
+// Stand-in for HOTween v1: HOTween.To, Kill, IsLinkedTo and Tweener, driven each frame by a hidden GameObject.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -115,8 +115,6 @@ namespace Holoville.HOTween
 
 		static HOTween() { Engine.OnReset += () => { s_Tweens.Clear(); s_Runner = null; }; }
 
-		public static Tweener To(object target, float duration, string propName, object endValue) { return To(target, duration, new TweenParms().Prop(propName, endValue)); }
-
 		public static Tweener To(object target, float duration, TweenParms parms)
 		{
 			if (s_Runner == null)
@@ -126,15 +124,12 @@ namespace Holoville.HOTween
 			return tween;
 		}
 
-		public static int Kill() { return Kill(null, true); }
-		public static int Kill(object target) { return Kill(target, false); }
-
-		static int Kill(object target, bool all)
+		public static int Kill(object target)
 		{
 			int n = 0;
 			for (int i = s_Tweens.Count - 1; i >= 0; i--)
 			{
-				if (!all && s_Tweens[i].m_Target != target)
+				if (s_Tweens[i].m_Target != target)
 					continue;
 				s_Tweens[i].m_Killed = true;
 				s_Tweens.RemoveAt(i);
@@ -143,7 +138,6 @@ namespace Holoville.HOTween
 			return n;
 		}
 
-		public static bool IsTweening(object target) { return s_Tweens.Exists(t => t.m_Target == target && !t.m_Complete); }
 		public static bool IsLinkedTo(object target) { return s_Tweens.Exists(t => t.m_Target == target); }
 
 		void Update()

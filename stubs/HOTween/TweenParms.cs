@@ -24,7 +24,7 @@ namespace Holoville.HOTween
 
 	public enum LoopType { Restart, Yoyo, Incremental, YoyoInverse }
 
-	public enum UpdateType { Update, LateUpdate, FixedUpdate, TimeScaleIndependentUpdate }
+	public enum UpdateType { Update, TimeScaleIndependentUpdate }
 
 	/// <summary>Settings of one tween, chained: the members to move, easing, delay, loops and the completion call.</summary>
 	public class TweenParms

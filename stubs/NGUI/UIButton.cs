@@ -19,26 +19,10 @@ public class UIButtonOffset : MonoBehaviour
 {
 }
 
-/// <summary>Toggles on click and tells eventReceiver by functionName, with the new state, whenever it changes.</summary>
+/// <summary>Toggles on click.</summary>
 public class UICheckbox : MonoBehaviour
 {
-	public GameObject eventReceiver;
-	public string functionName = "OnActivate";
-	public bool startsChecked = true;
-	bool m_Checked, m_Started;
-
-	public bool isChecked
-	{
-		get { return m_Started ? m_Checked : startsChecked; }
-		set
-		{
-			bool changed = value != isChecked;
-			m_Started = true;
-			m_Checked = value;
-			if (changed && eventReceiver != null && !string.IsNullOrEmpty(functionName))
-				eventReceiver.SendMessage(functionName, value, SendMessageOptions.DontRequireReceiver);
-		}
-	}
+	public bool isChecked { get; set; } = true;
 
 	void OnClick() { if (enabled) isChecked = !isChecked; }
 }

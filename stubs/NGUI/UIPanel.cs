@@ -40,7 +40,7 @@ public class UIAnchor : MonoBehaviour
 
 public class UIStretch : MonoBehaviour
 {
-	public enum Style { None, Horizontal, Vertical, Both, BasedOnHeight }
+	public enum Style { None, Both }
 
 	public Style style = Style.None;
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, EaseInOut }
+	public enum Style { Once }
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
@@ -22,9 +22,7 @@ public abstract class UITweener : MonoBehaviour
 		if (m_Time < delay)
 			return;
 		float t = duration > 0f ? (m_Time - delay) / duration : 1f;
-		if (style == Style.Loop) t -= Mathf.Floor(t);
-		else if (style == Style.PingPong) { t = Mathf.Repeat(t, 2f); if (t > 1f) t = 2f - t; }
-		bool finished = style == Style.Once && t >= 1f;
+		bool finished = t >= 1f;
 		Sample(finished ? 1f : t);
 		if (!finished)
 			return;
@@ -35,10 +33,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Sample(float t)
 	{
-		float half = Mathf.PI * 0.5f;
-		if (method == Method.EaseIn) { t = 1f - Mathf.Sin(half * (1f - t)); if (steeperCurves) t *= t; }
-		else if (method == Method.EaseOut) { t = Mathf.Sin(half * t); if (steeperCurves) t = 1f - (1f - t) * (1f - t); }
-		else if (method == Method.EaseInOut)
+		if (method == Method.EaseInOut)
 		{
 			t -= Mathf.Sin(t * 2f * Mathf.PI) / (2f * Mathf.PI);
 			if (steeperCurves) { float s = t * 2f - 1f, u = 1f - Mathf.Abs(s); t = Mathf.Sign(s) * (1f - u * u) * 0.5f + 0.5f; }

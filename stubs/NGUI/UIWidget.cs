@@ -21,21 +21,18 @@ public class UIAtlas : MonoBehaviour
 {
 	public class Sprite
 	{
-		public string name;
-		public Rect outer = new Rect(0f, 0f, 1f, 1f);
 		public Rect inner = new Rect(0f, 0f, 1f, 1f);
 	}
 }
 
 public class UISprite : UIWidget
 {
-	public UIAtlas atlas;
 	public string spriteName;
 	public float fillAmount = 1f;
 	public bool fillCenter = true;
 
 	/// <summary>No atlas art is loaded, so every sprite is a blank placeholder with unit rects.</summary>
-	public UIAtlas.Sprite GetAtlasSprite() { return new UIAtlas.Sprite { name = spriteName }; }
+	public UIAtlas.Sprite GetAtlasSprite() { return new UIAtlas.Sprite(); }
 }
 
 public class UIFilledSprite : UISprite
@@ -48,7 +45,7 @@ public class UITexture : UIWidget
 
 	public Material material
 	{
-		get { if (m_Material == null) m_Material = new Material(Shader.Find("Unlit/Transparent Colored")); return m_Material; }
+		get { if (m_Material == null) m_Material = new Material(); return m_Material; }
 		set { m_Material = value; }
 	}
 

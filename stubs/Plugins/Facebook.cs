@@ -1,13 +1,10 @@
-// Stand-in for the Facebook sign-in plugin: no session. Login, reauthorization, graph requests, posts and dialogs fail through their failure events unless a test's own call sets a session (FacebookAndroid.SetSessionForTest).
+// Stand-in for the Facebook sign-in plugin: no session. Login, reauthorization, graph requests, posts and dialogs fail through their failure events.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public enum FacebookSessionDefaultAudience
 {
-	None,
-	OnlyMe,
-	Friends,
 	EveryOne
 }
 
@@ -27,91 +24,42 @@ public static class FacebookManager
 
 	internal const string NoSession = "No Facebook session (stand-in)";
 
-	internal static void Login(bool opened)
+	internal static void Login()
 	{
-		PluginQueue.Later(() =>
-		{
-			if (!opened) { if (loginFailedEvent != null) loginFailedEvent(NoSession); }
-			else if (sessionOpenedEvent != null) sessionOpenedEvent();
-		});
+		PluginQueue.Later(() => { if (loginFailedEvent != null) loginFailedEvent(NoSession); });
 	}
 
 	internal static void Reauthorize()
 	{
-		PluginQueue.Later(() =>
-		{
-			if (!FacebookAndroid.s_isOpen) { if (reauthorizationFailedEvent != null) reauthorizationFailedEvent(NoSession); }
-			else if (reauthorizationSucceededEvent != null) reauthorizationSucceededEvent();
-		});
+		PluginQueue.Later(() => { if (reauthorizationFailedEvent != null) reauthorizationFailedEvent(NoSession); });
 	}
 
-	internal static void Dialog(string url)
+	internal static void Dialog()
 	{
-		PluginQueue.Later(() =>
-		{
-			if (!FacebookAndroid.s_isOpen) { if (dialogFailedEvent != null) dialogFailedEvent(NoSession); }
-			else if (dialogCompletedWithUrlEvent != null) dialogCompletedWithUrlEvent(url);
-		});
+		PluginQueue.Later(() => { if (dialogFailedEvent != null) dialogFailedEvent(NoSession); });
 	}
 }
 
 public static class FacebookAndroid
 {
-	internal static string s_userId;
-	internal static bool s_isOpen;
-	static List<object> s_permissions = new List<object>();
+	public static void init(bool printDebug) { }
 
-	static FacebookAndroid()
-	{
-		Engine.OnReset += () => SetSessionForTest(null);
-	}
+	public static bool isSessionValid() { return false; }
+	public static string getAccessToken() { return string.Empty; }
+	public static List<object> getSessionPermissions() { return new List<object>(); }
 
-	/// <summary>
-	/// Test-only: a user id opens a session for that user, as one kept from an earlier run (init
-	/// reports it opened; login and reauthorization succeed; the graph request "me" answers that
-	/// id); null closes it and leaves no account to sign in with.
-	/// </summary>
-	public static void SetSessionForTest(string userId)
-	{
-		s_userId = userId;
-		s_isOpen = userId != null;
-		s_permissions.Clear();
-	}
-
-	public static void init(bool printDebug)
-	{
-		if (s_isOpen) FacebookManager.Login(true);
-	}
-
-	public static bool isSessionValid() { return s_isOpen; }
-	public static string getAccessToken() { return s_isOpen ? "stand-in-token" : string.Empty; }
-	public static List<object> getSessionPermissions() { return new List<object>(s_permissions); }
-
-	public static void loginWithReadPermissions(string[] permissions)
-	{
-		s_isOpen = s_userId != null;
-		Grant(permissions);
-		FacebookManager.Login(s_isOpen);
-	}
+	public static void loginWithReadPermissions(string[] permissions) { FacebookManager.Login(); }
 
 	public static void reauthorizeWithPublishPermissions(string[] permissions, FacebookSessionDefaultAudience audience)
 	{
-		Grant(permissions);
 		FacebookManager.Reauthorize();
 	}
 
-	public static void logout() { s_isOpen = false; s_permissions.Clear(); }
+	public static void logout() { }
 
 	public static void showDialog(string dialogType, Dictionary<string, string> parameters)
 	{
-		FacebookManager.Dialog("fbconnect://success");
-	}
-
-	static void Grant(string[] permissions)
-	{
-		if (!s_isOpen) return;
-		foreach (string permission in permissions)
-			if (!s_permissions.Contains(permission)) s_permissions.Add(permission);
+		FacebookManager.Dialog();
 	}
 }
 
@@ -120,44 +68,22 @@ public class Facebook
 	static Facebook s_instance = new Facebook();
 	public static Facebook instance { get { return s_instance; } }
 
-	public void graphRequest(string path, Action<string, object> completionHandler)
-	{
-		Dictionary<string, object> result = new Dictionary<string, object>();
-		if (path == "me") { result["id"] = FacebookAndroid.s_userId; result["name"] = FacebookAndroid.s_userId; }
-		Answer(completionHandler, result);
-	}
+	public void graphRequest(string path, Action<string, object> completionHandler) { Fail(completionHandler); }
 
-	public void getFriends(Action<string, object> completionHandler)
-	{
-		Dictionary<string, object> result = new Dictionary<string, object>();
-		result["data"] = new List<object>();
-		Answer(completionHandler, result);
-	}
+	public void getFriends(Action<string, object> completionHandler) { Fail(completionHandler); }
 
-	public void postImage(byte[] image, string message, Action<string, object> completionHandler)
-	{
-		Answer(completionHandler, new Dictionary<string, object>());
-	}
+	public void postImage(byte[] image, string message, Action<string, object> completionHandler) { Fail(completionHandler); }
 
-	public void postMessage(string message, Action<string, object> completionHandler)
-	{
-		Answer(completionHandler, new Dictionary<string, object>());
-	}
+	public void postMessage(string message, Action<string, object> completionHandler) { Fail(completionHandler); }
 
 	public void postMessageWithLinkAndLinkToImage(string message, string link, string linkName, string linkToImage, string caption, Action<string, object> completionHandler)
 	{
-		Answer(completionHandler, new Dictionary<string, object>());
+		Fail(completionHandler);
 	}
 
-	static void Answer(Action<string, object> completionHandler, object result)
+	static void Fail(Action<string, object> completionHandler)
 	{
-		bool signedIn = FacebookAndroid.s_isOpen;
-		PluginQueue.Later(() =>
-		{
-			if (completionHandler == null) return;
-			if (signedIn) completionHandler(null, result);
-			else completionHandler(FacebookManager.NoSession, null);
-		});
+		PluginQueue.Later(() => { if (completionHandler != null) completionHandler(FacebookManager.NoSession, null); });
 	}
 }
 

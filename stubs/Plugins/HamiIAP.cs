@@ -1,7 +1,6 @@
-// Stand-in for the Hami in-app purchase plugin: unpaid. Every purchase is cancelled through m_onPurchaseProductCanceled unless a test's own call sets it paid (HamiIAP.SetPaidForTest).
+// Stand-in for the Hami in-app purchase plugin: unpaid. Every purchase is cancelled through m_onPurchaseProductCanceled.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 public class HamiProduct
 {
@@ -38,19 +37,6 @@ public static class HamiIAPManager
 
 public static class HamiIAP
 {
-	static bool s_paid;
-	static List<string> s_transactions = new List<string>();
-
-	static HamiIAP()
-	{
-		Engine.OnReset += () => { s_paid = false; s_transactions.Clear(); };
-	}
-
-	/// <summary>
-	/// Test-only: with paid set, a purchase completes and its transaction state answers 1.
-	/// </summary>
-	public static void SetPaidForTest(bool paid) { s_paid = paid; }
-
 	public static void Init(string gameObjectName) { }
 
 	public static void RequeseProducts(string game, string[] identifiers)
@@ -63,21 +49,13 @@ public static class HamiIAP
 
 	public static bool PurchaseProduct(string identifier, int quantity)
 	{
-		if (!s_paid)
-		{
-			PluginQueue.Later(() => { if (HamiIAPManager.m_onPurchaseProductCanceled != null) HamiIAPManager.m_onPurchaseProductCanceled(); });
-			return true;
-		}
-		HamiTransaction info = new HamiTransaction { m_productIdentifier = identifier, m_transactionIdentifier = "stand-in." + (s_transactions.Count + 1), m_receipt = "stand-in" };
-		s_transactions.Add(info.m_transactionIdentifier);
-		PluginQueue.Later(() => { if (HamiIAPManager.m_onPurchaseProductCompleted != null) HamiIAPManager.m_onPurchaseProductCompleted(info); });
+		PluginQueue.Later(() => { if (HamiIAPManager.m_onPurchaseProductCanceled != null) HamiIAPManager.m_onPurchaseProductCanceled(); });
 		return true;
 	}
 
 	public static void RequestTransactionState(string identifier, string transactionIdentifier, string receipt)
 	{
-		int state = s_transactions.Contains(transactionIdentifier) ? 1 : 0;
-		PluginQueue.Later(() => { if (HamiIAPManager.m_onRequestTransactionStateCompleted != null) HamiIAPManager.m_onRequestTransactionStateCompleted(identifier, state); });
+		PluginQueue.Later(() => { if (HamiIAPManager.m_onRequestTransactionStateCompleted != null) HamiIAPManager.m_onRequestTransactionStateCompleted(identifier, 0); });
 	}
 
 	public static void RequestRestore(string game)

@@ -1,4 +1,4 @@
-// Stand-in for the UniSpline plugin: a Catmull-Rom spline through the child transforms of its component, walked by distance, and the easing curves its callers use.
+// Stand-in for the UniSpline plugin: a Catmull-Rom spline through the child transforms of its component, walked by distance, and the easing its callers use (linear: their fields keep the default).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -106,28 +106,13 @@ public class Ease
 {
 	public enum Easing
 	{
-		Linear,
-		QuadIn,
-		QuadOut,
-		QuadInOut,
-		SineIn,
-		SineOut,
-		SineInOut
+		Linear
 	}
 
-	/// <summary>start + distance × the eased fraction t (clamped to 0..1).</summary>
+	/// <summary>start + distance × t (clamped to 0..1).</summary>
 	public static float EaseByType(Easing type, float start, float distance, float t)
 	{
 		t = Mathf.Clamp01(t);
-		switch (type)
-		{
-		case Easing.QuadIn: t = t * t; break;
-		case Easing.QuadOut: t = t * (2f - t); break;
-		case Easing.QuadInOut: t = t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t); break;
-		case Easing.SineIn: t = 1f - (float)Math.Cos(t * Math.PI * 0.5); break;
-		case Easing.SineOut: t = (float)Math.Sin(t * Math.PI * 0.5); break;
-		case Easing.SineInOut: t = 0.5f * (1f - (float)Math.Cos(t * Math.PI)); break;
-		}
 		return start + distance * t;
 	}
 }

@@ -9,14 +9,11 @@ namespace UnityEngine
 {
 	public class YieldInstruction { }
 	public sealed class WaitForSeconds : YieldInstruction { internal float m_Seconds; public WaitForSeconds(float seconds) { m_Seconds = seconds; } }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
 		internal string m_Name;
-		internal IEnumerator m_Routine;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal double m_Until;
@@ -29,38 +26,17 @@ namespace UnityEngine
 		internal bool m_Awoken, m_Running, m_Started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = Engine.FindMessage(GetType(), methodName, value != null);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return Engine.StartCoroutine(this, Engine.CallMethod(this, m, value, false) as IEnumerator, methodName);
-		}
-		public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, c => c.m_Name == methodName); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, c => c.m_Routine == routine); }
-		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
-
-		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, 0f); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return Engine.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public static class Time
 	{
-		internal static double s_Time, s_Real;
+		internal static double s_Time;
 		internal static float s_DeltaTime, s_Unscaled;
 		internal static int s_Frame;
 		public static float time { get { return (float)s_Time; } }
 		public static float deltaTime { get { return s_DeltaTime; } }
 		public static float unscaledDeltaTime { get { return s_Unscaled; } }
 		public static int frameCount { get { return s_Frame; } }
-		public static float realtimeSinceStartup { get { return (float)s_Real; } }
 		public static float timeScale { get; set; } = 1f;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}
@@ -76,14 +52,11 @@ namespace UnityEngine
 		static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-		static readonly List<Invocation> s_Invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, double>> s_DestroyQueue = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<string, MethodInfo[]> s_Methods = new Dictionary<string, MethodInfo[]>();
 		static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
 		static double s_FixedTime;
 		static readonly object s_Skip = new object();
-
-		class Invocation { public MonoBehaviour m_Owner; public string m_Name; public double m_Time; public float m_Repeat; }
 
 		// ---- the frame loop ----
 
@@ -92,7 +65,6 @@ namespace UnityEngine
 		{
 			Input.BeginFrame();
 			Time.s_Frame++;
-			Time.s_Real += dt;
 			Time.s_Unscaled = dt;
 			float delta = dt * Time.timeScale, fdt = Time.fixedDeltaTime;
 			double end = Time.s_Time + delta;
@@ -112,7 +84,6 @@ namespace UnityEngine
 			RunStarts();
 			ForEach("Update");
 			RunCoroutines();
-			RunInvokes();
 			ForEach("LateUpdate");
 			PostRender();
 			RunDestroyQueue();
@@ -125,7 +96,7 @@ namespace UnityEngine
 			for (double t = 0; t < seconds - 1e-5; t += dt) Frame(dt);
 		}
 
-		/// <summary>Destroys every object at once and clears time, input, invokes and coroutines.</summary>
+		/// <summary>Destroys every object at once and clears time, input and coroutines.</summary>
 		public static void Reset()
 		{
 			for (int i = 0; i < 5 && s_Objects.Count > 0; i++)
@@ -133,9 +104,8 @@ namespace UnityEngine
 			s_Objects.Clear();
 			s_Behaviours.Clear();
 			s_Coroutines.Clear();
-			s_Invokes.Clear();
 			s_DestroyQueue.Clear();
-			Time.s_Time = Time.s_Real = s_FixedTime = 0;
+			Time.s_Time = s_FixedTime = 0;
 			Time.s_DeltaTime = Time.s_Unscaled = 0f;
 			Time.s_Frame = 0;
 			Time.timeScale = 1f;
@@ -190,20 +160,6 @@ namespace UnityEngine
 			s_Coroutines.RemoveAll(c => c.m_Done);
 		}
 
-		static void RunInvokes()
-		{
-			foreach (Invocation inv in s_Invokes.ToArray())
-			{
-				if (!s_Invokes.Contains(inv)) continue;
-				if (inv.m_Owner.m_Destroyed) { s_Invokes.Remove(inv); continue; }
-				if (Time.s_Time < inv.m_Time - 1e-6) continue;
-				if (inv.m_Repeat > 0f) inv.m_Time += inv.m_Repeat; else s_Invokes.Remove(inv);
-				MethodInfo m = FindMessage(inv.m_Owner.GetType(), inv.m_Name, false);
-				if (m == null) Debug.LogError("Trying to Invoke method: " + inv.m_Owner.GetType().Name + "." + inv.m_Name + " couldn't be called.");
-				else CallMethod(inv.m_Owner, m, null, false);
-			}
-		}
-
 		static void RunDestroyQueue()
 		{
 			for (int pass = 0; pass < 8; pass++)
@@ -215,11 +171,11 @@ namespace UnityEngine
 			}
 		}
 
-		// ---- coroutines and invokes ----
+		// ---- coroutines ----
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
 		{
-			Coroutine c = new Coroutine { m_Owner = owner, m_Name = name, m_Routine = routine };
+			Coroutine c = new Coroutine { m_Owner = owner, m_Name = name };
 			if (routine == null || owner.m_Destroyed || owner.m_GameObject == null || !owner.m_GameObject.IsLive)
 			{
 				if (routine != null) Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
@@ -252,24 +208,9 @@ namespace UnityEngine
 			c.m_Done = true;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Func<Coroutine, bool> which)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			foreach (Coroutine c in s_Coroutines) if (c.m_Owner == (object)owner && which(c)) c.m_Done = true;
-		}
-
-		internal static void AddInvoke(MonoBehaviour owner, string name, float time, float repeat)
-		{
-			s_Invokes.Add(new Invocation { m_Owner = owner, m_Name = name, m_Time = Time.s_Time + time, m_Repeat = repeat });
-		}
-
-		internal static void CancelInvoke(MonoBehaviour owner, string name)
-		{
-			s_Invokes.RemoveAll(i => i.m_Owner == (object)owner && (name == null || i.m_Name == name));
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string name)
-		{
-			return s_Invokes.Any(i => i.m_Owner == (object)owner && (name == null || i.m_Name == name));
+			foreach (Coroutine c in s_Coroutines) if (c.m_Owner == (object)owner) c.m_Done = true;
 		}
 
 		// ---- the scene ----
@@ -315,7 +256,7 @@ namespace UnityEngine
 			bool run = live && b.m_Enabled;
 			if (run == b.m_Running) return;
 			b.m_Running = run;
-			if (!live) StopCoroutines(b, x => true);
+			if (!live) StopCoroutines(b);
 			Call(b, run ? "OnEnable" : "OnDisable");
 		}
 
@@ -366,11 +307,11 @@ namespace UnityEngine
 		static void Call(MonoBehaviour b, string message)
 		{
 			MethodInfo m = FindMessage(b.GetType(), message, false);
-			if (m != null) CallMethod(b, m, null, true);
+			if (m != null) CallMethod(b, m, null);
 		}
 
-		/// Calls m on b with value (converted to the parameter's type); a returned IEnumerator runs as a coroutine when asked.
-		internal static object CallMethod(MonoBehaviour b, MethodInfo m, object value, bool startCoroutine)
+		/// Calls m on b with value (converted to the parameter's type); a returned IEnumerator runs as a coroutine.
+		static void CallMethod(MonoBehaviour b, MethodInfo m, object value)
 		{
 			try
 			{
@@ -385,12 +326,10 @@ namespace UnityEngine
 					args = new[] { value };
 				}
 				object r = m.Invoke(b, args);
-				if (startCoroutine && r is IEnumerator) StartCoroutine(b, (IEnumerator)r, m.Name);
-				return r;
+				if (r is IEnumerator) StartCoroutine(b, (IEnumerator)r, m.Name);
 			}
 			catch (TargetInvocationException e) { LogException(e.InnerException, b, m.Name); }
 			catch (Exception e) { LogException(e, b, m.Name); }
-			return null;
 		}
 
 		static void LogException(Exception e, Object owner, string where)
@@ -413,7 +352,7 @@ namespace UnityEngine
 					MethodInfo m = FindMessage(b.GetType(), name, withValue);
 					if (m == null) continue;
 					received = true;
-					CallMethod(b, m, value, true);
+					CallMethod(b, m, value);
 				}
 			}
 			if (!received && options == SendMessageOptions.RequireReceiver)
@@ -465,7 +404,7 @@ namespace UnityEngine
 		{
 			c.m_Destroyed = true;
 			MonoBehaviour b = c as MonoBehaviour;
-			if (b != null) { s_Behaviours.Remove(b); StopCoroutines(b, x => true); CancelInvoke(b, null); }
+			if (b != null) { s_Behaviours.Remove(b); StopCoroutines(b); }
 		}
 
 		// ---- Instantiate ----

@@ -8,15 +8,12 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum TextureFormat { RGB24 = 3, ARGB32 = 5, RGB565 = 7 }
+	public enum FilterMode { Bilinear, Trilinear }
 
 	public sealed class Camera : Behaviour
 	{
-		public float fieldOfView = 60f, aspect = 1.5f, nearClipPlane = 0.3f, farClipPlane = 1000f, depth, orthographicSize = 5f;
-		public bool orthographic;
-		public int cullingMask = -1;
-		public Color backgroundColor = Color.black;
+		public float fieldOfView = 60f, aspect = 1.5f;
 		public RenderTexture targetTexture;
 
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
@@ -24,12 +21,10 @@ namespace UnityEngine
 		{
 			get { return GameObject.FindGameObjectsWithTag("MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled); }
 		}
-		public void Render() { }
 	}
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Material m_Material;
 		bool m_Instanced;
 		public Material sharedMaterial { get { return m_Material; } set { m_Material = value; m_Instanced = false; } }
@@ -45,21 +40,11 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class MeshRenderer : Renderer { }
-
-	public sealed class Shader : Object
-	{
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
-
 	public class Material : Object
 	{
-		public Color color = Color.white;
-		public Shader shader;
 		Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
 		public Material() { }
-		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { name = source.name; color = source.color; shader = source.shader; m_Textures = new Dictionary<string, Texture>(source.m_Textures); }
+		public Material(Material source) { name = source.name; m_Textures = new Dictionary<string, Texture>(source.m_Textures); }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 		public void SetTexture(string propertyName, Texture texture) { m_Textures[propertyName] = texture; }
 		public Texture GetTexture(string propertyName) { Texture t; return m_Textures.TryGetValue(propertyName, out t) ? t : null; }
@@ -78,8 +63,6 @@ namespace UnityEngine
 		public int depth;
 		public static RenderTexture active;
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-		public bool Create() { return true; }
-		public void Release() { }
 	}
 
 	/// <summary>A real pixel buffer (bottom row first, as Unity); EncodeToPNG writes it as a PNG and LoadImage reads such PNGs back.</summary>
@@ -98,13 +81,9 @@ namespace UnityEngine
 		public bool Resize(int w, int h) { base.width = Math.Max(w, 0); base.height = Math.Max(h, 0); m_Pixels = new Color[base.width * base.height]; return true; }
 		public Color[] GetPixels() { return (Color[])m_Pixels.Clone(); }
 		public void SetPixels(Color[] colors) { if (colors.Length != m_Pixels.Length) throw new ArgumentException("SetPixels: wrong number of pixels"); colors.CopyTo(m_Pixels, 0); }
-		public Color GetPixel(int x, int y) { return m_Pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
-		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) m_Pixels[y * width + x] = c; }
 		public void Apply() { }
-		public void Apply(bool updateMipmaps) { }
 		/// The stand-in renders nothing, so nothing is copied; the size stays.
 		public void ReadPixels(Rect source, int destX, int destY) { }
-		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
 
 		public byte[] EncodeToPNG()
 		{
@@ -212,87 +191,42 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class AudioClip : Object
-	{
-		public float length;
-	}
+	public sealed class AudioClip : Object { }
 
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1f, pitch = 1f, time;
-		public bool loop, mute, playOnAwake = true;
+		public bool loop;
 		bool m_Playing;
 		public bool isPlaying { get { return m_Playing; } }
-		public void Play() { m_Playing = true; time = 0f; }
+		public void Play() { m_Playing = true; }
 		public void Stop() { m_Playing = false; }
-		public void Pause() { m_Playing = false; }
 		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
-	}
-
-	public sealed class AnimationClip : Object
-	{
-		public float length = 1f;
 	}
 
 	public sealed class AnimationState
 	{
-		public string name;
-		public AnimationClip clip;
-		public float speed = 1f, time, weight;
-		public bool enabled;
-		public float length { get { return clip == null ? 0f : clip.length; } }
+		public float speed = 1f;
 	}
 
-	/// <summary>Keeps state only: the clips by name, which plays, and each state's speed and time.</summary>
+	/// <summary>Plays nothing: no clip is ever set on it, so it has no states.</summary>
 	public sealed class Animation : Behaviour, IEnumerable
 	{
-		public AnimationClip clip;
-		public bool playAutomatically = true;
-		List<AnimationState> m_States = new List<AnimationState>();
-
-		List<AnimationState> States
-		{
-			get
-			{
-				if (clip != null && !m_States.Any(s => s.clip == clip)) m_States.Insert(0, new AnimationState { name = clip.name, clip = clip });
-				return m_States;
-			}
-		}
-
-		public AnimationState this[string name] { get { return States.FirstOrDefault(s => s.name == name); } }
-		public void AddClip(AnimationClip clip, string newName) { States.RemoveAll(s => s.name == newName); m_States.Add(new AnimationState { name = newName, clip = clip }); }
-		public bool isPlaying { get { return States.Any(s => s.enabled); } }
-		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-		public bool Play() { return clip != null && Play(clip.name); }
-		public bool Play(string animation)
-		{
-			AnimationState st = this[animation];
-			if (st == null) return false;
-			foreach (AnimationState s in States) s.enabled = s == st;
-			st.time = 0f;
-			return true;
-		}
-		public void CrossFade(string animation) { Play(animation); }
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
-		public void Stop() { foreach (AnimationState s in States) { s.enabled = false; s.time = 0f; } }
-		public void Stop(string name) { AnimationState s = this[name]; if (s != null) { s.enabled = false; s.time = 0f; } }
-		public IEnumerator GetEnumerator() { return States.ToList().GetEnumerator(); }
+		public bool Play() { return false; }
+		public void CrossFade(string animation) { }
+		public void Stop() { }
+		public IEnumerator GetEnumerator() { return new AnimationState[0].GetEnumerator(); }
 	}
 
 	/// <summary>file:// addresses read the file; any other address ends with an error.</summary>
 	public sealed class WWW : IDisposable
 	{
 		byte[] m_Bytes = new byte[0];
-		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
 
 		public WWW(string url)
 		{
-			this.url = url;
 			if (url != null && url.StartsWith("file://"))
 			{
 				string path = Uri.UnescapeDataString(url.Substring(7));
@@ -302,7 +236,6 @@ namespace UnityEngine
 			else error = "Couldn't resolve host name (the stand-in has no network): " + url;
 		}
 
-		public byte[] bytes { get { return m_Bytes; } }
 		public string text { get { return System.Text.Encoding.UTF8.GetString(m_Bytes); } }
 		public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(m_Bytes); return t; } }
 		public void Dispose() { }

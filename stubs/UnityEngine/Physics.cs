@@ -5,22 +5,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1 }
 
 	public struct RaycastHit
 	{
 		public Vector3 point { get; set; }
-		public Vector3 normal { get; set; }
-		public float distance { get; set; }
-		public Collider collider { get; set; }
-		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
 	public sealed class Rigidbody : Component
 	{
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool useGravity = true, isKinematic, freezeRotation;
+		public bool isKinematic, freezeRotation;
 		Vector3 m_Force, m_Torque;
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
@@ -28,24 +24,22 @@ namespace UnityEngine
 		{
 			if (mode == ForceMode.Force) m_Force += force / mass;
 			else if (mode == ForceMode.Acceleration) m_Force += force;
-			else if (mode == ForceMode.Impulse) velocity += force / mass;
-			else velocity += force;
+			else velocity += force / mass;
 		}
-		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * force, mode); }
 		public void AddRelativeForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeForce(new Vector3(x, y, z), mode); }
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
 		{
 			if (mode == ForceMode.Force) m_Torque += torque / mass;
 			else if (mode == ForceMode.Acceleration) m_Torque += torque;
-			else angularVelocity += mode == ForceMode.Impulse ? torque / mass : torque;
+			else angularVelocity += torque / mass;
 		}
 		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
 
 		internal void Step(float dt)
 		{
 			if (isKinematic) { m_Force = m_Torque = Vector3.zero; return; }
-			Vector3 a = m_Force + (useGravity ? Physics.gravity : Vector3.zero);
+			Vector3 a = m_Force + Physics.gravity;
 			velocity = (velocity + a * dt) * Mathf.Clamp01(1f - drag * dt);
 			angularVelocity = (angularVelocity + m_Torque * dt) * Mathf.Clamp01(1f - angularDrag * dt);
 			m_Force = m_Torque = Vector3.zero;
@@ -78,22 +72,6 @@ namespace UnityEngine
 		internal override bool Overlaps { get { return true; } }
 	}
 
-	public sealed class SphereCollider : Collider
-	{
-		public Vector3 center;
-		public float radius = 0.5f;
-		public override Bounds bounds
-		{
-			get
-			{
-				Vector3 s = transform.lossyScale;
-				float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
-				return new Bounds(transform.TransformPoint(center), Vector3.one * (2f * r));
-			}
-		}
-		internal override bool Overlaps { get { return true; } }
-	}
-
 	public sealed class MeshCollider : Collider { }
 	public sealed class MeshFilter : Component { }
 
@@ -108,8 +86,6 @@ namespace UnityEngine
 			hitInfo = default(RaycastHit);
 			return false;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(origin, direction, out hitInfo, distance, -1); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(origin, direction, out h, distance, -1); }
 
 		internal static void ResetState() { s_Touching.Clear(); gravity = new Vector3(0f, -9.81f, 0f); }
 

@@ -14,8 +14,6 @@ namespace UnityEngine
 	{
 		internal string m_Text = "";
 		public string text { get { return m_Text; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(m_Text); } }
-		public override string ToString() { return m_Text; }
 	}
 
 	public static class Resources
@@ -27,7 +25,6 @@ namespace UnityEngine
 		internal static void ClearCache() { s_Prefabs.Clear(); }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
 		/// <summary>path.txt is a TextAsset, path.json a prefab (a template outside the scene), a missing image a blank Texture2D,
 		/// a render texture a new screen-sized RenderTexture.</summary>
