@@ -31,6 +31,9 @@ public class DressUpTests
 		Assert.Equal(-1, CSSaveDataScript.m_BikiniSaveArray[1].m_Count);
 		Assert.Equal(CSGlobalDefineScript.ANGEL_TYPE.ANGEL_02, CSSelectScript.m_SelectAngel.m_AngelType);
 		Assert.Equal(CSGlobalDefineScript.BIKINI_TYPE.BIKINI_02, CSSelectScript.m_SelectBikini.m_BikiniType);
+		// Her look switches: only the bought angel's model is shown.
+		Assert.NotNull(GameFixture.Find("Main/GamePlayer/Angel/Angel02"));
+		Assert.Null(GameFixture.Find("Main/GamePlayer/Angel/Angel01"));
 		Assert.Null(GameFixture.Find(Store + "Angel02/BuyButton"));
 		Engine.Frame(1f / 30f);
 		Assert.Equal("20", Text(GameFixture.Anchor + "AccessoryButtonPanel(Clone)/ChildhoodCoin/Count"));
