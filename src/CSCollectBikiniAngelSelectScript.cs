@@ -18,7 +18,7 @@ public class CSCollectBikiniAngelSelectScript : MonoBehaviour {
     /// <summary>
     /// Static, so the selected bikini is remembered across instances and album reopenings.
     /// </summary>
-    static int m_BikiniTypeIndex = 0;
+    public static int m_BikiniTypeIndex = 0;
 
     void OnClick()
     {

@@ -29,14 +29,19 @@ public class CSCollectControlScript : MonoBehaviour {
 			preMenu.SendMessage("FadeOut");
 		}
 
-		// With no photo taken yet the album opens on the first bikini, with every slot locked.
-		CSGlobalDefineScript.BIKINI_TYPE bikini = CSGlobalDefineScript.BIKINI_TYPE.BIKINI_01;
-		foreach (CSDataBaseScript.CSBikiniData data in CSDataBaseScript.instance.m_BikiniDataArray) {
-			if (CSPhotoAlbumDataScript.CheckPhotoInCollect(data.m_BikiniType)) {
-				bikini = data.m_BikiniType;
-				break;
+		// The album opens on the page that its paging counts from: the bikini shown last when it has
+		// photos, else the first bikini with photos. With no photo taken yet it opens on the first
+		// bikini, with every slot locked.
+		CSGlobalDefineScript.BIKINI_TYPE bikini = (CSGlobalDefineScript.BIKINI_TYPE)CSCollectBikiniAngelSelectScript.m_BikiniTypeIndex;
+		if (!CSPhotoAlbumDataScript.CheckPhotoInCollect(bikini)) {
+			foreach (CSDataBaseScript.CSBikiniData data in CSDataBaseScript.instance.m_BikiniDataArray) {
+				if (CSPhotoAlbumDataScript.CheckPhotoInCollect(data.m_BikiniType)) {
+					bikini = data.m_BikiniType;
+					break;
+				}
 			}
 		}
+		CSCollectBikiniAngelSelectScript.m_BikiniTypeIndex = (int)bikini;
 		m_CollectBikiniControlScript.SwitchBikini(bikini);
 	}
 

@@ -466,7 +466,7 @@ public class CSMissionScript : MonoBehaviour {
 				m_runningMission[(int)MISSION_CLASS.TUTORIAL].m_missionIndex = m+1;
 				if (m_tutorialMissionFlag[m+1] == CSMissionScript.kFlagNone) {
 					m_tutorialMissionFlag[m+1] = CSMissionScript.kFlagStarted;
-					CSSendPacketScript.SendUpdateTask(2, m_tutorialMissionList[m+1].m_id, 1);
+					CSSendPacketScript.SendUpdateTask(2, (uint)m_tutorialMissionList[m+1].m_id, 1);
 				}
 			} else {
 				m_runningMission[(int)MISSION_CLASS.TUTORIAL].m_missionIndex = -1;
@@ -854,7 +854,7 @@ public class CSMissionScript : MonoBehaviour {
 				case MISSION_CLASS.DIALY:
 				case MISSION_CLASS.DIALY_2:
 				case MISSION_CLASS.DIALY_3:
-					CSSendPacketScript.SendUpdateTask(1, mission.m_id, 1);
+					CSSendPacketScript.SendUpdateTask(1, (uint)mission.m_id, 1);
 					break;
 				case MISSION_CLASS.TUTORIAL:
 					// The last tutorial entry gets its flag set but is never made the running
@@ -864,12 +864,12 @@ public class CSMissionScript : MonoBehaviour {
 						m_runningMission[(int)mc].m_missionStartDay = 0;
 						m_runningMission[(int)mc].m_missionConditionProgress.Reset();
 						
-						CSSendPacketScript.SendUpdateTask(2, mission.m_id, 1);
+						CSSendPacketScript.SendUpdateTask(2, (uint)mission.m_id, 1);
 						return;
 					}
 					break;
 				case MISSION_CLASS.CHALLENGE:
-					CSSendPacketScript.SendUpdateTask(3, mission.m_id, 1);
+					CSSendPacketScript.SendUpdateTask(3, (uint)mission.m_id, 1);
 					break;
 				}
 			}
@@ -899,7 +899,7 @@ public class CSMissionScript : MonoBehaviour {
 				    CheckMissionFinish(isAfterGameplay, mc, mission.m_finishCondition))
 				{
 					missionFlag[idx] = CSMissionScript.kFlagFinished;
-					CSSendPacketScript.SendUpdateTask(3, mission.m_id, 2);
+					CSSendPacketScript.SendUpdateTask(3, (uint)mission.m_id, 2);
 				}
 				
 				++idx;
@@ -921,13 +921,13 @@ public class CSMissionScript : MonoBehaviour {
 						case MISSION_CLASS.DIALY:
 						case MISSION_CLASS.DIALY_2:
 						case MISSION_CLASS.DIALY_3:
-							CSSendPacketScript.SendUpdateTask(1, mission.m_id, 1);
+							CSSendPacketScript.SendUpdateTask(1, (uint)mission.m_id, 1);
 							break;
 						case MISSION_CLASS.TUTORIAL:
-							CSSendPacketScript.SendUpdateTask(2, mission.m_id, 1);
+							CSSendPacketScript.SendUpdateTask(2, (uint)mission.m_id, 1);
 							break;
 						case MISSION_CLASS.CHALLENGE:
-							CSSendPacketScript.SendUpdateTask(3, mission.m_id, 1);
+							CSSendPacketScript.SendUpdateTask(3, (uint)mission.m_id, 1);
 							break;
 						}
 					}
@@ -941,13 +941,13 @@ public class CSMissionScript : MonoBehaviour {
 						case MISSION_CLASS.DIALY:
 						case MISSION_CLASS.DIALY_2:
 						case MISSION_CLASS.DIALY_3:
-							CSSendPacketScript.SendUpdateTask(1, mission.m_id, 2);
+							CSSendPacketScript.SendUpdateTask(1, (uint)mission.m_id, 2);
 							break;
 						case MISSION_CLASS.TUTORIAL:
-							CSSendPacketScript.SendUpdateTask(2, mission.m_id, 2);
+							CSSendPacketScript.SendUpdateTask(2, (uint)mission.m_id, 2);
 							break;
 						case MISSION_CLASS.CHALLENGE:
-							CSSendPacketScript.SendUpdateTask(3, mission.m_id, 2);
+							CSSendPacketScript.SendUpdateTask(3, (uint)mission.m_id, 2);
 							break;
 						}
 					}
@@ -1370,7 +1370,7 @@ public class CSMissionScript : MonoBehaviour {
 			m_runningMission[(int)MISSION_CLASS.TUTORIAL].m_missionConditionProgress.Reset();
 			
 			MissionData mData = m_tutorialMissionList[i];
-			CSSendPacketScript.SendUpdateTask(2, mData.m_id, 1);
+			CSSendPacketScript.SendUpdateTask(2, (uint)mData.m_id, 1);
 			
 			break;
 		}
@@ -1399,7 +1399,7 @@ public class CSMissionScript : MonoBehaviour {
 				m_dailyMissionFlag[missionIndex] = kFlagStarted;
 				
 				MissionData mission = m_dailyMissionList[missionIndex];
-				CSSendPacketScript.SendUpdateTask(1, mission.m_id, 1);
+				CSSendPacketScript.SendUpdateTask(1, (uint)mission.m_id, 1);
 			}
 		}
 	}

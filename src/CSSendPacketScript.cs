@@ -117,7 +117,7 @@ public class CSSendPacketScript : MonoBehaviour {
 
 	}
 
-	public static void SendUpdateTask(int type, int taskId, int changeFlag)
+	public static void SendUpdateTask(int type, uint taskId, int changeFlag)
 	{
 		Hashtable __data = new Hashtable();
 		__data.Add("type",type);

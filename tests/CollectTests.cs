@@ -8,10 +8,10 @@ public class CollectTests
 	const CSGlobalDefineScript.BIKINI_TYPE Bikini = CSGlobalDefineScript.BIKINI_TYPE.BIKINI_03;
 
 	/// <summary>Keeps a photo of each of the bikini's five poses, as picking a photo after a run does.</summary>
-	static void SavePhotos()
+	static void SavePhotos(CSGlobalDefineScript.BIKINI_TYPE bikini = Bikini)
 	{
 		for (int pose = 0; pose < 5; pose++)
-			CSPhotoAlbumDataScript.SavePhoto(Bikini, pose, new Texture2D(64, 48),
+			CSPhotoAlbumDataScript.SavePhoto(bikini, pose, new Texture2D(64, 48),
 				pose == 0 ? CSGlobalDefineScript.PHOTORANK_TYPE.EXCELLENT : CSGlobalDefineScript.PHOTORANK_TYPE.GREAT);
 	}
 
@@ -58,5 +58,21 @@ public class CollectTests
 		Assert.True(CSSaveDataScript.m_CollectBikiniRewardArray[(int)Bikini].m_SilverRewardGet);
 		Assert.False(GameFixture.Find(Album + "Silver").collider.enabled);
 		Assert.NotNull(GameFixture.Find(GameFixture.Anchor + "RewardNotification(Clone)"));
+	}
+
+	[Fact]
+	public void NextPagesOnFromTheOpenedBikini()
+	{
+		using GameFixture game = GameFixture.Start();
+		game.LoginAsGuest();
+		game.CloseLoginReward();
+		SavePhotos();
+		SavePhotos(CSGlobalDefineScript.BIKINI_TYPE.BIKINI_05);
+		OpenAlbum();
+		UISprite page = GameFixture.Find(GameFixture.Anchor + "CollectPanel(Clone)/BG2/Bikini").GetComponent<UISprite>();
+		Assert.Equal("UIBikini_03", page.spriteName);
+		GameFixture.Click(GameFixture.Anchor + "CollectPanel(Clone)/BG2/Next");
+		Engine.Advance(1f, 1f / 30f);
+		Assert.Equal("UIBikini_05", page.spriteName);
 	}
 }

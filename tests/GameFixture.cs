@@ -96,7 +96,7 @@ public class GameFixture : IDisposable
 	{
 		Until(() => Find(Login + "NormalLogin") != null, "the login buttons");
 		Click(Login + "NormalLogin");
-		Click(Login + "OK");
+		Click(Login + "Message/OK");
 		Until(() => CSModuleSystemInterface.Instance.CurrentModuleIndex() == 1 && !CSFadeUIScript.Instance.activeSelf
 			&& !CSPanelControllerScript.IsMenuFading, "the main menu");
 	}
@@ -120,7 +120,7 @@ public class GameFixture : IDisposable
 	}
 
 	/// <summary>The engine emptied, and the game's statics that a new process would start without: the
-	/// connection state, the product table and the player's selections.</summary>
+	/// connection state, the product table, the player's selections and the album's page.</summary>
 	static void NewProcess()
 	{
 		Engine.Reset();
@@ -131,6 +131,7 @@ public class GameFixture : IDisposable
 		CSSelectScript.m_SelectBikini = new CSSelectScript.CSSelectBikini();
 		CSSelectScript.m_SelectScene = new CSSelectScript.CSSelectScene();
 		CSSelectScript.m_SelectSwimring = new CSSelectScript.CSSelectSwimring();
+		CSCollectBikiniAngelSelectScript.m_BikiniTypeIndex = 0;
 	}
 
 	public void Dispose()

@@ -23,6 +23,18 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void CancelHidesTheWholeGuestPrompt()
+	{
+		using GameFixture game = GameFixture.Start();
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Login + "NormalLogin") != null, "the login buttons");
+		GameFixture.Click(GameFixture.Login + "NormalLogin");
+		GameFixture.Click(GameFixture.Login + "Message/Cancel");
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Login + "NormalLogin") != null, "the login buttons again");
+		Assert.Null(GameFixture.Find(GameFixture.Login + "Message/OK"));
+		Assert.Null(GameFixture.Find(GameFixture.Login + "Message/Cancel"));
+	}
+
+	[Fact]
 	public void RefusedConnectionShowsReconnectWhichLogsInOnceServerRuns()
 	{
 		using GameFixture game = GameFixture.Start(false);

@@ -61,5 +61,11 @@ public class PlayTests
 		Assert.Equal(2, CSSaveDataScript.m_ItemSaveArray[(int)CSGlobalDefineScript.ITEM_TYPE.ITEM_WING].m_Count);
 		Assert.Equal("2", GameFixture.Find(Hud + "Items/Wing/Count").GetComponent<UILabel>().text);
 		GameFixture.Until(() => game.Server.GetUser(game.Uid).Items[3000001] == 2, "updateUserItem");
+
+		// The next run starts from rest, not at the wing's speed: its first gold scores 100, not 150.
+		GameFixture.Until(() => player.GetSpeed() > 12f, "the wing's speed");
+		Play();
+		GameFixture.Until(() => CSSaveDataScript.m_GameplayGold == 1, "the next run's first gold");
+		Assert.Equal(100, CSSaveDataScript.m_GameplayScore);
 	}
 }

@@ -291,9 +291,6 @@ namespace GameServer
 					// A purchase check: never valid here.
 					reply = new Obj { ["iapvalid"] = 0, ["pid"] = Str(d, "pid") };
 					break;
-				case "buyItem":
-					reply = new Obj { ["result"] = 1, ["sellId"] = Int(d, "sellId") };
-					break;
 				case "updateRole":
 					char[] role = u.Role.ToCharArray();
 					role[Int(d, "index")] = '1';

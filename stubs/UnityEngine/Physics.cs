@@ -16,8 +16,16 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity;
 		public float mass = 1f, drag, angularDrag = 0.05f;
-		public bool isKinematic, freezeRotation;
+		public bool freezeRotation;
 		Vector3 m_Force, m_Torque;
+		bool m_IsKinematic;
+
+		/// <summary>A kinematic body has no velocity of its own: made dynamic again, it starts from rest.</summary>
+		public bool isKinematic
+		{
+			get { return m_IsKinematic; }
+			set { if (value) velocity = angularVelocity = Vector3.zero; m_IsKinematic = value; }
+		}
 
 		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 		public void AddForce(Vector3 force, ForceMode mode)
