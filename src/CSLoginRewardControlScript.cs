@@ -116,34 +116,7 @@ public class CSLoginRewardControlScript : MonoBehaviour
 	
 	void Reward()
 	{
-		// Today's reward is credited, then its mark animates and shows the reward notice.
-		RewardData data = m_Array[CSSaveDataScript.m_RewardGroupIndex].m_DataArray[CSSaveDataScript.m_RewardIndex];
-		if( data.m_Type == CSGlobalDefineScript.REWARD_TYPE.COIN )
-		{
-			CSSaveDataScript.m_TotalCoins += data.m_Count;
-			CSSaveDataScript.SaveCoins();
-		}
-		else if( data.m_Type == CSGlobalDefineScript.REWARD_TYPE.CHILDHOOD_COIN )
-		{
-			CSSaveDataScript.m_TotalChildhoodCoins += data.m_Count;
-			CSSaveDataScript.SaveCoins();
-		}
-		// For bikinis, rings and items, -1 marks an owned-forever entry and is left as it is.
-		else if( data.m_Type == CSGlobalDefineScript.REWARD_TYPE.BIKINI && CSSaveDataScript.m_BikiniSaveArray[(int)data.m_BikiniType].m_Count != -1 )
-		{
-			CSSaveDataScript.m_BikiniSaveArray[(int)data.m_BikiniType].m_Count += data.m_Count;
-			CSSaveDataScript.SaveBikini();
-		}
-		else if( data.m_Type == CSGlobalDefineScript.REWARD_TYPE.SWIMRING && CSSaveDataScript.m_SwimringSaveArray[(int)data.m_SwimringType].m_Count != -1 )
-		{
-			CSSaveDataScript.m_SwimringSaveArray[(int)data.m_SwimringType].m_Count += data.m_Count;
-			CSSaveDataScript.SaveSwimring();
-		}
-		else if( data.m_Type == CSGlobalDefineScript.REWARD_TYPE.ITEM && CSSaveDataScript.m_ItemSaveArray[(int)data.m_ItemType].m_Count != -1 )
-		{
-			CSSaveDataScript.m_ItemSaveArray[(int)data.m_ItemType].m_Count += data.m_Count;
-			CSSaveDataScript.SaveItem();
-		}
+		// Animates today's mark, which then shows the reward notice.
 		m_RewardItemScript[CSSaveDataScript.m_RewardIndex].GetReward();
 	}
 

@@ -3,7 +3,7 @@ using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
-// The invite panel from the accessory bar: an empty code, the user's own code and a friend's code.
+// The invite panel from the accessory bar: an empty code, the user's own code and a friend's code; the tier that friends entering the user's code reach.
 public class InviteTests
 {
 	const string Invite = GameFixture.Anchor + "InvitePanel(Clone)/";
@@ -19,16 +19,23 @@ public class InviteTests
 		return text;
 	}
 
+	/// <summary>A friend's device logs in as uid and enters each code given.</summary>
+	static void Friend(GameFixture game, string uid, params string[] codes)
+	{
+		using TcpClient friend = new TcpClient("127.0.0.1", game.Server.Port);
+		StreamWriter writer = new StreamWriter(friend.GetStream()) { AutoFlush = true };
+		writer.WriteLine("{\"method\":\"login\",\"data\":{\"uid\":\"" + uid + "\"}}");
+		foreach (string code in codes)
+			writer.WriteLine("{\"method\":\"useInvateCode\",\"data\":{\"code\":\"" + code + "\"}}");
+		GameFixture.Until(() => game.Server.Received(uid).Count == codes.Length + 1, "the friend's messages");
+	}
+
 	[Fact]
 	public void EmptyOwnAndFriendsCode()
 	{
 		using GameFixture game = GameFixture.Start();
 		// A friend on another device logs in first and so has a code.
-		using (TcpClient friend = new TcpClient("127.0.0.1", game.Server.Port))
-		{
-			new StreamWriter(friend.GetStream()) { AutoFlush = true }.WriteLine("{\"method\":\"login\",\"data\":{\"uid\":\"friend\"}}");
-			GameFixture.Until(() => game.Server.GetUser("friend") != null, "the friend's login");
-		}
+		Friend(game, "friend");
 		game.LoginAsGuest();
 		game.CloseLoginReward();
 		GameFixture.Click(GameFixture.Anchor + "AccessoryButtonPanel(Clone)/Invite");
@@ -47,5 +54,16 @@ public class InviteTests
 		Assert.Equal(1, CSSaveDataScript.m_inviteFlag);
 		Assert.Null(GameFixture.Find(Invite + "Part1"));
 		Assert.Equal(1, game.Server.GetUser("friend").InviteCount);
+
+		// A second friend enters a wrong code, then this user's: the first tier, one wing, is among the
+		// gifts at the next login, and the wrong code and the user's own grant nothing.
+		Friend(game, "friend2", "IV9999", game.Server.GetUser(game.Uid).InviteCode);
+		Assert.Equal(1, game.Server.GetUser(game.Uid).InviteCount);
+		game.Restart();
+		game.LoginAsGuest();
+		Assert.Equal("3", GameFixture.Find(GameFixture.Anchor + "AccessoryButtonPanel(Clone)/Gift/Notification/Count").GetComponent<UILabel>().text);
+		CSSendPacketScript.SendUseGifts();
+		// A new user's gifts hold three wings.
+		GameFixture.Until(() => CSSaveDataScript.m_ItemSaveArray[(int)CSGlobalDefineScript.ITEM_TYPE.ITEM_WING].m_Count == 4, "the wings");
 	}
 }

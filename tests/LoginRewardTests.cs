@@ -1,42 +1,58 @@
+using System;
 using System.Collections;
 using UnityEngine;
 using Xunit;
 
-// The daily login reward: the server's Lreward push, the panel the main menu opens, and the credit.
+// The daily login reward: the server's Lreward push and credit, and the panel the main menu opens.
 public class LoginRewardTests
 {
 	const string Panel = GameFixture.Anchor + "LoginRewardPanel(Clone)/";
+	const int Wing = (int)CSGlobalDefineScript.ITEM_TYPE.ITEM_WING;
 
 	static float Mark(int day) { return GameFixture.Find(Panel + "Items/Day" + day + "/Mark").GetComponent<UISprite>().color.a; }
 
-	/// <summary>The push for a login day, then the main menu coming in again opens the panel; returns the coins it credited.</summary>
-	static int Reward(int day)
+	/// <summary>A new start and login on the day after the record's last login; a new process holds no wing of its own.</summary>
+	static void NextDay(GameFixture game)
 	{
-		int coins = CSSaveDataScript.m_TotalCoins;
-		CSReceivePacketScript.HandlePacket("Lreward", new Hashtable { { "Lreward", day } });
-		CSMainMenuControlScript.instance.SendMessage("FadeIn");
-		GameFixture.Until(() => GameFixture.Find(GameFixture.Anchor + "RewardNotification(Clone)") != null, "the reward");
-		return CSSaveDataScript.m_TotalCoins - coins;
+		game.Server.GetUser(game.Uid).LastLogin = DateTime.Today.AddDays(-1);
+		CSSaveDataScript.m_ItemSaveArray[Wing].m_Count = 0;
+		game.Restart();
+		game.LoginAsGuest();
 	}
 
 	[Fact]
-	public void DayThreeAndDayEight()
+	public void EachDaysRewardIsCreditedOnceAndLastsAfterANewStart()
 	{
 		using GameFixture game = GameFixture.Start();
 		game.LoginAsGuest();
 		game.CloseLoginReward();
+		int coins = CSSaveDataScript.m_TotalCoins;
 
-		Assert.Equal(300, Reward(3));
+		// Day 2 is one wing, day 3 200 coins.
+		NextDay(game);
+		GameFixture.Until(() => CSSaveDataScript.m_ItemSaveArray[Wing].m_Count == 1, "the wing");
+		game.CloseLoginReward();
+		NextDay(game);
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Anchor + "RewardNotification(Clone)") != null, "the reward");
 		Assert.Equal(new[] { 1f, 1f, 1f, 0f }, new[] { Mark(1), Mark(2), Mark(3), Mark(4) });
 		Assert.Equal(-660f, GameFixture.Find(Panel + "Items").transform.localPosition.x);
 		game.CloseLoginReward();
 		Assert.Null(GameFixture.Find(Panel));
+		Assert.Equal(coins + 200, CSSaveDataScript.m_TotalCoins);
 
-		Assert.Equal(200, Reward(8));
+		// A new start on the same day: no reward, and the wing and the coins are still there.
+		CSSaveDataScript.m_ItemSaveArray[Wing].m_Count = 0;
+		game.Restart();
+		game.LoginAsGuest();
+		GameFixture.Until(() => CSSaveDataScript.m_ItemSaveArray[Wing].m_Count == 1, "the wing");
+		Assert.Equal(coins + 200, CSSaveDataScript.m_TotalCoins);
+		Assert.Null(GameFixture.Find(Panel));
+
+		// Day 8 begins the second week's group; after four weeks the groups start over.
+		CSReceivePacketScript.HandlePacket("Lreward", new Hashtable { { "Lreward", 8 } });
+		CSMainMenuControlScript.instance.SendMessage("FadeIn");
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Anchor + "RewardNotification(Clone)") != null, "the reward");
 		Assert.Equal(new[] { 1f, 0f }, new[] { Mark(1), Mark(2) });
-		game.CloseLoginReward();
-
-		// After four weeks the groups start over.
 		CSReceivePacketScript.HandlePacket("Lreward", new Hashtable { { "Lreward", 29 } });
 		Assert.Equal(0, CSSaveDataScript.m_RewardGroupIndex);
 	}

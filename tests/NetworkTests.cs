@@ -21,6 +21,8 @@ public class NetworkTests
 		string root = Path.Combine(Path.GetTempPath(), "network-tests");
 		Directory.CreateDirectory(Path.Combine(root, "Data"));
 		File.WriteAllText(Path.Combine(root, "Data", "ServerConfig.txt"), "host=127.0.0.1\nport=" + port + "\n");
+		foreach (string table in new[] { "LoginReward.txt", "InviteReward.txt" })
+			File.Copy(Path.Combine(AppContext.BaseDirectory, "../../../../Resources/Data", table), Path.Combine(root, "Data", table), true);
 		Engine.ContentRoot = root;
 		new GameObject("AngelViewCamera").tag = "AngelViewCamera";
 		new GameObject("Angel").tag = "Angel";
@@ -54,7 +56,8 @@ public class NetworkTests
 			CSSendPacketScript.SendLogin();
 			Until(() => loggedIn);
 			string uid = SystemInfo.deviceUniqueIdentifier;
-			Assert.Equal(500, CSSaveDataScript.m_TotalCoins);
+			// A new user's 500 and the first login day's 100.
+			Assert.Equal(600, CSSaveDataScript.m_TotalCoins);
 			Assert.Equal(server.GetUser(uid).InviteCode, CSSaveDataScript.m_inviteCode);
 
 			// Scene index 5 is scene 4, level 1: its first clear is stored and comes back with getScene.

@@ -38,6 +38,7 @@ namespace GameServer
 		readonly List<KeyValuePair<string, string>> m_received = new List<KeyValuePair<string, string>>();
 		readonly List<TcpClient> m_clients = new List<TcpClient>();
 		readonly List<string[]> m_giftRows = new List<string[]>();
+		readonly List<int[]> m_loginRewards, m_inviteRewards;
 		readonly string m_memoUrl;
 		int m_nextGiftId = 1;
 
@@ -52,8 +53,12 @@ namespace GameServer
 				: Path.Combine(settings, "Resources", "Data", "ServerConfig.txt");
 			Dictionary<string, string> conf = File.ReadAllLines(path).Select(l => l.Split('=', 2)).Where(p => p.Length == 2)
 				.ToDictionary(p => p[0].Trim(), p => p[1].Trim());
-			return new Server(conf["host"], port >= 0 ? port : int.Parse(conf["port"]));
+			return new Server(conf["host"], port >= 0 ? port : int.Parse(conf["port"]), Path.GetDirectoryName(path));
 		}
+
+		/// <summary>A table of the game's Data folder: its rows after the header, of tab-separated numbers.</summary>
+		static List<int[]> Table(string path) => File.ReadAllLines(path).Skip(1).Select(l => l.Split('\t')).Where(f => f.Length >= 4)
+			.Select(f => f.Select(int.Parse).ToArray()).ToList();
 
 		/// <summary>The folder with Game.csproj, above the current folder or the program's.</summary>
 		static string Root()
@@ -64,8 +69,11 @@ namespace GameServer
 			return null;
 		}
 
-		Server(string host, int port)
+		Server(string host, int port, string data)
 		{
+			// The rewards that the game's panels show: a login day's (day, type, value, count), an invite tier's (count, type, value, count).
+			m_loginRewards = Table(Path.Combine(data, "LoginReward.txt"));
+			m_inviteRewards = Table(Path.Combine(data, "InviteReward.txt"));
 			// gifts.txt: a new user's gifts, one a line: type, value, count, memo, age in days (tab-separated).
 			string dir = Path.Combine(Root() ?? ".", "stubs", "GameServer");
 			if (File.Exists(Path.Combine(dir, "gifts.txt")))
@@ -187,8 +195,7 @@ namespace GameServer
 					u = m_users[uid] = new User { Id = m_users.Count + 1, Uid = uid };
 					u.InviteCode = "IV" + u.Id.ToString("D4");
 					foreach (string[] f in m_giftRows)
-						u.Gifts.Add(new Obj { ["id"] = m_nextGiftId++, ["uid"] = u.Id, ["type"] = int.Parse(f[0]), ["value"] = int.Parse(f[1]),
-							["count"] = int.Parse(f[2]), ["rewardtime"] = Date(DateTime.Now.AddDays(-int.Parse(f[4]))), ["memo"] = int.Parse(f[3]) });
+						u.Gifts.Add(Gift(u, int.Parse(f[0]), int.Parse(f[1]), int.Parse(f[2]), int.Parse(f[3]), int.Parse(f[4])));
 				}
 				u.Fid = Str(d, "fid");
 				u.SnsFlag = Int(d, "snsflag");
@@ -198,6 +205,9 @@ namespace GameServer
 				{
 					u.LoginDays = u.LastLogin.Date == DateTime.Today.AddDays(-1) ? u.LoginDays + 1 : 1;
 					c.Send("Lreward", new Obj { ["Lreward"] = u.LoginDays });
+					// The day's reward of LoginReward.txt, granted as a gift is; its days come round again each week.
+					int[] r = m_loginRewards[(u.LoginDays - 1) % m_loginRewards.Count];
+					Grant(c, u, new List<Obj> { Gift(u, r[1], r[2], r[3], 0) });
 				}
 				u.LastLogin = DateTime.Now;
 				Obj data = Player(u);
@@ -284,6 +294,9 @@ namespace GameServer
 						u.InviteFlag = 1;
 						u.UsedCode = code;
 						owner.InviteCount++;
+						// A tier that the count reaches goes to the inviter's gifts (memo 3, the invite reward).
+						foreach (int[] r in m_inviteRewards.Where(t => t[0] == owner.InviteCount))
+							owner.Gifts.Add(Gift(owner, r[1], r[2], r[3], 3));
 						c.Send("updatePlayerData", new Obj { ["playerData"] = Player(u) });
 					}
 					break;
@@ -327,6 +340,10 @@ namespace GameServer
 			}
 			c.Send(m, reply);
 		}
+
+		/// <summary>A gift for the user, given age days ago; memo is a code of memo.txt.</summary>
+		Obj Gift(User u, int type, int value, int count, int memo, int age = 0) => new Obj { ["id"] = m_nextGiftId++, ["uid"] = u.Id,
+			["type"] = type, ["value"] = value, ["count"] = count, ["rewardtime"] = Date(DateTime.Now.AddDays(-age)), ["memo"] = memo };
 
 		static void SetTask(User u, int type, int taskId, char flag)
 		{
