@@ -11,13 +11,19 @@ public class LoginRewardTests
 
 	static float Mark(int day) { return GameFixture.Find(Panel + "Items/Day" + day + "/Mark").GetComponent<UISprite>().color.a; }
 
-	/// <summary>A new start and login on the day after the record's last login; a new process holds no wing of its own.</summary>
-	static void NextDay(GameFixture game)
+	/// <summary>A new start and login; a new process holds no wing of its own.</summary>
+	static void NewStart(GameFixture game)
 	{
-		game.Server.GetUser(game.Uid).LastLogin = DateTime.Today.AddDays(-1);
 		CSSaveDataScript.m_ItemSaveArray[Wing].m_Count = 0;
 		game.Restart();
 		game.LoginAsGuest();
+	}
+
+	/// <summary>A new start on the day after the record's last login.</summary>
+	static void NextDay(GameFixture game)
+	{
+		game.Server.GetUser(game.Uid).LastLogin = DateTime.Today.AddDays(-1);
+		NewStart(game);
 	}
 
 	[Fact]
@@ -41,9 +47,7 @@ public class LoginRewardTests
 		Assert.Equal(coins + 200, CSSaveDataScript.m_TotalCoins);
 
 		// A new start on the same day: no reward, and the wing and the coins are still there.
-		CSSaveDataScript.m_ItemSaveArray[Wing].m_Count = 0;
-		game.Restart();
-		game.LoginAsGuest();
+		NewStart(game);
 		GameFixture.Until(() => CSSaveDataScript.m_ItemSaveArray[Wing].m_Count == 1, "the wing");
 		Assert.Equal(coins + 200, CSSaveDataScript.m_TotalCoins);
 		Assert.Null(GameFixture.Find(Panel));
