@@ -100,22 +100,22 @@ public class CSAccessoryButtonScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Tints the labels yellow while pressed. OnClick sets them back to white.
+	/// Tints the labels yellow while pressed and back to white on release.
 	/// </summary>
-	void	OnPress ( )		
+	void	OnPress ( bool isPressed )		
 	{
 		if (m_ButtonType == BUTTON_TYPE.IAP || m_ButtonType == BUTTON_TYPE.COIN_IAP)
 		{
 			if (m_ChangeTarget) {
-				m_ChangeTarget.color = Color.yellow;
+				m_ChangeTarget.color = isPressed ? Color.yellow : Color.white;
 			}	
 			
 			if (m_ChangeTarget2) {
-				m_ChangeTarget2.color = Color.yellow;
+				m_ChangeTarget2.color = isPressed ? Color.yellow : Color.white;
 			}
 
 			if (m_ChangeTarget3) {
-				m_ChangeTarget3.color = Color.yellow;
+				m_ChangeTarget3.color = isPressed ? Color.yellow : Color.white;
 			}		
 		}
 	}

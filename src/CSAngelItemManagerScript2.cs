@@ -32,11 +32,12 @@ public class CSAngelItemManagerScript2 : MonoBehaviour
             CSAngelItemScript2 iitem = iobj.GetComponent<CSAngelItemScript2>();
             if (iitem)
             {
-                // Angels missing from the database are skipped, but the entry object is still
-                // parented and positioned below.
+                // Angels missing from the database are skipped, and their entry object destroyed
+                // instead of being parented and positioned below.
                 CSDataBaseScript.CSAngelData data = CSDataBaseScript.instance.GetAngelData(m_AngelDataArray[i].m_AngelType);
                 if (data == null)
                 {
+                    Destroy(iobj);
                     continue;
                 }
 

@@ -34,8 +34,9 @@ public class CSBikiniItemManagerScript : MonoBehaviour {
                 CSDataBaseScript.CSBikiniData data = CSDataBaseScript.instance.GetBikiniData(m_BikiniDataArray[i].m_BikiniType);
                 //沒有會 continue
                 if (data == null) {
-                    // The continue also skips the parent, position and scale steps below, so this
-                    // clone stays at the scene root and its slot index i is left empty.
+                    // The clone is destroyed, since the continue also skips the parent, position
+                    // and scale steps below; its slot index i is left empty.
+                    Destroy(itemGameObject);
                     continue;
                 }
 
@@ -65,11 +66,10 @@ public class CSBikiniItemManagerScript : MonoBehaviour {
         BoxCollider boxCollider = GetComponent<BoxCollider>();
         if (boxCollider) {
             // The size grows with twice the spread of items plus a fixed padding; with m_Offset.x
-            // 100 and 5 items, the width is 100*5*2 + 700 = 1700. A negative offset component
-            // shrinks that axis.
+            // 100 (or -100) and 5 items, the width is 100*5*2 + 700 = 1700.
             boxCollider.size = new Vector3( //Single + Padding
-                                            m_Offset.x * counter * 2.0f + 700.0f,
-                                            m_Offset.y * counter * 2.0f + 500.0f,
+                                            Mathf.Abs(m_Offset.x) * counter * 2.0f + 700.0f,
+                                            Mathf.Abs(m_Offset.y) * counter * 2.0f + 500.0f,
                                             0.0f
                                             );
         }

@@ -71,7 +71,7 @@ public class CSCaptureModeScript : MonoBehaviour {
 			Vector3 direction=m_Iter.GetPosition() - transform.parent.position;
 			transform.parent.position = m_Iter.GetPosition();
 			transform.parent.rotation = Quaternion.LookRotation(direction.normalized);
-			m_Curspeed=(transform.position-p).magnitude/Time.deltaTime;
+			m_Curspeed=(transform.parent.position-p).magnitude/Time.deltaTime;
 
 			// At 60% of the path the follow camera switches to the end stage's stand point; the
 			// flag keeps this to one switch per flight.

@@ -89,6 +89,7 @@ public class CSConnectionScript : MonoBehaviour
 		// below is skipped.
 		if (onConnectError != null)
 		{
+			s_connected = false;
 			onConnectError(code, message);
 		}
 		else if(s_connected)

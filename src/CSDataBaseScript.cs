@@ -229,7 +229,7 @@ public class CSDataBaseScript : MonoBehaviour {
 		}
 
 		// Referees are drawn at random for every non-tutorial level; Update redraws them each
-		// hour, including for tutorial levels.
+		// hour, also leaving tutorial levels out.
 		foreach (CSSceneData sceneData in m_SceneDataArray) 
 		{
 			if (sceneData == null)
@@ -504,10 +504,7 @@ public class CSDataBaseScript : MonoBehaviour {
 		s_instance = this;
 	}
 	
-	/// <summary>
-	/// Unity calls OnDestroy, not Destroy, so this method is not invoked by the engine itself.
-	/// </summary>
-	void	Destroy()
+	void	OnDestroy()
 	{
 		if (this == s_instance) {
 			s_instance = null;
@@ -524,7 +521,7 @@ public class CSDataBaseScript : MonoBehaviour {
 		if (Time.time-m_Timer >= 3600) {
 
 			foreach (CSSceneData sceneData in m_SceneDataArray) {
-				if (sceneData == null)
+				if (sceneData == null || sceneData.m_SceneType == CSGlobalDefineScript.SCENE_TYPE.SCENE_TUTORIAL)
 					continue;
 				
 				foreach (CSSceneLevelData levelData in sceneData.m_LevelDataArray) {

@@ -319,12 +319,15 @@ public class CSFacebookScript : MonoBehaviour
 					onGetProfilePictureCompleted(www.error, fbid, null);
 				}
 				
+				www.Dispose();
 				yield break;
 			}
 			else
 			{
-				// Cache result for next access
-				s_profilePictureCache.Add(fbid, www.texture);
+				// Cache result for next access; a request for the same id that finished first has
+				// already stored it.
+				s_profilePictureCache[fbid] = www.texture;
+				www.Dispose();
 			}
 		}
 		

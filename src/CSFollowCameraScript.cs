@@ -193,7 +193,7 @@ public class CSFollowCameraScript : MonoBehaviour
             RaycastHit hit;
             // When the Stage-layer ray hits, the camera height is raised to at least the hit
             // point.
-            if (Physics.Raycast(m_Target.position, (m_Target.position - pos).normalized, out hit, (m_Target.position - pos).magnitude, 1 << LayerMask.NameToLayer("Stage")))
+            if (Physics.Raycast(m_Target.position, (pos - m_Target.position).normalized, out hit, (m_Target.position - pos).magnitude, 1 << LayerMask.NameToLayer("Stage")))
             {
                 if (currentHeight < hit.point.y)
                 {

@@ -27,8 +27,9 @@ public class CSGameLogoBGControlScript : MonoBehaviour
 		if (Input.GetKeyDown(KeyCode.Escape) && !CSIAPWaitingScript.isShow)
 		{
 			CSEtceteraScript.MessageBox(string.Empty, CSLocalizedStringScript.GetString(381), CSLocalizedStringScript.GetString(382), CSLocalizedStringScript.GetString(383), delegate(bool isOk) {
-				// The answer is ignored, so either button quits the app.
-				Application.Quit();
+				// Only the OK button quits the app.
+				if (isOk)
+					Application.Quit();
 			});
 		}
 	}

@@ -77,12 +77,11 @@ public class CSHUDComboScript : MonoBehaviour
 
   private void EffectFinish()
   {
-    // The next effect plays before the head is removed, so index 0 is read first; the first value
-    // is shown twice because DoCombo leaves it in the list.
-    if (m_ComboCountList.Count > 0)
+    // The head is the value just shown; it is removed before the next queued value plays.
+    if (m_ComboCountList.Count > 1)
     {
-      PlayEffect();
       m_ComboCountList.RemoveAt(0);
+      PlayEffect();
     }
     else
     {

@@ -73,17 +73,17 @@ public class CSHUDItemUseScript : MonoBehaviour
     {
       case CSGlobalDefineScript.ITEM_TYPE.ITEM_WING:
         tAddBuffOK = m_SlidingScript.BuffScript.AddBuff(CSBuffScript.BUFF_TYPE.WING, true);
-        CSFlurryEventHandler.Instance.Wing_Used();
+        if (tAddBuffOK) CSFlurryEventHandler.Instance.Wing_Used();
         break;
 
       case CSGlobalDefineScript.ITEM_TYPE.ITEM_BUBBLE:
         tAddBuffOK = m_SlidingScript.BuffScript.AddBuff(CSBuffScript.BUFF_TYPE.BUBBLE, true);
-        CSFlurryEventHandler.Instance.Bubble_Used();
+        if (tAddBuffOK) CSFlurryEventHandler.Instance.Bubble_Used();
         break;
 
       case CSGlobalDefineScript.ITEM_TYPE.ITEM_MAGNETE:
         tAddBuffOK = m_SlidingScript.BuffScript.AddBuff(CSBuffScript.BUFF_TYPE.MAGNET, true);
-        CSFlurryEventHandler.Instance.Magnet_Used();
+        if (tAddBuffOK) CSFlurryEventHandler.Instance.Magnet_Used();
         break;
     }
 

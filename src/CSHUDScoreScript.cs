@@ -59,6 +59,7 @@ public class CSHUDScoreScript : MonoBehaviour
     if (m_TargetScore - m_CurrentScore <= 5)
     {
       m_CurrentScore = m_TargetScore;
+      m_IsUpdate = false;
     }
 
     UpdateTextNumber();

@@ -287,12 +287,12 @@ public	class CSIAP : MonoBehaviour
 			}
 		}
 		// 记录玩家购买数量
-		if(productIdentifier.Contains("childhood_coin")||productIdentifier.Contains("com.childhood.slidingangel.coin"))
+		if(productIdentifier.Contains("childhood_coin")||productIdentifier.Contains("com.childhood.slidingangel.coin")||productIdentifier.Contains(".cc_"))
 		{
 				CSFlurryEventHandler.Instance.Castle_Buy(indexLevel,CSSaveDataScript.m_TotalChildhoodCoins,productIdentifier);
 		}
 		else
-		if(productIdentifier.Contains("childhood_gcoin")||productIdentifier.Contains("com.childhood.slidingangel.gcoin"))
+		if(productIdentifier.Contains("childhood_gcoin")||productIdentifier.Contains("com.childhood.slidingangel.gcoin")||productIdentifier.Contains(".gc_"))
 		{
 			CSFlurryEventHandler.Instance.Castle_Buy(indexLevel,CSSaveDataScript.m_TotalCoins,productIdentifier);	
 		}

@@ -225,8 +225,8 @@ public class CSInviteControlScript : MonoBehaviour {
 
 	public void ShowMessage(string message) {
 		m_messageText.text = message;
-		// The pop-in only plays when the message is hidden. If it is already showing, only the
-		// text changes and the scale resets to full.
+		// The pop-in only plays when the message is hidden. If it is already showing, the text
+		// changes, a running hide is stopped and the scale resets to full.
 		if(!m_messageRoot.gameObject.activeSelf) {
 			m_messageRoot.gameObject.SetActive(true);
 			// The scale starts near zero rather than at zero so the tween has a nonzero start.
@@ -239,8 +239,10 @@ public class CSInviteControlScript : MonoBehaviour {
 				       	.Prop("localScale", new Vector3(1.0f, 1.0f, 1.0f))
 				       	.Ease(EaseType.EaseOutBack));
 		}
-		else
+		else {
+			HOTween.Kill(m_messageRoot);
 			m_messageRoot.transform.localScale = Vector3.one;
+		}
 	}
 
 	public void HideMessage() {

@@ -120,7 +120,8 @@ public class CSLoginControlScript : MonoBehaviour
 				CSLocalizedStringScript.GetString(382),
 				CSLocalizedStringScript.GetString(383),
 				(bool isOk) => {
-					Application.Quit();
+					if (isOk)
+						Application.Quit();
 				}
 				);
 		}
@@ -223,7 +224,7 @@ public class CSLoginControlScript : MonoBehaviour
 		m_messageText.text = message;
 
 		// The pop-in plays only when the box was hidden. If it is already visible, the text is
-		// replaced and the scale snaps to 1.
+		// replaced, a running hide is stopped and the scale snaps to 1.
 		if(!m_messageRoot.gameObject.activeSelf)
 		{
 			m_messageRoot.gameObject.SetActive(true);
@@ -235,6 +236,7 @@ public class CSLoginControlScript : MonoBehaviour
 		}
 		else
 		{
+			HOTween.Kill(m_messageRoot);
 			m_messageRoot.localScale = Vector3.one;
 		}
 	}

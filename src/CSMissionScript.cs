@@ -502,10 +502,14 @@ public class CSMissionScript : MonoBehaviour {
 			m_tutorialMissionFlag[missionInfo.m_missionIndex] = CSMissionScript.kFlagObtainReward;
 			
 			// Advances from the running slot index rather than the info's index, so both must
-			// point at the same tutorial.
+			// point at the same tutorial. The next one is started only if it was not yet.
 			if (m_runningMission[(int)missionInfo.m_missionClass].m_missionIndex < (m_tutorialMissionList.Length-1)) {
 				m_runningMission[(int)missionInfo.m_missionClass].m_missionIndex++;
-				m_tutorialMissionFlag[m_runningMission[(int)missionInfo.m_missionClass].m_missionIndex] = CSMissionScript.kFlagStarted;
+				int next = m_runningMission[(int)missionInfo.m_missionClass].m_missionIndex;
+				if (m_tutorialMissionFlag[next] == CSMissionScript.kFlagNone) {
+					m_tutorialMissionFlag[next] = CSMissionScript.kFlagStarted;
+					CSSendPacketScript.SendUpdateTask(2, (uint)m_tutorialMissionList[next].m_id, 1);
+				}
 			} else {
 				m_runningMission[(int)missionInfo.m_missionClass].m_missionIndex = -1;
 			}
@@ -1162,6 +1166,11 @@ public class CSMissionScript : MonoBehaviour {
 		if (cond2 != null) {
 			if ((cond.m_getCoinCount > 0)
 			  &&(cond.m_getCoinCount > cond2.m_getCoinCount))
+			{
+				return false;
+			}
+			if ((cond.m_getScore > 0)
+			  &&(cond.m_getScore > cond2.m_getScore))
 			{
 				return false;
 			}

@@ -199,6 +199,8 @@ public class CSPanelControllerScript : MonoBehaviour {
 			return null;
 		}																						
 		
+		// A panel of this type still shown is destroyed first, so no copy is left unreachable.
+		DestroyPanel (type);
 		GameObject prefab = Resources.Load(name, typeof(GameObject)) as GameObject;
 		GameObject panel = (GameObject) Instantiate (prefab, Vector3.zero, Quaternion.identity);
 		
@@ -210,8 +212,6 @@ public class CSPanelControllerScript : MonoBehaviour {
 			panel.transform.localScale = Vector3.one;
 		}
 		
-		// Calling this twice for the same type overwrites the stored reference. The earlier object
-		// stays in the scene and can no longer be reached by DestroyPanel.
 		switch (type) {
 		case CSGlobalDefineScript.PANEL_TYPE.MAINMENU_PANEL :
 			m_MainMenuPanelInstance = panel;

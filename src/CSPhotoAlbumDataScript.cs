@@ -158,6 +158,7 @@ public class CSPhotoAlbumDataScript : MonoBehaviour
 			newTexture.Apply();
 			
 			File.WriteAllBytes(texturePath + "_small.png", newTexture.EncodeToPNG());
+			Destroy(newTexture);
 			
 			m_photoAlbumData[(int)bikini, poseIndex].m_photoName = photoName;
 			m_photoAlbumData[(int)bikini, poseIndex].m_photoRank = rank;

@@ -32,11 +32,7 @@ public class CSRegionDatabaseManagerScript : MonoBehaviour
 		s_instance = this;
 	}
 	
-	/// <summary>
-	/// Unity does not call a method named Destroy as a message, so s_instance is not cleared by
-	/// this.
-	/// </summary>
-	private void Destroy()
+	private void OnDestroy()
 	{
 		s_instance = null;
 	}

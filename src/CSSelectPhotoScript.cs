@@ -22,6 +22,9 @@ public class CSSelectPhotoScript : MonoBehaviour
         {
             return;
         }
+        // A click while a fade runs (the choice already made) does nothing.
+        if(CSFadeUIScript.FadeType != CSFadeUIScript.FADE_TYPE.FADE_NONE)
+            return;
 		
 		// The picked texture is read from the material, not from mainTexture; both are expected to
 		// hold the same photo.

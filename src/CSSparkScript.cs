@@ -89,6 +89,8 @@ public class CSSparkScript : MonoBehaviour
 	
 	public void MoveToPlus(GameObject obj)
 	{
+		// The fade from Sparking is stopped, so only this move returns the spark to the pool.
+		Holoville.HOTween.HOTween.Kill(obj.GetComponent<UISprite>());
 		Holoville.HOTween.TweenParms tparam = new Holoville.HOTween.TweenParms();
 		    tparam.AutoKill(true);
 		tparam.Prop("localPosition",m_TargetPosition);

@@ -31,9 +31,10 @@ public class CSStageMenuControlScript2 : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Assumes Start found the accessory panel; OnDestroy calls it without a null check.
+    /// Does nothing when Start found no accessory panel.
     /// </summary>
     void OnDestroy() {
+        if (m_AccessoryButtonPanelControlScript == null) return;
         m_AccessoryButtonPanelControlScript.FadeOutBack();
         m_AccessoryButtonPanelControlScript.FadeOutCoin();
         m_AccessoryButtonPanelControlScript.FadeOutDiamond();

@@ -64,37 +64,37 @@ public class CSStoreMenuControlScript : MonoBehaviour {
 
 		//Change store
 		if(type == CSStoreButtonScript.STORE_TYPE.ANGEL_BUTTON){
-			if(m_CurrentStore == m_AngelStore)return;
+			if(m_CurrentStore == m_AngelStore){ m_CurrentButton.SendMessage("ButtonMoveToFocus"); return; }
 			m_CurrentStore.SetActive(false);
 			m_CurrentStore = m_AngelStore;
 			m_CurrentButton = m_AngelButton;			
 		}
 		else if(type == CSStoreButtonScript.STORE_TYPE.ITEM_BUTTON){
-			if(m_CurrentStore == m_ItemStore)return;
+			if(m_CurrentStore == m_ItemStore){ m_CurrentButton.SendMessage("ButtonMoveToFocus"); return; }
 			m_CurrentStore.SetActive(false);
 			m_CurrentStore = m_ItemStore;		
 			m_CurrentButton = m_ItemButton;			
 		}
 		else if(type == CSStoreButtonScript.STORE_TYPE.BIKINI_BUTTON){
-			if(m_CurrentStore == m_BikiniStore)return;
+			if(m_CurrentStore == m_BikiniStore){ m_CurrentButton.SendMessage("ButtonMoveToFocus"); return; }
 			m_CurrentStore.SetActive(false);
 			m_CurrentStore = m_BikiniStore;	
 			m_CurrentButton = m_BikiniButton;			
 		}
 		else if(type == CSStoreButtonScript.STORE_TYPE.SWIMRING_BUTTON){
-			if(m_CurrentStore == m_SwimringStore)return;
+			if(m_CurrentStore == m_SwimringStore){ m_CurrentButton.SendMessage("ButtonMoveToFocus"); return; }
 			m_CurrentStore.SetActive(false);
 			m_CurrentStore = m_SwimringStore;		
 			m_CurrentButton = m_SwimringButton;			
 		}
 		else if(type == CSStoreButtonScript.STORE_TYPE.STONE_BUTTON){
-			if(m_CurrentStore == m_StoneStore)return;
+			if(m_CurrentStore == m_StoneStore){ m_CurrentButton.SendMessage("ButtonMoveToFocus"); return; }
 			m_CurrentStore.SetActive(false);
 			m_CurrentStore = m_StoneStore;		
 			m_CurrentButton = m_StoneButton;			
 		}
-		// Reached only when the store changed; a type outside the five cases keeps the current
-		// store and just refocuses its button.
+		// Reached only when the store changed (the shown store's own tab is refocused above); a
+		// type outside the five cases keeps the current store and just refocuses its button.
 		m_CurrentStore.SetActive(true);
 		
 		//Set current button panel focus and bind collider

@@ -36,9 +36,9 @@ public class CSSwimringItemManagerScript : MonoBehaviour {
 			if(itemScript){
 				
 				CSDataBaseScript.CSSwimringData s = CSDataBaseScript.instance.GetSwimringData(m_SwimringDataArray[i].m_SwimringType);				
-				// An unknown type leaves the created item unparented at the origin with default
-				// values, since continue skips the placement below.
-				if(s == null)continue;
+				// An unknown type's created item is destroyed, since continue skips the placement
+				// below.
+				if(s == null){ Destroy(item); continue; }
 				
 				itemScript.m_SwimringPhoto.spriteName = s.m_SwimringIconName;
 				itemScript.m_SwimringType = s.m_SwimringType;

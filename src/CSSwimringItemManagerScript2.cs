@@ -42,7 +42,7 @@ public class CSSwimringItemManagerScript2 : MonoBehaviour {
 			if(itemScript){
 				
 				CSDataBaseScript.CSSwimringData s = CSDataBaseScript.instance.GetSwimringData(m_SwimringDataArray[i].m_SwimringType);				
-				if(s == null)continue;
+				if(s == null){ Destroy(item); continue; }
 				
 				itemScript.m_SwimringPhoto.spriteName = s.m_SwimringIconName;
 				itemScript.m_SwimringType = s.m_SwimringType;
@@ -74,7 +74,7 @@ public class CSSwimringItemManagerScript2 : MonoBehaviour {
 			collider.center = new Vector3(-175.0f,0.0f,0.0f);
 			// Bounds grow with both offset axes plus padding, centred 175 to the left; 6 items at
 			// offset (150,0) give 2200 by 500.
-			collider.size = new Vector3(m_Offset.x*num*2.0f + 400.0f,m_Offset.y*num*2.0f + 500.0f,0.0f);
+			collider.size = new Vector3(Mathf.Abs(m_Offset.x)*num*2.0f + 400.0f,Mathf.Abs(m_Offset.y)*num*2.0f + 500.0f,0.0f);
 		}	
 	
 	}

@@ -52,6 +52,7 @@ public class CSTakePictureScript : MonoBehaviour {
 			if (t)
 			{
 				CSScreenShotDataInterface.Instance.StoreTexture(t);
+				m_TextureList.Add(t);
 			}
 			// Cleared even when the capture fails, so one request never retries on later frames.
 			m_IsTakePicture = false;

@@ -24,8 +24,8 @@ public class CSUIRollScript : MonoBehaviour
 	
 	void Update () 
 	{
-		// Spins counterclockwise at a fixed 180 degrees a second.
-		m_Angle += Time.deltaTime * 180;
+		// Spins at a fixed 180 degrees a second, clockwise (a falling z angle) or counterclockwise.
+		m_Angle += Time.deltaTime * (m_RollType == ROLL_TYPE.CLOCKWISE ? -180 : 180);
 		
 		transform.localRotation = Quaternion.Euler (0, 0, m_Angle);
 	}

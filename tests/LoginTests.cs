@@ -48,6 +48,45 @@ public class LoginTests
 	}
 
 	[Fact]
+	public void DropOnLoginScreenOffersReconnectWhichThenWaitsForTheConnection()
+	{
+		using GameFixture game = GameFixture.Start();
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Login + "NormalLogin") != null, "the login buttons");
+		game.StopServer();
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Login + "Reconnect") != null, "the Reconnect button");
+
+		game.StartServer();
+		GameFixture.Click(GameFixture.Login + "Reconnect");
+		Assert.Null(GameFixture.Find(GameFixture.Login + "Reconnect"));
+		Assert.Equal(CSLocalizedStringScript.GetString(90), Text(GameFixture.Login + "Message/Text"));
+		game.LoginAsGuest();
+	}
+
+	[Fact]
+	public void QuitBoxQuitsOnlyOnOK()
+	{
+		using GameFixture game = GameFixture.Start();
+		GameFixture.Until(() => GameFixture.Find(GameFixture.Login + "NormalLogin") != null, "the login buttons");
+		BackThenQuitBox(383);
+		Assert.False(Application.isQuitRequested);
+
+		// On the main menu the box is the logo background's.
+		game.LoginAsGuest();
+		BackThenQuitBox(383);
+		Assert.False(Application.isQuitRequested);
+		BackThenQuitBox(382);
+		Assert.True(Application.isQuitRequested);
+	}
+
+	/// <summary>Back pressed, then the quit box's button with this string: 382 OK, 383 Cancel.</summary>
+	static void BackThenQuitBox(int button)
+	{
+		Input.SimulateKeyDown(KeyCode.Escape);
+		Engine.Frame(1f / 30f);
+		Assert.True(EtceteraAndroid.AnswerDialog(CSLocalizedStringScript.GetString(button)));
+	}
+
+	[Fact]
 	public void DropAfterLoginEndsOnLoginScreenAfterNoticeOK()
 	{
 		using GameFixture game = GameFixture.Start();
