@@ -49,7 +49,7 @@ public class CSCameraShotScript : MonoBehaviour {
 		}
 
 		if(m_IsTakePicture) {
-			Texture2D photo = CSScreenShotScript.CaptureScreenFromRenderTexture(camera.targetTexture, m_SaveTextureArray[m_CurrentPhotoIndex]) as Texture2D;
+			Texture2D photo = CSScreenShotScript.CaptureScreenFromRenderTexture(camera.targetTexture, m_SaveTextureArray[m_CurrentPhotoIndex]);
 			if(photo) {
 				CSScreenShotDataInterface.Instance.StoreTexture(photo);
 				GameObject capturePanel = CSPanelControllerScript.GetPanel(CSGlobalDefineScript.PANEL_TYPE.CAPTURE_PANEL);

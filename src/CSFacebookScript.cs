@@ -578,7 +578,7 @@ public class CSFacebookScript : MonoBehaviour
         }
 
         // With no parameters, placeholder sample values are posted.
-        FacebookAndroid.showDialog("stream.publish", (Dictionary<string, string>) parameters);
+        FacebookAndroid.showDialog("stream.publish", parameters);
     }
 
 	#endregion

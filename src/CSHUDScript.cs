@@ -166,7 +166,7 @@ public class CSHUDScript : UnityEngine.MonoBehaviour
                 tweenParms = new TweenParms();
                 // The panel is deactivated only when the shrink ends, so IsPause stays true for
                 // those 0.5 s.
-                tweenParms.UpdateType(UpdateType.TimeScaleIndependentUpdate).AutoKill(true).Prop("localScale", UnityEngine.Vector3.one * 0.5f).Ease(EaseType.EaseInBack).OnComplete((TweenDelegate.TweenCallback)(() => PausePanelFadeOutFinish()));
+                tweenParms.UpdateType(UpdateType.TimeScaleIndependentUpdate).AutoKill(true).Prop("localScale", UnityEngine.Vector3.one * 0.5f).Ease(EaseType.EaseInBack).OnComplete(() => PausePanelFadeOutFinish());
                 HOTween.To(m_PausePanel.transform, 0.5f, tweenParms);
 
                 CSCommonFunctionScript.BlendingToZero(pausePanelBGUIPanel, "alpha", 0.5f, EaseType.EaseOutQuart, null, 0.0f);

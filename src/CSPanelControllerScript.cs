@@ -771,7 +771,7 @@ public class CSPanelControllerScript : MonoBehaviour {
 	public static void ShowRewardNotification(string spritename, int count, string itemName) {
 
 		UnityEngine.Object prefab = Resources.Load("UI/RewardNotification");							 
-		GameObject instance = ((GameObject) Instantiate(prefab)) as GameObject;
+		GameObject instance = (GameObject) Instantiate(prefab);
 		
 		instance.transform.parent = GameObject.FindGameObjectWithTag("UIAnchor").transform;
 		instance.transform.localPosition = new Vector3(0,0,-15);
@@ -790,7 +790,7 @@ public class CSPanelControllerScript : MonoBehaviour {
 	public static void ShowRewardNotification(string spritename) {
 		
 		UnityEngine.Object prefab = Resources.Load("UI/RewardNotification");							 
-		GameObject instance = ((GameObject) Instantiate(prefab)) as GameObject;
+		GameObject instance = (GameObject) Instantiate(prefab);
 		
 		instance.transform.parent = GameObject.FindGameObjectWithTag("UIAnchor").transform;
 		instance.transform.localPosition = new Vector3(0,0,-15);

@@ -138,8 +138,8 @@ public class CSPhotoAlbumDataScript : MonoBehaviour
 			
 			// Integer division drops the remainder. Textures under 4 pixels on a side give a zero
 			// dimension.
-			int newW	= (int)(w / 4);
-			int newH	= (int)(h / 4);
+			int newW	= w / 4;
+			int newH	= h / 4;
 			
 			Color[] colorsLarge		= texture.GetPixels();
 			Color[] colorsSmall		= new Color[newW * newH];

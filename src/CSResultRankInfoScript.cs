@@ -135,9 +135,9 @@ public class CSResultRankInfoScript : MonoBehaviour {
 		order = actualOrder;
 		
 		// Rows are 80 units apart and slide in 0.3 seconds apart by order.
-		float moveTo = (-80 * (int)order);
+		float moveTo = (-80 * order);
 		transform.localPosition = new Vector3(transform.localPosition.x, moveTo, -1);
-		CSCommonFunctionScript.LocalMoveTo(transform, new Vector3(0, moveTo, -1), 0.5f, EaseType.EaseOutSine, null, (int)order * 0.3f);
+		CSCommonFunctionScript.LocalMoveTo(transform, new Vector3(0, moveTo, -1), 0.5f, EaseType.EaseOutSine, null, order * 0.3f);
 	}
 
 	void SetStarRank(int score)

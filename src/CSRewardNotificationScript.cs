@@ -62,7 +62,7 @@ public class CSRewardNotificationScript : MonoBehaviour {
 	/// </summary>
 	private void Hide() {
 		CSCommonFunctionScript.LocalScaleTo(m_Root, Vector3.one * 0.5f, 0.5f, Holoville.HOTween.EaseType.EaseInCubic);
-		CSCommonFunctionScript.BlendingToZero(m_MyPanel, "alpha", 0.5f, Holoville.HOTween.EaseType.EaseInSine,(Holoville.HOTween.Core.TweenDelegate.TweenCallback)Finish);
+		CSCommonFunctionScript.BlendingToZero(m_MyPanel, "alpha", 0.5f, Holoville.HOTween.EaseType.EaseInSine,Finish);
 	}
 
 	private void Finish() {

@@ -48,7 +48,7 @@ public class CSTakePictureScript : MonoBehaviour {
 		// in the target texture is complete.
 		if ( m_IsTakePicture )
 		{
-			Texture2D t = CSScreenShotScript.CaptureScreenFromRenderTexture( camera.targetTexture, null) as Texture2D;
+			Texture2D t = CSScreenShotScript.CaptureScreenFromRenderTexture( camera.targetTexture, null);
 			if (t)
 			{
 				CSScreenShotDataInterface.Instance.StoreTexture(t);
