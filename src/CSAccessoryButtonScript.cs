@@ -96,7 +96,7 @@ public class CSAccessoryButtonScript : MonoBehaviour
 				CSPanelControllerScript.ShowSubPanel ( CSGlobalDefineScript.PANEL_TYPE.GIFT_PANEL );
 		}
 		
-		CSAudioManager.PlaySound ( 0 );
+		CSAudioManager.PlaySound ( (int)CSAudioManager.AUDIO_ID.CLICK );
 	}
 
 	/// <summary>

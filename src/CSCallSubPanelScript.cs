@@ -20,7 +20,7 @@ public class CSCallSubPanelScript : MonoBehaviour {
 		if (m_IsGoToGamePlay)
 			return;
 
-		CSAudioManager.PlaySound(0);
+		CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 		CSPanelControllerScript.ShowSubPanel(m_PanelType);
 	}
 }

@@ -116,30 +116,30 @@ public class CSCharacterBuyScript : MonoBehaviour
 		}
 		
 		
-		// Each character has its own voice sound; sound 0 always plays after it.
+		// Each character has its own voice sound; the click sound always plays after it.
 		switch(CSSelectScript.m_SelectAngel.m_AngelType)
 		{
 			case CSGlobalDefineScript.ANGEL_TYPE.ANGEL_01:
-				CSAudioManager.PlaySound(11);
+				CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.RINA_SHOW);
 			break;
 			
 			case CSGlobalDefineScript.ANGEL_TYPE.ANGEL_02:
-				CSAudioManager.PlaySound(23);
+				CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.ANOTIN_SHOW);
 			break;
 			
 			case CSGlobalDefineScript.ANGEL_TYPE.ANGEL_03:
-				CSAudioManager.PlaySound(35);
+				CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.KOLIN_SHOW);
 			break;
             
 			case CSGlobalDefineScript.ANGEL_TYPE.ANGEL_04:
-				CSAudioManager.PlaySound(11);
+				CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.RINA_SHOW);
 			break;
 			
 			case CSGlobalDefineScript.ANGEL_TYPE.ANGEL_05:
-				CSAudioManager.PlaySound(23);
+				CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.ANOTIN_SHOW);
 			break;
 		}
 			
-    	CSAudioManager.PlaySound(0);
+    	CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 	}	
 }

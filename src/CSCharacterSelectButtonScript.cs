@@ -85,7 +85,7 @@ public class CSCharacterSelectButtonScript : MonoBehaviour
 	    if(CSCharacterSelectMenuControlScript.m_CurrentButtonType == m_ButtonType)
 	        return;
 
-		CSAudioManager.PlaySound(0);
+		CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 		
 		if(m_ButtonType == CHARACTERBUTTON_TYPE.PLAY)
 		{

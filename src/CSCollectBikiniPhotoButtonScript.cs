@@ -141,6 +141,6 @@ public class CSCollectBikiniPhotoButtonScript : MonoBehaviour {
 
         string path = CSPhotoAlbumDataScript.GetImagePath(m_Bikini, m_Index);
         item.SendMessage("PreviewPhoto", path, SendMessageOptions.DontRequireReceiver);
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
     }
 }

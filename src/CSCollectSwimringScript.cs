@@ -76,7 +76,7 @@ public class CSCollectSwimringScript : MonoBehaviour {
             item.transform.localPosition = new Vector3(0.0f, 0.0f, -15.0f);
             item.transform.localScale = Vector3.one;
             item.SendMessage("PreviewSwimring",m_Type, SendMessageOptions.DontRequireReceiver);
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
         }
 
     }

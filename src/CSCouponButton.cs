@@ -17,14 +17,14 @@ public class CSCouponButton : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Opens the coupon page held in save data and plays click sound 0; it never checks fade state,
+	/// Opens the coupon page held in save data and plays the click sound; it never checks fade state,
 	/// so it responds even while menus are moving.
 	/// </summary>
 	void OnClick()
 	{
         Debug.Log("coupon click");
         CSEtceteraScript.ShowWebPage(CSSaveDataScript.m_CouponUrl);
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 	}//End:OnClick()
 	
 }//End:Class

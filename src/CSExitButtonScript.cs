@@ -17,7 +17,7 @@ public class CSExitButtonScript : MonoBehaviour
 
 	void					OnClick ( )
 	{
-		CSAudioManager.PlaySound ( 0 );
+		CSAudioManager.PlaySound ( (int)CSAudioManager.AUDIO_ID.CLICK );
 
 		if ( CSPanelControllerScript.IsMenuFading == true )
 			return;

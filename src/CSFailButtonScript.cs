@@ -49,7 +49,7 @@ public class CSFailButtonScript : MonoBehaviour
 		// The angel camera and light are given back before the screen goes black.
 		m_FailControlScript.HideAngel3DModel();
         CSFadeUIScript.CallFadeIn(FinishFadeOut, 1.0f);
-        CSAudioManager.PlaySound (0);
+        CSAudioManager.PlaySound ((int)CSAudioManager.AUDIO_ID.CLICK);
 	}
 
     void FinishFadeOut()

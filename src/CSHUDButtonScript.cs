@@ -72,7 +72,7 @@ public class CSHUDButtonScript : MonoBehaviour
     
     // The click sound plays for every button, including a refused pause or a blocked Home or
     // Retry.
-    CSAudioManager.PlaySound(0);
+    CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
   }
   
   //============================================================//

@@ -30,7 +30,7 @@ public class CSInvitePanelButtonScript : MonoBehaviour {
 	void OnClick() {
 		switch(m_function) {
 		case FUNCTION.GET_REWARD:
-			CSAudioManager.PlaySound(0);
+			CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 			m_rootPanel.GetReward();
 			break;
 			

@@ -51,7 +51,7 @@ public class CSLevelButtonScript : MonoBehaviour {
         Clone.SendMessage("FadeIn");
         CSPanelControllerScript.HideSubPanel();
 
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
     }
 
     //按下關卡按鍵，切換到選角菜單
@@ -102,7 +102,7 @@ public class CSLevelButtonScript : MonoBehaviour {
             stage.FadeIn();
             CSPanelControllerScript.HideSubPanel();
 
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
         }
     }
 }

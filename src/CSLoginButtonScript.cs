@@ -49,7 +49,7 @@ public class CSLoginButtonScript : MonoBehaviour
 	void OnClick()
 	{
 		// The click sound plays for every function, NONE included.
-		CSAudioManager.PlaySound(0);
+		CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 
 		switch(m_function)
 		{

@@ -34,7 +34,7 @@ public class CSMainMenuButtonScript : MonoBehaviour
 			return;
 		}
 			
-		CSAudioManager.PlaySound(0);
+		CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 		
 	    // Any open sub panel is closed before the chosen screen slides in.
 	    CSPanelControllerScript.HideSubPanel();

@@ -454,7 +454,7 @@ public class CSMainMenuControlScript : MonoBehaviour
         theme.SendMessage("FadeIn");
 
 
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 
         // Opening the stage menu moves the tutorial on: PRESS_PLAY goes to SELECT_TUTORIAL_THEME,
         // and PRESS_PLAY_SECOND goes to PRESS_MISSION_BUTTON.

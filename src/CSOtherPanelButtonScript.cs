@@ -21,7 +21,7 @@ public class CSOtherPanelButtonScript : MonoBehaviour {
             }
         }
 
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 
         //Effect
         GameObject spriteEffectGameObject = CSEffectManagerScript.PlaySprite(

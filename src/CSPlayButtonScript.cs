@@ -58,7 +58,7 @@ public class CSPlayButtonScript : MonoBehaviour
         ThemeMenu.PreMenu = m_MenuRoot;
 
         m_StageMenuInstance.SendMessage("FadeIn");
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 
         // Same tutorial step changes as CSMainMenuControlScript.ShowStageMenu.
         if (CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY_FIRST)

@@ -181,7 +181,7 @@ public class CSResultButtonScript : MonoBehaviour
                 return;
             }
 
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 
             if (m_AngelScript == null)
             {
@@ -221,7 +221,7 @@ public class CSResultButtonScript : MonoBehaviour
             // clears it again.
             m_IsUpload = true;
             
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
             CSFacebookScript.onPostCompleted += OnPostCompleted;
             CSFacebookScript.PostImage(CSScreenShotDataScript.m_SelectTexture, CSDataBaseScript.instance.m_facebookPostMessage);
             
@@ -236,7 +236,7 @@ public class CSResultButtonScript : MonoBehaviour
             
             m_IsUpload = true;
             
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
             
             // The Twitter button does not post anything. It marks the share as successful straight
             // away.
@@ -245,7 +245,7 @@ public class CSResultButtonScript : MonoBehaviour
         
         // Together with the earlier calls, this means the save, Facebook and Twitter paths play
         // the click sound twice.
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
     }
     
     void FinishForMainMenu()

@@ -49,7 +49,7 @@ public class CSSceneBuyButtonScript : MonoBehaviour {
             // ignored.
             m_StageMenu.SendMessage("ChangeLevel", m_Scene.m_SceneType, SendMessageOptions.DontRequireReceiver);
 
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
         }
         //主題
         else {
@@ -81,7 +81,7 @@ public class CSSceneBuyButtonScript : MonoBehaviour {
 
             m_StageMenu.SendMessage("ChangeLevel", m_Theme.m_SceneType, SendMessageOptions.DontRequireReceiver);
 
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
         }       
     }
 }

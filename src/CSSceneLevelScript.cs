@@ -145,6 +145,6 @@ public class CSSceneLevelScript : MonoBehaviour
         menuScript.preMenu = stageMenu;
         characterSelect_Menu.SendMessage("FadeIn");
 
-        CSAudioManager.PlaySound( 0 );
+        CSAudioManager.PlaySound( (int)CSAudioManager.AUDIO_ID.CLICK );
     }
 }

@@ -13,7 +13,7 @@ public class CSScreenShotScript : MonoBehaviour
 
 	void OnClick()
 	{
-		CSAudioManager.PlaySound(0);
+		CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 		CSCameraShotScript.TakePicture();
 	}
 

@@ -48,6 +48,6 @@ public class CSSettingButtonScript : MonoBehaviour
 
         // The click sound plays for every type that gets past the fade checks, including COLLECT,
         // which has no branch.
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
     }
 }

@@ -71,7 +71,7 @@ public class CSSettingScript : MonoBehaviour
             {
                 // Music is restarted when it is turned back on, since enabling it alone does not
                 // start playback.
-                CSAudioManager.PlayMusic(0, false, true);
+                CSAudioManager.PlayMusic((int)CSAudioManager.MUSIC.MUSIC_LOBBY, false, true);
             }
         }
         else if (m_ButtonType == BUTTON_TYPE.SOUND)
@@ -84,6 +84,6 @@ public class CSSettingScript : MonoBehaviour
 
         // The click sound plays after EnableSound, so turning sound off mutes this click as well.
         CSSaveDataScript.SaveOptions();
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
     }
 }

@@ -50,7 +50,7 @@ public class CSShopPanelButtonScript : MonoBehaviour
 
          // The sound and effect play on every click, even when no name matched or no target is
          // set.
-         CSAudioManager.PlaySound( 0 );
+         CSAudioManager.PlaySound( (int)CSAudioManager.AUDIO_ID.CLICK );
 
          GameObject effect = CSEffectManagerScript.PlaySprite(0, transform, CSEffectManagerScript.CAMERA_TYPE.CAMERA_2D);
          HTSpriteSheet spriteSheet = effect.GetComponent<HTSpriteSheet>();

@@ -29,7 +29,7 @@ public class CSStagePanelButtonScript : MonoBehaviour
 			ReadyToPlay();
 			break;
 		case FUNCTION.DRESSUP:
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
             m_rootPanel.ShowDressUpPanel();
 			break;
 		}

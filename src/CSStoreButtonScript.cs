@@ -33,7 +33,7 @@ public class CSStoreButtonScript : MonoBehaviour
         }
 
         m_StoreMenuControlScript.ChangeStoreItem( m_Type );
-        CSAudioManager.PlaySound( 0 );
+        CSAudioManager.PlaySound( (int)CSAudioManager.AUDIO_ID.CLICK );
     }
 
     /// <summary>

@@ -10,6 +10,6 @@ public class CSThemeButtonScript : MonoBehaviour {
 
     void OnClick() {
         m_Root.SendMessage("ChangeLevel", m_Type, SendMessageOptions.DontRequireReceiver);
-        CSAudioManager.PlaySound(0);
+        CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
     }
 }

@@ -46,7 +46,7 @@ public class CSThemeBuyButtonScript : MonoBehaviour {
 
             // Rebuilds the theme group so the purchase shows.
             m_ThemeGroup.GetComponent<CSLevelControlScript>().Enable(m_SceneType);
-            CSAudioManager.PlaySound(0);
+            CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
         }
     }
 }

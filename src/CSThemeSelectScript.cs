@@ -60,7 +60,7 @@ public class CSThemeSelectScript : MonoBehaviour {
 		execObject.SendMessage("ChangeToSceneGroup",m_SceneType);
 		
 		//Play enter sound
-		CSAudioManager.PlaySound(0);	
+		CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);	
 
 	}
 	
