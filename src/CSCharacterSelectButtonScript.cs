@@ -221,7 +221,7 @@ public class CSCharacterSelectButtonScript : MonoBehaviour
 	
 	void FadeInFinish()
 	{
-        CSModuleSystemInterface.Instance.ChangeModule(2);
+        CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE);
 		
     	CSFadeUIScript.DestoryFadeInAction(FadeInFinish);
 		CSFadeUIScript.CallFadeOut(null,2.0f);

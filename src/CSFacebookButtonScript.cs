@@ -31,7 +31,7 @@ public class CSFacebookButtonScript : MonoBehaviour
 		}
 		else if (m_Button == BUTTON_TYPE.NEXT_TIME)
 		{
-            if(CSModuleSystemInterface.Instance.CurrentModuleIndex() == 1)
+            if(CSModuleSystemInterface.Instance.CurrentModuleIndex() == (int)CSGlobalDefineScript.GAMEMODULE_TYPE.MAINMENU_MODULE)
             {
                 CSPanelControllerScript.ShowSubPanel(CSGlobalDefineScript.PANEL_TYPE.SETTING_PANEL);
             }

@@ -82,7 +82,7 @@ public class CSHUDButtonScript : MonoBehaviour
   {
     // The callback unregisters itself first so it cannot run twice.
     CSFadeUIScript.DestoryFadeInAction(FinishForHome);
-    CSModuleSystemInterface.Instance.ChangeModule(1);  // to main menu module
+    CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.MAINMENU_MODULE);
     CSMainMenuControlScript.directOpenStageMenu = true;
     CSFadeUIScript.CallFadeOut(null, 0.5f);
   }
@@ -93,11 +93,11 @@ public class CSHUDButtonScript : MonoBehaviour
     // opens instead.
     if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
     {
-      CSModuleSystemInterface.Instance.ChangeModule(2);  // to gameplay module
+      CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE);
     }
     else
     {
-      CSModuleSystemInterface.Instance.ChangeModule(6);
+      CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.ITEMOVER_MODULE);
     }
     CSFadeUIScript.DestoryFadeInAction(FinishForRetry);
     CSFadeUIScript.CallFadeOut(null, 0.5f);

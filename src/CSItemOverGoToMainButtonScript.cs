@@ -20,7 +20,7 @@ public class CSItemOverGoToMainButtonScript : MonoBehaviour {
 	{
 		// Unhooks this handler first so a later fade-in does not call it again.
 		CSFadeUIScript.DestoryFadeInAction(FinishForHome);
-		CSModuleSystemInterface.Instance.ChangeModule(1);
+		CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.MAINMENU_MODULE);
 		
 		CSMainMenuControlScript.directOpenStageMenu = true;
 		CSFadeUIScript.CallFadeOut(null, 0.5f);

@@ -31,7 +31,7 @@ public class CSItemOverPlayButtonScript : MonoBehaviour {
 
 	void FadeInFinish()
 	{
-		CSModuleSystemInterface.Instance.ChangeModule(2);
+		CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE);
         // Unhooks after the module switch so this handler does not run on the next fade-in.
         CSFadeUIScript.DestoryFadeInAction(FadeInFinish);
 		CSFadeUIScript.CallFadeOut(null, 0.5f);

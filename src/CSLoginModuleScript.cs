@@ -58,7 +58,7 @@ public class CSLoginModuleScript : CSModuleBaseScript {
 
 	private void FadeInFinish()
 	{
-		CSModuleSystemInterface.Instance.ChangeModule(1);
+		CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.MAINMENU_MODULE);
 		CSFadeUIScript.DestoryFadeInAction(new System.Action(FadeInFinish));
 		
 		CSFadeUIScript.CallFadeOut(null,0.5f);

@@ -39,7 +39,7 @@ public class CSMainMenuModuleScript : CSModuleBaseScript {
 
     private void FadeInFinish()
     {
-        CSModuleSystemInterface.Instance.ChangeModule(2);
+        CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE);
         CSFadeUIScript.DestoryFadeInAction(new System.Action(FadeInFinish));
 
         CSFadeUIScript.CallFadeOut(null,0.5f);

@@ -255,7 +255,7 @@ public class CSResultButtonScript : MonoBehaviour
 
         CSMainMenuControlScript.directOpenStageMenu = false;
 
-        CSModuleSystemInterface.Instance.ChangeModule(1);
+        CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.MAINMENU_MODULE);
         
         CSFadeUIScript.CallFadeOut(null, 0.5f);
     }
@@ -264,7 +264,7 @@ public class CSResultButtonScript : MonoBehaviour
     {
         CSFadeUIScript.DestoryFadeInAction(FinishForStageMenu);
         
-        CSModuleSystemInterface.Instance.ChangeModule(1);
+        CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.MAINMENU_MODULE);
         
         // This flag is set after ChangeModule, whereas the main-menu path sets it before.
         CSMainMenuControlScript.directOpenStageMenu = true;
@@ -278,11 +278,11 @@ public class CSResultButtonScript : MonoBehaviour
         // anything other than ITEM_OVER_NONE.
         if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
         {
-            CSModuleSystemInterface.Instance.ChangeModule(2);
+            CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE);
         }
         else
         {
-            CSModuleSystemInterface.Instance.ChangeModule(6);
+            CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.ITEMOVER_MODULE);
         }
         
         CSFadeUIScript.DestoryFadeInAction(FinishForRetry);

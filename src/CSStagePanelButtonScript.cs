@@ -71,7 +71,7 @@ public class CSStagePanelButtonScript : MonoBehaviour
 		
 		// Menus are hidden and the module is switched only after the fade completes; then the fade
 		// is reversed over 0.5 s.
-		CSModuleSystemInterface.Instance.ChangeModule(2);
+		CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE);
 		CSFadeUIScript.CallFadeOut(null, 0.5f);
 	}
 }
