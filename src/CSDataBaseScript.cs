@@ -703,11 +703,11 @@ public class CSDataBaseScript : MonoBehaviour {
 
 	static public	int		GetSceneIndex(CSGlobalDefineScript.SCENE_TYPE sceneType, int sceneLevel)
 	{
-		// Four levels per scene, starting at SCENE_TYPE value 3. For example, type 4 at level 2
+		// Four levels per scene, starting at SCENE_SEA (3). For example, type 4 at level 2
 		// gives (4-3)*4+2 = 6. Any result outside 0..15 falls back to 0.
-		int index = (((int)sceneType)-3)*4+sceneLevel;
+		int index = (sceneType - CSGlobalDefineScript.SCENE_TYPE.SCENE_SEA)*4+sceneLevel;
 		
-		if (index < 0 || index >= 16)
+		if (index < 0 || index >= CSGlobalDefineScript.TRACK_COUNT)
 			index = 0;
 
 		return index;
@@ -718,7 +718,7 @@ public class CSDataBaseScript : MonoBehaviour {
 		// Maps the scene-major index from GetSceneIndex's formula to a stage index; index 6 maps
 		// to 9. Out-of-range input maps to entry 0.
 		int		[]indexAry = { 0, 1, 8, 12, 2, 3, 9, 13, 4, 5, 10, 14, 6, 7, 11, 15 };
-		int index = (((int)sceneType)-3)*4+sceneLevel;
+		int index = (sceneType - CSGlobalDefineScript.SCENE_TYPE.SCENE_SEA)*4+sceneLevel;
 		
 		if (index < 0 || index >= indexAry.Length)
 			index = 0;

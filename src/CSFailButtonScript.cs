@@ -25,14 +25,14 @@ public class CSFailButtonScript : MonoBehaviour
 		if (m_ButtonType == FAILBUTTON_TYPE.HOME)
 		{
 			// Both buttons work out the stage id the same way for the analytics event.
-			int mobMapId = (int)CSSelectScript.m_SelectScene.m_SceneType - 3;
+			int mobMapId = CSSelectScript.m_SelectScene.m_SceneType - CSGlobalDefineScript.SCENE_TYPE.SCENE_SEA;
 			int mobLevel = CSSelectScript.m_SelectScene.m_SceneLevel;
 			CSFlurryEventHandler.Instance.Stage_End(mobMapId + mobLevel, "DeadHome", CSSaveDataScript.m_GameplayMaxCombo, CSSaveDataScript.m_GameplayGold, CSSaveDataScript.m_GameplayScore);
 			m_ChangeModule = CSGlobalDefineScript.GAMEMODULE_TYPE.MAINMENU_MODULE;
 		}
 		else if (m_ButtonType == FAILBUTTON_TYPE.RETRY)
 		{
-			int mobMapId = (int)CSSelectScript.m_SelectScene.m_SceneType - 3;
+			int mobMapId = CSSelectScript.m_SelectScene.m_SceneType - CSGlobalDefineScript.SCENE_TYPE.SCENE_SEA;
 			int mobLevel = CSSelectScript.m_SelectScene.m_SceneLevel;
 			CSFlurryEventHandler.Instance.Stage_End(mobMapId + mobLevel, "DeadRetry", CSSaveDataScript.m_GameplayMaxCombo, CSSaveDataScript.m_GameplayGold, CSSaveDataScript.m_GameplayScore);
 			// Retry goes back into play only when there are enough items. Otherwise it opens the

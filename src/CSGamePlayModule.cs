@@ -136,7 +136,7 @@ public class CSGamePlayModule : CSModuleBaseScript {
 					m_CountDownTimer = Time.time;
 
 					//Flurry
-					int sceneidx = (int)CSSelectScript.m_SelectScene.m_SceneType - 3;
+					int sceneidx = CSSelectScript.m_SelectScene.m_SceneType - CSGlobalDefineScript.SCENE_TYPE.SCENE_SEA;
 					int levelidx = CSSelectScript.m_SelectScene.m_SceneLevel;
 					CSFlurryEventHandler.Instance.FirstGame_Start();
 					CSFlurryEventHandler.Instance.Stage_Start(sceneidx*4+levelidx);
@@ -197,7 +197,7 @@ public class CSGamePlayModule : CSModuleBaseScript {
 		m_PlayType = PLAY_TYPE.SLIDING_FINISH;
 
 		//Flurry
-		int sceneidx = (int)CSSelectScript.m_SelectScene.m_SceneType - 3;
+		int sceneidx = CSSelectScript.m_SelectScene.m_SceneType - CSGlobalDefineScript.SCENE_TYPE.SCENE_SEA;
 		int levelidx = CSSelectScript.m_SelectScene.m_SceneLevel;
 		CSFlurryEventHandler.Instance.Stage_End(sceneidx*4+levelidx,"StageClear",CSSaveDataScript.m_GameplayMaxCombo,CSSaveDataScript.m_GameplayGold,CSSaveDataScript.m_GameplayScore);
 	}

@@ -446,7 +446,7 @@ public class CSReceivePacketScript : MonoBehaviour
             {
                 CSSaveDataScript.RestoreScenes(array[key].ToString());
             }
-            for (int i = 0; i < 16; i++ )
+            for (int i = 0; i < CSGlobalDefineScript.TRACK_COUNT; i++ )
             {
                 key = string.Format("score{0:00}", i + 1);
                 if (array.ContainsKey(key))

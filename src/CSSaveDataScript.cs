@@ -145,7 +145,7 @@ public class CSSaveDataScript : MonoBehaviour
 	// 總列表 -> key:場景LV; value:好友積分列表
 	// 好友積分 -> key:FacebookID; value:積分
 	// 依照積分排列, 採大到小
-	public static List<KeyValuePair<string, int>>[] m_FriendScoreList = new List<KeyValuePair<string, int>>[16];
+	public static List<KeyValuePair<string, int>>[] m_FriendScoreList = new List<KeyValuePair<string, int>>[CSGlobalDefineScript.TRACK_COUNT];
 
 	// 是否儲存到PlayerPrefs
 	private static bool m_saveToLocal = false;
@@ -222,7 +222,7 @@ public class CSSaveDataScript : MonoBehaviour
 			{
 				m_ThemeSceneSaveData[i].m_LevelUnLock[j] = false;
 				// RANK_MAX is the "no rank yet" value for a level that has never been played.
-				// LoadScene uses 3 as its default when a key is missing.
+				// LoadScene uses it as its default when a key is missing.
 				m_ThemeSceneSaveData[i].m_BestRank[j] = CSGlobalDefineScript.STARRNAK_TYPE.RANK_MAX;
 				m_ThemeSceneSaveData[i].m_BestScore[j] = 0;
 				m_ThemeSceneSaveData[i].m_IsFinishFirst[j] = false;
@@ -634,7 +634,7 @@ public class CSSaveDataScript : MonoBehaviour
 			for( int j = 0; j < 4; ++j )
 			{
 				// 最佳評價
-				m_ThemeSceneSaveData[i].m_BestRank[j] = (CSGlobalDefineScript.STARRNAK_TYPE)PlayerPrefs.GetInt( sceneName + "Rank" + j.ToString(), 3);
+				m_ThemeSceneSaveData[i].m_BestRank[j] = (CSGlobalDefineScript.STARRNAK_TYPE)PlayerPrefs.GetInt( sceneName + "Rank" + j.ToString(), (int)CSGlobalDefineScript.STARRNAK_TYPE.RANK_MAX);
 		
 				// 最佳分數
 				m_ThemeSceneSaveData[i].m_BestScore[j] = PlayerPrefs.GetInt( sceneName + "Score" + j.ToString(), 0);
