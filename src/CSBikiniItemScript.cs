@@ -14,7 +14,7 @@ public class CSBikiniItemScript : MonoBehaviour {
     public GameObject m_SelectText;
     void Awake() {
         // Awake runs on Instantiate, before the manager calls SetAttributeIndex on the new clone.
-        m_AttributeValue = new int[4];
+        m_AttributeValue = new int[(int)CSGlobalDefineScript.ATTRIBUTE_TYPE.MAX];
     }
 
     /// <summary> 設定屬性條的 index (也就是設定 motan 的數值) </summary>

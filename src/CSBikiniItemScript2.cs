@@ -21,7 +21,7 @@ public class CSBikiniItemScript2 : MonoBehaviour {
     /// </summary>
     void Start() {
         if (m_AttributeValue == null)
-            m_AttributeValue = new int[4];
+            m_AttributeValue = new int[(int)CSGlobalDefineScript.ATTRIBUTE_TYPE.MAX];
     }
 
     /// <summary> 設定屬性條的 index (也就是設定 motan 的數值) </summary>
@@ -33,7 +33,7 @@ public class CSBikiniItemScript2 : MonoBehaviour {
             return;
 
         if (m_AttributeValue == null)
-            m_AttributeValue = new int[4];
+            m_AttributeValue = new int[(int)CSGlobalDefineScript.ATTRIBUTE_TYPE.MAX];
 
         // The float is truncated when stored; 3.7 is kept as 3, while the indicator gets the full
         // float.

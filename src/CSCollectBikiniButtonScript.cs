@@ -255,13 +255,13 @@ public class CSCollectBikiniButtonScript : MonoBehaviour {
         {//金幣
             CSSaveDataScript.m_TotalCoins += reward.m_RewardCount;
             CSSaveDataScript.SaveCoins();
-            CSPanelControllerScript.ShowRewardNotification("UICOIN", reward.m_RewardCount, CSLocalizedStringScript.GetString(445));//金幣
+            CSPanelControllerScript.ShowRewardNotification("UICOIN", reward.m_RewardCount, CSLocalizedStringScript.GetString(CSLocalizedStringScript.TITLE_ID.COIN));//金幣
         }
         else if (reward.m_RewardType == CSGlobalDefineScript.REWARD_TYPE.CHILDHOOD_COIN)
         {//兒時金幣
             CSSaveDataScript.m_TotalChildhoodCoins += reward.m_RewardCount;
             CSSaveDataScript.SaveCoins();
-            CSPanelControllerScript.ShowRewardNotification("UICHCoin", reward.m_RewardCount, CSLocalizedStringScript.GetString(444));//兒時金幣
+            CSPanelControllerScript.ShowRewardNotification("UICHCoin", reward.m_RewardCount, CSLocalizedStringScript.GetString(CSLocalizedStringScript.TITLE_ID.CHILDHOODCOIN));//兒時金幣
         }
         else if (reward.m_RewardType == CSGlobalDefineScript.REWARD_TYPE.BIKINI)
         {//比基尼

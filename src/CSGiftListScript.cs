@@ -94,12 +94,12 @@ public class CSGiftListScript : MonoBehaviour
 
           case 4:
             iconName = "UICOIN";
-            desc = CSLocalizedStringScript.GetString(445);
+            desc = CSLocalizedStringScript.GetString(CSLocalizedStringScript.TITLE_ID.COIN);
             break;
 
           case 5:
             iconName = "UICHCoin";
-            desc = CSLocalizedStringScript.GetString(444);
+            desc = CSLocalizedStringScript.GetString(CSLocalizedStringScript.TITLE_ID.CHILDHOODCOIN);
             break;
 
           case 6:

@@ -165,14 +165,14 @@ public	class CSIAP : MonoBehaviour
 		case IAP_PRODUCT.CHILDHOOD_COIN_3:
 		case IAP_PRODUCT.CHILDHOOD_COIN_4:
 		case IAP_PRODUCT.CHILDHOOD_COIN_5:
-			descript = CSLocalizedStringScript.GetString( 444 ) + " X " + descript;
+			descript = CSLocalizedStringScript.GetString( CSLocalizedStringScript.TITLE_ID.CHILDHOODCOIN ) + " X " + descript;
 			break;
 		case IAP_PRODUCT.GAME_COIN_1:
 		case IAP_PRODUCT.GAME_COIN_2:
 		case IAP_PRODUCT.GAME_COIN_3:
 		case IAP_PRODUCT.GAME_COIN_4:
 		case IAP_PRODUCT.GAME_COIN_5:
-			descript = CSLocalizedStringScript.GetString( 445 ) + " X " + descript;
+			descript = CSLocalizedStringScript.GetString( CSLocalizedStringScript.TITLE_ID.COIN ) + " X " + descript;
 			break;
 		}
 		return string.Format( CSLocalizedStringScript.GetString( 443 ) , price , descript );

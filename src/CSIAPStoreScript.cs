@@ -35,11 +35,11 @@ public class CSIAPStoreScript : MonoBehaviour {
 		// Each coin type takes five consecutive IAP_PRODUCT values: 0..4 for childhood coin, 5..9
 		// for game coin.
 		if (m_IAPType == IAP_TYPE.CHILDHOOD_COIN) {
-			index_start = 0;
-			index_end   = 4;
+			index_start = (int)IAP_PRODUCT.CHILDHOOD_COIN_1;
+			index_end   = (int)IAP_PRODUCT.CHILDHOOD_COIN_5;
 		} else {
-			index_start = 5;
-			index_end   = 9;
+			index_start = (int)IAP_PRODUCT.GAME_COIN_1;
+			index_end   = (int)IAP_PRODUCT.GAME_COIN_5;
 		}
 		int itemCount = index_end - index_start + 1;
 

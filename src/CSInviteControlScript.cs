@@ -195,12 +195,12 @@ public class CSInviteControlScript : MonoBehaviour {
 				break;
 
 			case 4:	//coin
-				progress[i].m_rewardContent.text = CSLocalizedStringScript.GetString(445) + " X " + inviteRewards[i].m_itemCount;
+				progress[i].m_rewardContent.text = CSLocalizedStringScript.GetString(CSLocalizedStringScript.TITLE_ID.COIN) + " X " + inviteRewards[i].m_itemCount;
 				progress[i].m_rewardIcon.spriteName = "UICOIN";
 				break;
 
 			case 5:	//childhood coin
-				progress[i].m_rewardContent.text = CSLocalizedStringScript.GetString(444) + " X " + inviteRewards[i].m_itemCount;
+				progress[i].m_rewardContent.text = CSLocalizedStringScript.GetString(CSLocalizedStringScript.TITLE_ID.CHILDHOODCOIN) + " X " + inviteRewards[i].m_itemCount;
 				progress[i].m_rewardIcon.spriteName = "UICHCoin";
 				break;
 

@@ -6,7 +6,7 @@ public class CSItemOverGoToMainButtonScript : MonoBehaviour {
 	void OnClick()
 	{
 		// A click is ignored while a fade is running, so double taps do not start two transitions.
-		if(CSFadeUIScript.FadeType == 0){
+		if(CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE){
 			// Restores time scale in case the game was paused, or the fade would not advance.
 			Time.timeScale = 1;
 			CSFadeUIScript.Instance.SetActive(true);

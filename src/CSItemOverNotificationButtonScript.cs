@@ -6,7 +6,7 @@ public class CSItemOverNotificationButtonScript : MonoBehaviour {
 
 	void OnClick() {
 		// A click is ignored while a fade is running.
-		if(CSFadeUIScript.FadeType == 0&&
+		if(CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE&&
 		   m_notificationPanelScript != null)
 		{
 			m_notificationPanelScript.Hide();

@@ -7,7 +7,7 @@ public class CSItemOverPlayButtonScript : MonoBehaviour {
 	
 	//被點擊時判斷並顯示功能選單
 	void OnClick() {
-		if(CSFadeUIScript.FadeType == 0)
+		if(CSFadeUIScript.FadeType == CSFadeUIScript.FADE_TYPE.FADE_NONE)
 		{
 			// Only plays straight away if both items have stock. Otherwise the notice shows first
 			// and plays when it closes.

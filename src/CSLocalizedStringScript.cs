@@ -14,8 +14,7 @@ public class CSLocalizedStringScript : MonoBehaviour
 	};
 
 	/// <summary>
-	/// String table ids used by name. COIN and CHILDHOODCOIN are the same strings as the literal
-	/// ids 445 and 444.
+	/// String table ids used by name.
 	/// </summary>
 	public enum TITLE_ID
 	{

@@ -30,12 +30,12 @@ public class CSLoginRewardItemScript : MonoBehaviour
 		if( type == CSGlobalDefineScript.REWARD_TYPE.COIN )
 		{
 			m_spriteName = "UICOIN";
-			m_itemName = CSLocalizedStringScript.GetString(445);
+			m_itemName = CSLocalizedStringScript.GetString(CSLocalizedStringScript.TITLE_ID.COIN);
 		}
         else if (type == CSGlobalDefineScript.REWARD_TYPE.CHILDHOOD_COIN)
 		{
 			m_spriteName = "UICHCoin";
-			m_itemName = CSLocalizedStringScript.GetString(444);
+			m_itemName = CSLocalizedStringScript.GetString(CSLocalizedStringScript.TITLE_ID.CHILDHOODCOIN);
 		}
 		else if( type == CSGlobalDefineScript.REWARD_TYPE.BIKINI )
 		{

@@ -1420,11 +1420,10 @@ public class CSMissionScript : MonoBehaviour {
 		if(m_dailyMissionList.Length < 1)
 			return -1;
 		
-		// Slots 0, 1 and 2 are DIALY, DIALY_2 and DIALY_3, so a new pick never repeats a mission
-		// already offered in another daily slot.
-		int sameMissionOne = m_runningMission[0].m_missionIndex;
-		int sameMissionTwo = m_runningMission[1].m_missionIndex;
-		int sameMissionThree = m_runningMission[2].m_missionIndex;
+		// A new pick never repeats a mission already offered in another daily slot.
+		int sameMissionOne = m_runningMission[(int)MISSION_CLASS.DIALY].m_missionIndex;
+		int sameMissionTwo = m_runningMission[(int)MISSION_CLASS.DIALY_2].m_missionIndex;
+		int sameMissionThree = m_runningMission[(int)MISSION_CLASS.DIALY_3].m_missionIndex;
 		// A free slot (-1) maps to group 0, and group 0 never blocks, so empty slots exclude
 		// nothing.
 		int sameGroupOne = (sameMissionOne != -1) ? m_dailyMissionList[sameMissionOne].m_group : 0;
@@ -1492,8 +1491,8 @@ public class CSMissionScript : MonoBehaviour {
 		while (true) {
 			if(CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.END)
 			{
-				// Covers only the three daily classes, which occupy enum values 0 to 2.
-				for (int i=0; i<=2; ++i) {
+				// Covers only the three daily classes.
+				for (int i=(int)MISSION_CLASS.DIALY; i<=(int)MISSION_CLASS.DIALY_3; ++i) {
 					if (m_runningMission[i].m_missionIndex != -1) {
 						// Day number is whole days since DateTime ticks began, in local time, so
 						// every slot rolls over at local midnight.

@@ -24,7 +24,7 @@ public class CSSwimringItemScript : MonoBehaviour {
 	void Awake () {
 		
 		//Create init attribute value list
-		m_AttributeValue = new int[4];
+		m_AttributeValue = new int[(int)CSGlobalDefineScript.ATTRIBUTE_TYPE.MAX];
 		
 	}
 	
