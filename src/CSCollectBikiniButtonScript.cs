@@ -104,7 +104,7 @@ public class CSCollectBikiniButtonScript : MonoBehaviour {
             // reward claimable.
             CSSaveDataScript.m_CollectBikiniRewardArray[(int)m_Bikini].m_GoldRewardGet = true;
             CSSaveDataScript.SaveCollect();
-            Reward(CSDataBaseScript.instance.GetBikiniData(m_Bikini).m_CollectGlodRewardType);
+            Reward(CSDataBaseScript.instance.GetBikiniData(m_Bikini).m_CollectGoldRewardData);
             CanGetReward(CSSaveDataScript.m_CollectBikiniRewardArray[(int)m_Bikini].m_GoldRewardGet, CSGlobalDefineScript.PHOTORANK_TYPE.EXCELLENT);
         }
         else if (changeType == 1 && m_Type == BUTTON_TYPE.GREATREWARD)
@@ -213,8 +213,8 @@ public class CSCollectBikiniButtonScript : MonoBehaviour {
             // photo below the required one blocks the claim.
             for (int i = 0; i < 5; i++)
             {//判斷是否所有的圖片都達成了此獎勵
-                CSGlobalDefineScript.PHOTORANK_TYPE el = CSPhotoAlbumDataScript.GetImageRank(m_Bikini, i);
-                if ((int)el > (int)type) { can_get = false; break; }
+                CSGlobalDefineScript.PHOTORANK_TYPE rank = CSPhotoAlbumDataScript.GetImageRank(m_Bikini, i);
+                if ((int)rank > (int)type) { can_get = false; break; }
             }
 
             if (can_get)
@@ -231,9 +231,7 @@ public class CSCollectBikiniButtonScript : MonoBehaviour {
                 }
                 else
                 {
-                    // Gold uses the field named m_CollectGlodRewardType, silver the one named
-                    // m_CollectSilverRewardData.
-                    SetRewardInfo(bikini.m_CollectGlodRewardType);
+                    SetRewardInfo(bikini.m_CollectGoldRewardData);
                 }
             }
             else

@@ -60,10 +60,10 @@ public class CSCollectBikiniRewardButtonScript : MonoBehaviour
 		if(m_ButtonType == BUTTON_TYPE.GOLDREWARD)
 		{
 			bikini = CSDataBaseScript.instance.GetBikiniData(m_BikiniType);
-			Reward(bikini.m_CollectGlodRewardType);
+			Reward(bikini.m_CollectGoldRewardData);
 			
 			// Flurry Event Logging
-			CSFlurryEventHandler.Instance.CollectBook_Redeem(bikini.m_BikiniType + @"_" + bikini.m_CollectGlodRewardType);
+			CSFlurryEventHandler.Instance.CollectBook_Redeem(bikini.m_BikiniType + @"_" + bikini.m_CollectGoldRewardData);
 		}
 		else if(m_ButtonType == BUTTON_TYPE.SILVERREWARD)
 		{

@@ -130,7 +130,7 @@ public class CSDataBaseScript : MonoBehaviour {
 		public int m_BuyPrice;
 		public CSBikiniPoseData[] m_BikiniPoseData;
 		public CSRewardData m_CollectSilverRewardData;
-		public CSRewardData m_CollectGlodRewardType;	
+		public CSRewardData m_CollectGoldRewardData;	
 	}
 	
 	public CSBikiniData[] m_BikiniDataArray;
@@ -250,18 +250,18 @@ public class CSDataBaseScript : MonoBehaviour {
 		// '\n' and '\r' are both separators, so a CRLF file gives an empty string between lines.
 		// The tables below split without RemoveEmptyEntries, and those empty strings fail the
 		// column-count checks and are skipped.
-		char[] separator1 = new char[] { '\n', '\r' };
-		char[] separator2 = new char[] { '\t' };
+		char[] lineSeparators = new char[] { '\n', '\r' };
+		char[] fieldSeparators = new char[] { '\t' };
 
 		TextAsset textAsset = null;
 
 		// 邀請獎勵
 		textAsset = Resources.Load("Data/InviteReward") as TextAsset;
 		if (textAsset != null) {
-			System.String[] textArray = textAsset.text.Split(separator1, StringSplitOptions.RemoveEmptyEntries);
+			System.String[] textArray = textAsset.text.Split(lineSeparators, StringSplitOptions.RemoveEmptyEntries);
 			// Row 0 is a header line and is skipped in every table.
 			for (int i = 1; i < textArray.Length; ++i) {
-				System.String[] entryArray = textArray[i].Split(separator2);
+				System.String[] entryArray = textArray[i].Split(fieldSeparators);
 				if (entryArray.Length >= 4) {
 					CSInviteReward data = new CSInviteReward();
 					// Int32.Parse throws on a malformed number, which aborts the rest of
@@ -281,10 +281,10 @@ public class CSDataBaseScript : MonoBehaviour {
 		// 商店
 		textAsset = Resources.Load("Data/ShopMenuList") as TextAsset;
 		if (textAsset != null) {
-			System.String[] textArray = textAsset.text.Split(separator1);
+			System.String[] textArray = textAsset.text.Split(lineSeparators);
 
 			for (int i = 1; i < textArray.Length; ++i) {
-				System.String[] entryArray = textArray[i].Split(separator2);
+				System.String[] entryArray = textArray[i].Split(fieldSeparators);
 				if (entryArray.Length >= 5) {
 					CSShopItemData data = new CSShopItemData();
 					data.m_shopId = Int32.Parse(entryArray[0]);
@@ -364,10 +364,10 @@ public class CSDataBaseScript : MonoBehaviour {
 		// 關卡評星
 		textAsset = Resources.Load("Data/StageStarRank") as TextAsset;
 		if (textAsset != null) {
-			System.String[] textArray = textAsset.text.Split(separator1);
+			System.String[] textArray = textAsset.text.Split(lineSeparators);
 
 			for (int i = 1; i < textArray.Length; ++i) {
-				System.String[] entryArray = textArray[i].Split(separator2);
+				System.String[] entryArray = textArray[i].Split(fieldSeparators);
 				if (entryArray.Length >= 3) {
 					// Column 0 is ignored, so a row's position in the file is its index.
 					// GetStarRank reads the list by stage index, which makes row order
@@ -387,10 +387,10 @@ public class CSDataBaseScript : MonoBehaviour {
 		// 每日登入獎勵
 		textAsset = Resources.Load("Data/LoginReward") as TextAsset;
 		if (textAsset != null) {
-			System.String[] textArray = textAsset.text.Split(separator1);
+			System.String[] textArray = textAsset.text.Split(lineSeparators);
 
 			for (int i = 1; i < textArray.Length; ++i) {
-				System.String[] entryArray = textArray[i].Split(separator2);
+				System.String[] entryArray = textArray[i].Split(fieldSeparators);
 				if (entryArray.Length >= 4) {
 					CSLoginReward data = new CSLoginReward();
 					data.m_id = Int32.Parse(entryArray[0]);
@@ -409,10 +409,10 @@ public class CSDataBaseScript : MonoBehaviour {
 		// 相簿獎勵
 		textAsset = Resources.Load("Data/AlbumReward") as TextAsset;
 		if (textAsset != null) {
-			System.String[] textArray = textAsset.text.Split(separator1);
+			System.String[] textArray = textAsset.text.Split(lineSeparators);
 			
 			for (int i = 1; i < textArray.Length; ++i) {
-				System.String[] entryArray = textArray[i].Split(separator2);
+				System.String[] entryArray = textArray[i].Split(fieldSeparators);
 				if (entryArray.Length >= 7) {
 					CSAlbumReward data = new CSAlbumReward();
 					data.m_suitId = Int32.Parse(entryArray[0]);
@@ -434,10 +434,10 @@ public class CSDataBaseScript : MonoBehaviour {
 		// Support
 		textAsset = Resources.Load("Data/Support") as TextAsset;
 		if (textAsset != null) {
-			System.String[] textArray = textAsset.text.Split(separator1);
+			System.String[] textArray = textAsset.text.Split(lineSeparators);
 			
 			for (int i = 1; i < textArray.Length; ++i) {
-				System.String[] entryArray = textArray[i].Split(separator2);
+				System.String[] entryArray = textArray[i].Split(fieldSeparators);
 				if (entryArray.Length >= 2) {
 					// When several rows are keyed "facebook", the last one wins.
 					if (entryArray[0] == "facebook") {
@@ -453,10 +453,10 @@ public class CSDataBaseScript : MonoBehaviour {
 		// review 網址
 		textAsset = Resources.Load("Data/ReviewLink") as TextAsset;
 		if (textAsset != null) {
-			System.String[] textArray = textAsset.text.Split(separator1);
+			System.String[] textArray = textAsset.text.Split(lineSeparators);
 			
 			for (int i = 1; i < textArray.Length; ++i) {
-				System.String[] entryArray = textArray[i].Split(separator2);
+				System.String[] entryArray = textArray[i].Split(fieldSeparators);
 				if (entryArray.Length >= 2) {
 					// Only the android row is used. The first match ends the scan, and the key
 					// comparison ignores case.
@@ -474,10 +474,10 @@ public class CSDataBaseScript : MonoBehaviour {
 		// IAH主題名
 		textAsset = Resources.Load("Data/IAHStageName") as TextAsset;
 		if (textAsset != null) {
-			System.String[] textArray = textAsset.text.Split(separator1);
+			System.String[] textArray = textAsset.text.Split(lineSeparators);
 			
 			for (int i = 1; i < textArray.Length; ++i) {
-				System.String[] entryArray = textArray[i].Split(separator2);
+				System.String[] entryArray = textArray[i].Split(fieldSeparators);
 				if (entryArray.Length >= 2) {
 					m_iahStageNames.Add(entryArray[1]);
 				}

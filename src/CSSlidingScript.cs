@@ -44,7 +44,7 @@ public class CSSlidingScript : MonoBehaviour
     SLIDING_CONTROLLER m_ControllerType;
     float m_FinishSpeed;
 
-    GameObject m_WaterSpark;
+    GameObject m_FinishWaterSpark;
     GameObject m_SpeedLine;
 
     public bool m_hasSwimRing;
@@ -139,7 +139,7 @@ public class CSSlidingScript : MonoBehaviour
                     }
                 }
 
-                Vector3 m_angle = transform.rotation.eulerAngles;
+                Vector3 angles = transform.rotation.eulerAngles;
 
                 float horizontal = GetHorizontal();
 
@@ -158,8 +158,8 @@ public class CSSlidingScript : MonoBehaviour
                 // target.
                 m_inclination = Mathf.Lerp(m_inclination, 0f, Time.deltaTime * 2);
 
-                m_angle.z = m_inclination;
-                transform.rotation = Quaternion.Euler(m_angle);
+                angles.z = m_inclination;
+                transform.rotation = Quaternion.Euler(angles);
 
                 if (!m_BuffScript.CannotChangePose())
                 {
@@ -448,8 +448,8 @@ public class CSSlidingScript : MonoBehaviour
         m_controller = SLIDING_CONTROLLER.SLIDING_FINISH;
         m_FinishSpeed = GetSpeed() * 2f;
 
-        m_WaterSpark = CSEffectManagerScript.PlayEffect(CSEffectManagerScript.SALVATION_EFFECT.FINISH_WATER_EFFECT, CSEffectManagerScript.CAMERA_TYPE.CAMERA_3D);
-        m_WaterSpark.transform.position = m_FinishPoint;
+        m_FinishWaterSpark = CSEffectManagerScript.PlayEffect(CSEffectManagerScript.SALVATION_EFFECT.FINISH_WATER_EFFECT, CSEffectManagerScript.CAMERA_TYPE.CAMERA_3D);
+        m_FinishWaterSpark.transform.position = m_FinishPoint;
         m_SpeedLine = CSEffectManagerScript.PlayEffect(CSEffectManagerScript.SALVATION_EFFECT.FINISH_SPEED_EFFECT, Camera.main.transform, CSEffectManagerScript.CAMERA_TYPE.CAMERA_3D);
         m_SpeedLine.transform.localPosition = new Vector3(0, 0, -20.0f);
         m_SpeedLine.transform.localRotation = Quaternion.identity;
@@ -503,7 +503,7 @@ public class CSSlidingScript : MonoBehaviour
 
             m_controller = m_ControllerType;
 
-            Destroy(m_WaterSpark);
+            Destroy(m_FinishWaterSpark);
             Destroy(m_SpeedLine);
 
             m_CaptureModeScript.StartFlyToStage();
@@ -518,7 +518,7 @@ public class CSSlidingScript : MonoBehaviour
 
         m_controller = m_ControllerType;
 
-        Destroy(m_WaterSpark);
+        Destroy(m_FinishWaterSpark);
         Destroy(m_SpeedLine);
 
         m_CaptureModeScript.StartFlyToStage();
