@@ -82,13 +82,13 @@ public class CSAngelItemManagerScript2 : MonoBehaviour
             }
         }
 
-        BoxCollider __collider = GetComponent<BoxCollider>();
-        if (__collider)
+        BoxCollider boxCollider = GetComponent<BoxCollider>();
+        if (boxCollider)
         {
-            __collider.center = new Vector3(175f, 0f, 0f);
+            boxCollider.center = new Vector3(175f, 0f, 0f);
             // The collider grows with the entry count; for example, with offset x = 100 and 3
             // entries, the width is 100*3*2+400 = 1000.
-            __collider.size = new Vector3(Mathf.Abs(m_Offset.x) * iCount * 2f + 400f,
+            boxCollider.size = new Vector3(Mathf.Abs(m_Offset.x) * iCount * 2f + 400f,
                                        Mathf.Abs(m_Offset.y) * iCount * 2f + 600f,
                                        0f);
         }

@@ -56,7 +56,7 @@ public class CSCaptureModeScript : MonoBehaviour {
 	void Update () {
 		if(m_FlyMode)
 		{
-			Vector3 p;
+			Vector3 previousPosition;
 			m_Position += m_Speed * Time.deltaTime;
 			// The raw distance is turned into a 0..1 fraction and eased, so the speed along the
 			// path follows m_Easing rather than m_Speed alone.
@@ -65,13 +65,13 @@ public class CSCaptureModeScript : MonoBehaviour {
 			                                 m_Spline.Spline.Length,
 			                                 m_Position / m_Spline.Spline.Length
 			                                 ));
-			p=transform.parent.position;
+			previousPosition=transform.parent.position;
 			// The direction is taken before the parent moves; read after the move it would be zero
 			// and LookRotation would get no heading.
 			Vector3 direction=m_Iter.GetPosition() - transform.parent.position;
 			transform.parent.position = m_Iter.GetPosition();
 			transform.parent.rotation = Quaternion.LookRotation(direction.normalized);
-			m_Curspeed=(transform.parent.position-p).magnitude/Time.deltaTime;
+			m_Curspeed=(transform.parent.position-previousPosition).magnitude/Time.deltaTime;
 
 			// At 60% of the path the follow camera switches to the end stage's stand point; the
 			// flag keeps this to one switch per flight.
@@ -102,9 +102,9 @@ public class CSCaptureModeScript : MonoBehaviour {
 				Transform	LinkPoint=m_SceneManagerScript.GetEndStageLinkPoint();
 				m_AngelScript.transform.parent.transform.localRotation = LinkPoint.rotation;
 
-				GameObject g=CSPanelControllerScript.GetPanel(CSGlobalDefineScript.PANEL_TYPE.CAPTURE_PANEL);
-				CSCapturePanelControlScript cs=g.GetComponent<CSCapturePanelControlScript>();
-				cs.ShowUI();
+				GameObject capturePanel=CSPanelControllerScript.GetPanel(CSGlobalDefineScript.PANEL_TYPE.CAPTURE_PANEL);
+				CSCapturePanelControlScript capturePanelControl=capturePanel.GetComponent<CSCapturePanelControlScript>();
+				capturePanelControl.ShowUI();
 				m_FlyMode = false;
 			}
 		}

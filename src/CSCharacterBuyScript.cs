@@ -95,11 +95,11 @@ public class CSCharacterBuyScript : MonoBehaviour
 		// The parent may ignore EnableSelect since no receiver is required.
 		transform.parent.gameObject.SendMessage("EnableSelect",SendMessageOptions.DontRequireReceiver);	
 		 
-	    GameObject obj = GameObject.FindGameObjectWithTag("CharacterSelectMenu");
+	    GameObject characterSelectMenu = GameObject.FindGameObjectWithTag("CharacterSelectMenu");
 	
-	    if(obj != null)
+	    if(characterSelectMenu != null)
 	    {
-	        CSCharacterSelectMenuControlScript charactermenu = obj.GetComponent<CSCharacterSelectMenuControlScript>();
+	        CSCharacterSelectMenuControlScript charactermenu = characterSelectMenu.GetComponent<CSCharacterSelectMenuControlScript>();
 			charactermenu.ChangeBikiniPreView(CSSelectScript.m_SelectBikini.m_BikiniType);
 	    }
 	    

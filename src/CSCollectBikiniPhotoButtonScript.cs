@@ -134,13 +134,13 @@ public class CSCollectBikiniPhotoButtonScript : MonoBehaviour {
             return;
         }
 
-        GameObject item = Instantiate(m_PreView, Vector3.zero, Quaternion.identity) as GameObject;
-        item.transform.parent = anchor.transform;
-        item.transform.localPosition = new Vector3(0.0f, 0.0f, -15.0f);
-        item.transform.localScale = Vector3.one;
+        GameObject preview = Instantiate(m_PreView, Vector3.zero, Quaternion.identity) as GameObject;
+        preview.transform.parent = anchor.transform;
+        preview.transform.localPosition = new Vector3(0.0f, 0.0f, -15.0f);
+        preview.transform.localScale = Vector3.one;
 
         string path = CSPhotoAlbumDataScript.GetImagePath(m_Bikini, m_Index);
-        item.SendMessage("PreviewPhoto", path, SendMessageOptions.DontRequireReceiver);
+        preview.SendMessage("PreviewPhoto", path, SendMessageOptions.DontRequireReceiver);
         CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
     }
 }

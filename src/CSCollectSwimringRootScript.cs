@@ -49,9 +49,9 @@ public class CSCollectSwimringRootScript : MonoBehaviour {
                 item.transform.parent = this.transform;
                 // Four items per row: index 5 gives column 1, row 1, placed one x offset and one y
                 // offset from the first item.
-                int ax = i % 4;
-                int ay = i / 4;
-                item.transform.localPosition = initial + new Vector3(m_Offset.x * ax, m_Offset.y * ay, 0.0f);
+                int column = i % 4;
+                int row = i / 4;
+                item.transform.localPosition = initial + new Vector3(m_Offset.x * column, m_Offset.y * row, 0.0f);
                 item.transform.localScale = Vector3.one * 1.2f;
             }
         }

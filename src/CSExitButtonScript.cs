@@ -30,31 +30,31 @@ public class CSExitButtonScript : MonoBehaviour
 			return;
 		}
 
-		GameObject		obj = null;
-		// Menu types not listed here leave obj null, so nothing happens.
+		GameObject		menuPanel = null;
+		// Menu types not listed here leave menuPanel null, so nothing happens.
 		switch ( CSPanelControllerScript.MenuType )
 		{
 		case CSPanelControllerScript.MENU_TYPE.THEME_MENU:
 			{
-				obj = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.THEME_PANEL );
+				menuPanel = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.THEME_PANEL );
 				break;
 			}
 		case CSPanelControllerScript.MENU_TYPE.LEVEL_MENU:
 			{
-				obj = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.LEVEL_PANEL );
+				menuPanel = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.LEVEL_PANEL );
 				break;
 			}
 		case CSPanelControllerScript.MENU_TYPE.SELECT_MENU:
 			{
-				obj = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.SHOPPING_PANEL );
+				menuPanel = CSPanelControllerScript.GetPanel ( CSGlobalDefineScript.PANEL_TYPE.SHOPPING_PANEL );
 				break;
 			}
 		}
 		
 		
-		if ( obj != null )
+		if ( menuPanel != null )
 		{			
-			obj.SendMessage ( "FadeOut" );
+			menuPanel.SendMessage ( "FadeOut" );
 		}
 	}
 }

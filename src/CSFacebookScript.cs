@@ -398,7 +398,7 @@ public class CSFacebookScript : MonoBehaviour
 			{
                 Prime31.Utils.logObject(result);
                 // Keyed by friend id, so a duplicate id in the response throws from Add.
-                var list = new Dictionary<string, string>();
+                var friends = new Dictionary<string, string>();
 
                 var dict = result as Dictionary<string, object>;
 
@@ -412,13 +412,13 @@ public class CSFacebookScript : MonoBehaviour
                         var friend = datum as Dictionary<string, object>;
                         
                         // Every friend entry must have both "id" and "name", or the lookup throws.
-                        list.Add(friend["id"].ToString(), friend["name"].ToString());
+                        friends.Add(friend["id"].ToString(), friend["name"].ToString());
                     }
                 }
 
                 if (onGetFriendsCompleted != null)
                 {
-                    onGetFriendsCompleted(null, list);
+                    onGetFriendsCompleted(null, friends);
                 }
 			}
 		});

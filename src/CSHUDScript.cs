@@ -281,9 +281,9 @@ public class CSHUDScript : UnityEngine.MonoBehaviour
         }
     }
 
-    private void DropWaterFinish(UnityEngine.GameObject obj)
+    private void DropWaterFinish(UnityEngine.GameObject drop)
     {
-        if (obj != null) obj.SetActive(false);
+        if (drop != null) drop.SetActive(false);
 
         // Every drop calls this when it finishes, but only the first call restarts the 10 s wait.
         if (m_IsDropWater)

@@ -44,28 +44,27 @@ public class CSItemOverControlScript : MonoBehaviour {
 	
 	//判斷物品是否足夠
 	public static ITEMOVER_TYPE IsItemOver() {
-		bool bikiniOver = false;
-		bool swimringOver = false;
+		bool hasBikini = false;
+		bool hasSwimring = false;
 		
-		// A count that is not zero means the item is available. The flag names are true when stock
-		// exists, despite "Over".
+		// A count that is not zero means the item is available.
 		if(CSSaveDataScript.m_BikiniSaveArray[(int)(CSSelectScript.m_SelectBikini.m_BikiniType)].m_Count!=0)
 		{
-			bikiniOver = true;
+			hasBikini = true;
 		}
 		
 		if(CSSaveDataScript.m_SwimringSaveArray[(int)(CSSelectScript.m_SelectSwimring.m_SwimringType)].m_Count!=0)
 		{
-			swimringOver = true;
+			hasSwimring = true;
 		}
 		
-		if(bikiniOver==true && swimringOver==true)
+		if(hasBikini==true && hasSwimring==true)
 		{
 			return ITEMOVER_TYPE.ITEMBOTHHAVE;
-		}else if(bikiniOver==false && swimringOver==false)
+		}else if(hasBikini==false && hasSwimring==false)
 		{
 			return ITEMOVER_TYPE.ITEMBOTHOVER;
-		}else if(bikiniOver==true && swimringOver==false)
+		}else if(hasBikini==true && hasSwimring==false)
 		{
 			// Only the bikini has stock, so the swim ring is the item that ran out.
 			return ITEMOVER_TYPE.ITEMSWIMRINGOVER;
@@ -79,34 +78,34 @@ public class CSItemOverControlScript : MonoBehaviour {
 	//初始设定
 	void Initial() {
 		//寻找要租赁的泳装
-		int num = 0;
-		// num counts only non-null entries, so the index passed is the item's position among the
-		// filled slots, not the array index.
+		int itemIndex = 0;
+		// itemIndex counts only non-null entries, so the index passed is the item's position among
+		// the filled slots, not the array index.
 		foreach(CSDataBaseScript.CSBikiniData bikiniDB in CSDataBaseScript.instance.m_BikiniDataArray)
 		{
 			if(bikiniDB != null)
 			{
 				if(bikiniDB.m_BikiniType == CSSelectScript.m_SelectBikini.m_BikiniType)
 				{
-					m_BikiniItem.gameObject.SendMessage("InitialItem", num, SendMessageOptions.DontRequireReceiver);
+					m_BikiniItem.gameObject.SendMessage("InitialItem", itemIndex, SendMessageOptions.DontRequireReceiver);
 					break;
 				}
-				num++;
+				itemIndex++;
 			}
 		}
 		
 		//寻找要租赁的泳圈
-		num = 0;
+		itemIndex = 0;
 		foreach(CSDataBaseScript.CSSwimringData swimringDB in CSDataBaseScript.instance.m_SwimringDataArray)
 		{
 			if(swimringDB != null)
 			{
 				if(swimringDB.m_SwimringType == CSSelectScript.m_SelectSwimring.m_SwimringType)
 				{
-					m_SwimringItem.gameObject.SendMessage("InitialItem", num, SendMessageOptions.DontRequireReceiver);
+					m_SwimringItem.gameObject.SendMessage("InitialItem", itemIndex, SendMessageOptions.DontRequireReceiver);
 					break;
 				}
-				num++;
+				itemIndex++;
 			}
 		}
 		

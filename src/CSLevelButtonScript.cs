@@ -33,22 +33,22 @@ public class CSLevelButtonScript : MonoBehaviour {
     protected void SelectLevel() {
 
         //切換選人菜單
-        CSDataBaseScript.CSSceneData temp = CSDataBaseScript.instance.GetSceneData(m_SceneType);
+        CSDataBaseScript.CSSceneData sceneData = CSDataBaseScript.instance.GetSceneData(m_SceneType);
         // The referee must be set before the menu is instantiated, so the new menu can read it
         // when it starts.
-        CSSelectScript.SelectReferee = temp.m_LevelDataArray[m_Level - 1].m_RefereeType;
+        CSSelectScript.SelectReferee = sceneData.m_LevelDataArray[m_Level - 1].m_RefereeType;
 
-        GameObject Clone = (GameObject)Instantiate(m_CharacterSelectMenu, Vector3.zero, Quaternion.identity);
-        GameObject MenuItem = GameObject.FindGameObjectWithTag("StageMenu");
-        Clone.transform.parent = MenuItem.transform.parent;
+        GameObject characterMenu = (GameObject)Instantiate(m_CharacterSelectMenu, Vector3.zero, Quaternion.identity);
+        GameObject stageMenu = GameObject.FindGameObjectWithTag("StageMenu");
+        characterMenu.transform.parent = stageMenu.transform.parent;
         // The menu starts 1500 units above and slides in through FadeIn; z = 30 matches the stage
         // menu depth.
-        Clone.transform.localPosition = new Vector3(0, 1500, 30);
-        Clone.transform.localScale = Vector3.one;
-        CSCharacterSelectMenuControlScript temp2 = Clone.GetComponent<CSCharacterSelectMenuControlScript>();
+        characterMenu.transform.localPosition = new Vector3(0, 1500, 30);
+        characterMenu.transform.localScale = Vector3.one;
+        CSCharacterSelectMenuControlScript characterMenuScript = characterMenu.GetComponent<CSCharacterSelectMenuControlScript>();
         // preMenu lets the character menu return to the stage menu when it closes.
-        temp2.preMenu = MenuItem;
-        Clone.SendMessage("FadeIn");
+        characterMenuScript.preMenu = stageMenu;
+        characterMenu.SendMessage("FadeIn");
         CSPanelControllerScript.HideSubPanel();
 
         CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
@@ -91,9 +91,9 @@ public class CSLevelButtonScript : MonoBehaviour {
                 return;
             }
             
-            CSDataBaseScript.CSSceneData temp = CSDataBaseScript.instance.GetSceneData(m_SceneType);
+            CSDataBaseScript.CSSceneData sceneData = CSDataBaseScript.instance.GetSceneData(m_SceneType);
 
-            CSSelectScript.SelectReferee = temp.m_LevelDataArray[m_Level - 1].m_RefereeType;
+            CSSelectScript.SelectReferee = sceneData.m_LevelDataArray[m_Level - 1].m_RefereeType;
 
             // The level panel shows the stage and the friends' ranking; its dress-up button opens
             // the character select menu.

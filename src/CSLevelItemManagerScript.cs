@@ -30,12 +30,12 @@ public class CSLevelItemManagerScript : MonoBehaviour
     {
         // Levels are numbered from 1 in child order, and every child needs a CSSceneLevelScript or
         // this throws.
-        int num = 1;
+        int level = 1;
         foreach (Transform child in this.transform)
         {
             CSSceneLevelScript sceneLevelScript = child.GetComponent<CSSceneLevelScript>();
-            sceneLevelScript.Initial(type, num);
-            ++num;
+            sceneLevelScript.Initial(type, level);
+            ++level;
         }
 
     }

@@ -94,7 +94,7 @@ public class CSLocalizedStringScript : MonoBehaviour
 
         // Empty lines from CRLF endings or blank rows are dropped, so every remaining line is one
         // table row.
-        string[] splitString = text.text.Split(new char[] { '\n', '\r' }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] lines = text.text.Split(new char[] { '\n', '\r' }, System.StringSplitOptions.RemoveEmptyEntries);
 
         char[] separator = new char[] { '\t' };
 
@@ -102,22 +102,22 @@ public class CSLocalizedStringScript : MonoBehaviour
         Resources.UnloadAsset(text);
 
         // HERE : first line processed as comment
-        for (int i = 1; i < splitString.Length; ++i)
+        for (int i = 1; i < lines.Length; ++i)
         {
-            string[] splitString2 = splitString[i].Split(separator);
+            string[] columns = lines[i].Split(separator);
             // Rows without a tab are skipped; only the first two columns are used, so extra
             // columns are ignored.
-            if (2 > splitString2.Length)
+            if (2 > columns.Length)
             {
                 continue;
             }
 
             // String code can be empty
-            if (true == string.IsNullOrEmpty(splitString2[0]))
+            if (true == string.IsNullOrEmpty(columns[0]))
                 continue;
 
             // Convert string code to int
-            int strCode = int.Parse(splitString2[0]);
+            int strCode = int.Parse(columns[0]);
 
             // On a duplicate code the first row wins and later ones are logged and skipped.
             if (true == m_strings.ContainsKey(strCode))
@@ -128,7 +128,7 @@ public class CSLocalizedStringScript : MonoBehaviour
 
             // Turns the two characters backslash and n into a real line break, e.g. "A\nB" shows
             // on two lines.
-            m_strings[strCode] = splitString2[1].Replace("\\n", "\n");
+            m_strings[strCode] = columns[1].Replace("\\n", "\n");
         }
     }
 

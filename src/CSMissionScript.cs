@@ -1431,31 +1431,31 @@ public class CSMissionScript : MonoBehaviour {
 		int sameGroupThree = (sameMissionThree != -1) ? m_dailyMissionList[sameMissionThree].m_group : 0;
 		// First pass takes the lowest index that is not in a slot, not in a slot's nonzero group,
 		// and is started or finished; only when none qualifies does the random probe run.
-		for(int num = 0; num<m_dailyMissionFlag.Length; num++)
+		for(int i = 0; i<m_dailyMissionFlag.Length; i++)
 		{
-			if(num==sameMissionOne ||
-			      num == sameMissionTwo ||
-			      num == sameMissionThree)
+			if(i==sameMissionOne ||
+			      i == sameMissionTwo ||
+			      i == sameMissionThree)
 			{
 				continue;
 			}
 			
-			int check = m_dailyMissionList[num].m_group;
-			if(0 != check &&
-			   (check == sameGroupOne ||
-			     check == sameGroupTwo ||
-			     check == sameGroupThree))
+			int group = m_dailyMissionList[i].m_group;
+			if(0 != group &&
+			   (group == sameGroupOne ||
+			     group == sameGroupTwo ||
+			     group == sameGroupThree))
 			{
 				continue;
 			}
 			
-			if(CSMissionScript.kFlagNone == m_dailyMissionFlag[num] ||
-			   CSMissionScript.kFlagObtainReward == m_dailyMissionFlag[num])
+			if(CSMissionScript.kFlagNone == m_dailyMissionFlag[i] ||
+			   CSMissionScript.kFlagObtainReward == m_dailyMissionFlag[i])
 			{
 				continue;
 			}
 			
-			return num;
+			return i;
 		}
 		
 		int index = UnityEngine.Random.Range(0, m_dailyMissionList.Length);

@@ -31,10 +31,10 @@ public class CSOtherPanelButtonScript : MonoBehaviour {
             );
         {
             // Assumes PlaySprite returns an object; a null result would throw here.
-            HTSpriteSheet composite = spriteEffectGameObject.GetComponent<HTSpriteSheet>();
-            if (composite) {
-                composite.sizeStart = CSGlobalDefineScript.m_UIButtonClickEffectSize;
-                composite.sizeEnd = CSGlobalDefineScript.m_UIButtonClickEffectSize;
+            HTSpriteSheet spriteSheet = spriteEffectGameObject.GetComponent<HTSpriteSheet>();
+            if (spriteSheet) {
+                spriteSheet.sizeStart = CSGlobalDefineScript.m_UIButtonClickEffectSize;
+                spriteSheet.sizeEnd = CSGlobalDefineScript.m_UIButtonClickEffectSize;
             }
         }
     }

@@ -84,28 +84,28 @@ public class CSPhotoAlbumDataScript : MonoBehaviour
 		if(File.Exists(photoAlbumDataPath))
 		{
 			int row = 0;
-			string[] strLine = System.IO.File.ReadAllLines(photoAlbumDataPath);
+			string[] lines = System.IO.File.ReadAllLines(photoAlbumDataPath);
 			char[] separator = {'\t'};
-			foreach(string str in strLine)
+			foreach(string line in lines)
 			{
-				string[] del = str.Split(separator);
+				string[] fields = line.Split(separator);
 				
 				// The first line must carry "version" and match m_version exactly. On a mismatch
 				// the whole file is ignored and the defaults from Awake stay.
 				if(row == 0)
 				{
-					if(!del[0].Contains("version")) return;
-					if(!del[1].Equals(m_version)) return;
+					if(!fields[0].Contains("version")) return;
+					if(!fields[1].Equals(m_version)) return;
 				}
 				else
 				{
 					// Each entry line is outfit, pose, name, rank as tab-separated fields. Indexes
 					// outside 30x5, or non-numeric fields, throw and stop the load partway.
-					int bikini_index = int.Parse(del[0]);
-					int pose_index = int.Parse(del[1]);
+					int bikini_index = int.Parse(fields[0]);
+					int pose_index = int.Parse(fields[1]);
 				
-					m_photoAlbumData[bikini_index, pose_index].m_photoName = del[2];
-					m_photoAlbumData[bikini_index, pose_index].m_photoRank = (CSGlobalDefineScript.PHOTORANK_TYPE)int.Parse(del[3]);
+					m_photoAlbumData[bikini_index, pose_index].m_photoName = fields[2];
+					m_photoAlbumData[bikini_index, pose_index].m_photoRank = (CSGlobalDefineScript.PHOTORANK_TYPE)int.Parse(fields[3]);
 				}
 				
 				row++;

@@ -293,24 +293,24 @@ public class CSReceivePacketScript : MonoBehaviour
         string key = "item";
         if (ht.ContainsKey(key))
         {
-            Hashtable array = (Hashtable)ht[key];
+            Hashtable item = (Hashtable)ht[key];
 
             key = "id";
-            if (array.ContainsKey(key))
+            if (item.ContainsKey(key))
             {
             }
             key = "userId";
-            if (array.ContainsKey(key))
+            if (item.ContainsKey(key))
             {
             }
             key = "itemid";
-            if (array.ContainsKey(key))
+            if (item.ContainsKey(key))
             {
-                int itemId = int.Parse(array[key].ToString());
+                int itemId = int.Parse(item[key].ToString());
                 key = "count";
-                if (array.ContainsKey(key))
+                if (item.ContainsKey(key))
                 {
-                    int count = int.Parse(array[key].ToString());
+                    int count = int.Parse(item[key].ToString());
                     CSSaveDataScript.RestoreItem(itemId, count);
                 }
             }
@@ -431,27 +431,27 @@ public class CSReceivePacketScript : MonoBehaviour
         key = "scenedata";
         if(ht.ContainsKey(key))
         {
-            Hashtable array = (Hashtable)ht[key];
+            Hashtable sceneData = (Hashtable)ht[key];
 
             key = "id";
-            if (array.ContainsKey(key))
+            if (sceneData.ContainsKey(key))
             {
             }
             key = "uid";
-            if (array.ContainsKey(key))
+            if (sceneData.ContainsKey(key))
             {
             }
             key = "flag";
-            if (array.ContainsKey(key))
+            if (sceneData.ContainsKey(key))
             {
-                CSSaveDataScript.RestoreScenes(array[key].ToString());
+                CSSaveDataScript.RestoreScenes(sceneData[key].ToString());
             }
             for (int i = 0; i < CSGlobalDefineScript.TRACK_COUNT; i++ )
             {
                 key = string.Format("score{0:00}", i + 1);
-                if (array.ContainsKey(key))
+                if (sceneData.ContainsKey(key))
                 {
-                    CSSaveDataScript.RestoreSceneScore(i, int.Parse(array[key].ToString()));
+                    CSSaveDataScript.RestoreSceneScore(i, int.Parse(sceneData[key].ToString()));
                 }
             }
         }
@@ -482,14 +482,14 @@ public class CSReceivePacketScript : MonoBehaviour
         key = "userTask";
         if (ht.ContainsKey(key))
         {
-            Hashtable array = (Hashtable)ht[key];
+            Hashtable userTask = (Hashtable)ht[key];
 
             key = "id";
-            if (array.ContainsKey(key))
+            if (userTask.ContainsKey(key))
             {
             }
             key = "uid";
-            if (array.ContainsKey(key))
+            if (userTask.ContainsKey(key))
             {
             }
             string newbietask = string.Empty;
@@ -497,24 +497,24 @@ public class CSReceivePacketScript : MonoBehaviour
             string challengetask = string.Empty;
             int weeklytaskflag = 0;
             key = "newbietask";
-            if (array.ContainsKey(key))
+            if (userTask.ContainsKey(key))
             {
-                newbietask = array[key].ToString();
+                newbietask = userTask[key].ToString();
             }
             key = "dailytask";
-            if (array.ContainsKey(key))
+            if (userTask.ContainsKey(key))
             {
-                dailytask = array[key].ToString();
+                dailytask = userTask[key].ToString();
             }
             key = "challengetask";
-            if (array.ContainsKey(key))
+            if (userTask.ContainsKey(key))
             {
-                challengetask = array[key].ToString();
+                challengetask = userTask[key].ToString();
             }
             key = "weeklytaskflag";
-            if (array.ContainsKey(key))
+            if (userTask.ContainsKey(key))
             {
-                weeklytaskflag = int.Parse(array[key].ToString());
+                weeklytaskflag = int.Parse(userTask[key].ToString());
             }
             CSSaveDataScript.RestoreMission(newbietask, dailytask, challengetask, weeklytaskflag);
         }
@@ -564,18 +564,18 @@ public class CSReceivePacketScript : MonoBehaviour
         key = "userFriends";
         if (ht.ContainsKey(key))
         {
-            Hashtable array = (Hashtable)ht[key];
+            Hashtable userFriends = (Hashtable)ht[key];
 
             key = "id";
-            if (array.ContainsKey(key))
+            if (userFriends.ContainsKey(key))
             {
             }
             key = "uid";
-            if (array.ContainsKey(key))
+            if (userFriends.ContainsKey(key))
             {
             }
             key = "friends";
-            if (array.ContainsKey(key))
+            if (userFriends.ContainsKey(key))
             {
             }
         }
@@ -705,20 +705,20 @@ public class CSReceivePacketScript : MonoBehaviour
         key = "userAlbum";
         if (ht.ContainsKey(key))
         {
-            Hashtable array = (Hashtable)ht[key];
+            Hashtable userAlbum = (Hashtable)ht[key];
 
             key = "id";
-            if (array.ContainsKey(key))
+            if (userAlbum.ContainsKey(key))
             {
             }
             key = "uid";
-            if (array.ContainsKey(key))
+            if (userAlbum.ContainsKey(key))
             {
             }
             key = "albumFlag";
-            if (array.ContainsKey(key))
+            if (userAlbum.ContainsKey(key))
             {
-                CSSaveDataScript.RestoreCollect(array[key].ToString());
+                CSSaveDataScript.RestoreCollect(userAlbum[key].ToString());
             }
         }
     }

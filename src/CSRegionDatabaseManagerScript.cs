@@ -39,26 +39,26 @@ public class CSRegionDatabaseManagerScript : MonoBehaviour
 
 	public void CreateDatabase()
 	{
-		GameObject obj = null;
+		GameObject database = null;
 		switch(m_regionVesrion)
 		{
 			case CSGlobalDefineScript.REGION_VERSION.CHINA:
-				obj = Instantiate(m_chinaDB.gameObject) as GameObject;
+				database = Instantiate(m_chinaDB.gameObject) as GameObject;
 				break;
 				
 			case CSGlobalDefineScript.REGION_VERSION.USA:
-				obj = Instantiate(m_usaDB.gameObject) as GameObject;
+				database = Instantiate(m_usaDB.gameObject) as GameObject;
 				break;
 				
 			case CSGlobalDefineScript.REGION_VERSION.DEFAULT:
 			// An unlisted region falls back to the default database.
 			default:
-				obj = Instantiate(m_defaultDB.gameObject) as GameObject;
+				database = Instantiate(m_defaultDB.gameObject) as GameObject;
 			break;
 		}
 		
 		// The copy becomes a sibling of this manager, and Initialize runs only after it is placed.
-		obj.transform.parent = transform.parent;
-		obj.GetComponent<CSDataBaseScript>().Initialize();
+		database.transform.parent = transform.parent;
+		database.GetComponent<CSDataBaseScript>().Initialize();
 	}
 }

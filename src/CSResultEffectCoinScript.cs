@@ -29,8 +29,8 @@ public class CSResultEffectCoinScript : MonoBehaviour {
 		{
 			// Alpha is clamped to 1 and only drops below it within one unit, which the 10 unit
 			// arrival check cuts off first.
-			float scale = Mathf.Clamp01(targetVector.magnitude);
-			m_Sprite.color = new Color(1.0f, 1.0f, 1.0f, scale);
+			float alpha = Mathf.Clamp01(targetVector.magnitude);
+			m_Sprite.color = new Color(1.0f, 1.0f, 1.0f, alpha);
 			targetVector.Normalize();
 			
 			// Turning the heading gradually toward the target makes the path curve from the random

@@ -17,29 +17,29 @@ public class CSSceneBuyButtonScript : MonoBehaviour {
         //關卡
         if (m_IsLevelButton) {
             //已經購買過，離開
-            int temp = m_Scene.m_Level - 1;
-            if (CSSaveDataScript.m_ThemeSceneSaveData[(int)m_Scene.m_SceneType].m_LevelUnLock[temp] == true) {
+            int levelIndex = m_Scene.m_Level - 1;
+            if (CSSaveDataScript.m_ThemeSceneSaveData[(int)m_Scene.m_SceneType].m_LevelUnLock[levelIndex] == true) {
                 return;
             }
 
             //點數不夠，離開
             CSDataBaseScript.CSSceneData scenedata = CSDataBaseScript.instance.GetSceneData(m_Scene.m_SceneType);
             // Levels not bought with coins unlock for free, with no price check.
-            if (scenedata.m_LevelDataArray[temp].m_BuyType == CSGlobalDefineScript.ITEMBUY_TYPE.BUYBYCOIN_TYPE) {
-                if (CSSaveDataScript.m_TotalCoins < scenedata.m_LevelDataArray[temp].m_Price) {
+            if (scenedata.m_LevelDataArray[levelIndex].m_BuyType == CSGlobalDefineScript.ITEMBUY_TYPE.BUYBYCOIN_TYPE) {
+                if (CSSaveDataScript.m_TotalCoins < scenedata.m_LevelDataArray[levelIndex].m_Price) {
                     return;
                 }
                 //扣除點數
-                CSSaveDataScript.m_TotalCoins -= scenedata.m_LevelDataArray[temp].m_Price;
+                CSSaveDataScript.m_TotalCoins -= scenedata.m_LevelDataArray[levelIndex].m_Price;
 
                 //生訊金幣任務
-                CSMissionScript.Instance.CountSpendCoinsRecord(scenedata.m_LevelDataArray[temp].m_Price);
+                CSMissionScript.Instance.CountSpendCoinsRecord(scenedata.m_LevelDataArray[levelIndex].m_Price);
             }
             // The unlock is set only after coins are deducted, so a failed check leaves the save
             // data unchanged.
-            CSSaveDataScript.m_ThemeSceneSaveData[(int)m_Scene.m_SceneType].m_LevelUnLock[temp] = true;
+            CSSaveDataScript.m_ThemeSceneSaveData[(int)m_Scene.m_SceneType].m_LevelUnLock[levelIndex] = true;
         
-            CSSaveDataScript.SaveBuyScene(m_Scene.m_SceneType, temp);
+            CSSaveDataScript.SaveBuyScene(m_Scene.m_SceneType, levelIndex);
 
             //檢查任務
             CSMissionScript.Instance.UpdateMission(false);

@@ -117,12 +117,12 @@ public class CSSceneManagerScript : MonoBehaviour {
 	/// </summary>
 	public void LoadStartStage() {
 		string assetPath = "Scene/StartStage";
-		GameObject obj = (Resources.Load(assetPath , typeof(GameObject)) as GameObject);
-		if(obj == null) {
+		GameObject prefab = (Resources.Load(assetPath , typeof(GameObject)) as GameObject);
+		if(prefab == null) {
 			return;
 		}
 	
-		m_LoadStartStage = Instantiate(obj, Vector3.zero, Quaternion.identity) as GameObject;
+		m_LoadStartStage = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
 		m_LoadStartStage.transform.parent = transform;
 
 		Transform targetLinkPoint = CSCommonFunctionScript.GetChildByEquals(m_LoadScene.transform, "LinkPoint");
@@ -141,12 +141,12 @@ public class CSSceneManagerScript : MonoBehaviour {
 
 	public void LoadEndStage() {
 		string assetPath = "Scene/EndStage";
-		GameObject obj = (Resources.Load(assetPath , typeof(GameObject)) as GameObject);
-		if(obj == null) {
+		GameObject prefab = (Resources.Load(assetPath , typeof(GameObject)) as GameObject);
+		if(prefab == null) {
 			return;
 		}
 		
-		m_LoadEndStage = Instantiate(obj, Vector3.zero, Quaternion.identity) as GameObject;
+		m_LoadEndStage = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
 		m_LoadEndStage.transform.parent = transform;
 		
 		Transform targetEndPoint = CSSlidePipeScript.GetEndPoint();

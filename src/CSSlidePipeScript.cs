@@ -89,11 +89,11 @@ public class CSSlidePipeScript : MonoBehaviour
 		// Add collider if does not have
 		if (GetComponentInChildren<MeshCollider>() == null)
 		{
-			MeshFilter ren = GetComponentInChildren<MeshFilter>();
-			if (ren)
+			MeshFilter meshFilter = GetComponentInChildren<MeshFilter>();
+			if (meshFilter)
 			{
-				ren.gameObject.AddComponent<MeshCollider>();
-				ren.gameObject.layer = 16;
+				meshFilter.gameObject.AddComponent<MeshCollider>();
+				meshFilter.gameObject.layer = 16;
 			}
 		}
 

@@ -21,9 +21,9 @@ public class CSStageMenuControlScript2 : MonoBehaviour {
         // Opens on the last selected scene so returning from character select keeps the theme.
         ChangeLevel(CSSelectScript.m_SelectScene.m_SceneType);
         
-        GameObject selectionmenu = GameObject.FindGameObjectWithTag("AccessoryButton");
-        if (selectionmenu != null) {
-            m_AccessoryButtonPanelControlScript = selectionmenu.GetComponent<CSAccessoryButtonPanelControlScript>();
+        GameObject accessoryButton = GameObject.FindGameObjectWithTag("AccessoryButton");
+        if (accessoryButton != null) {
+            m_AccessoryButtonPanelControlScript = accessoryButton.GetComponent<CSAccessoryButtonPanelControlScript>();
             m_AccessoryButtonPanelControlScript.FadeInBack();
             m_AccessoryButtonPanelControlScript.FadeInCoin();
             m_AccessoryButtonPanelControlScript.FadeInDiamond();

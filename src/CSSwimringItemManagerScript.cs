@@ -22,9 +22,9 @@ public class CSSwimringItemManagerScript : MonoBehaviour {
 	//Use this for initialization
 	void Start () {
 	
-		int num = m_SwimringDataArray.Length;
+		int count = m_SwimringDataArray.Length;
 		
-		for(int i = 0;i<num;i++){
+		for(int i = 0;i<count;i++){
 			
 			//Create swimring item
 			GameObject item = Instantiate(m_SwimringItem,Vector3.zero,Quaternion.identity) as GameObject;
@@ -70,7 +70,7 @@ public class CSSwimringItemManagerScript : MonoBehaviour {
 		if(collider){
 			// Width is twice the total row length, height fixed at 450; with 5 items and offset x
 			// 200 the size is 2000 by 450.
-			collider.size = new Vector3(m_Offset.x*num*2.0f,450.0f,0.0f);
+			collider.size = new Vector3(m_Offset.x*count*2.0f,450.0f,0.0f);
 		}	
 	
 	}

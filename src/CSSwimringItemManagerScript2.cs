@@ -28,9 +28,9 @@ public class CSSwimringItemManagerScript2 : MonoBehaviour {
 	//Use this for initialization
 	void Start () {
 	
-		int num = m_SwimringDataArray.Length;
+		int count = m_SwimringDataArray.Length;
 		
-		for(int i = 0;i<num;i++){
+		for(int i = 0;i<count;i++){
 			
 			//Create swimring item
 			GameObject item = Instantiate(m_SwimringItem,Vector3.zero,Quaternion.identity) as GameObject;
@@ -74,7 +74,7 @@ public class CSSwimringItemManagerScript2 : MonoBehaviour {
 			collider.center = new Vector3(-175.0f,0.0f,0.0f);
 			// Bounds grow with both offset axes plus padding, centred 175 to the left; 6 items at
 			// offset (150,0) give 2200 by 500.
-			collider.size = new Vector3(Mathf.Abs(m_Offset.x)*num*2.0f + 400.0f,Mathf.Abs(m_Offset.y)*num*2.0f + 500.0f,0.0f);
+			collider.size = new Vector3(Mathf.Abs(m_Offset.x)*count*2.0f + 400.0f,Mathf.Abs(m_Offset.y)*count*2.0f + 500.0f,0.0f);
 		}	
 	
 	}

@@ -14,8 +14,8 @@ public class CSSwimringSelectManagerScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		//Swimring select num
-		int num = 0;
+		//Swimring select count
+		int count = 0;
 		
 		for(int i = 0;i<14;i++){
 			
@@ -28,7 +28,7 @@ public class CSSwimringSelectManagerScript : MonoBehaviour {
 			item.transform.localScale = Vector3.one;
 			
 			//Increase
-			num++;
+			count++;
 			
 		}
 		
@@ -36,7 +36,7 @@ public class CSSwimringSelectManagerScript : MonoBehaviour {
 		BoxCollider collider = GetComponent<BoxCollider>();
 		if(collider){
 			// With 14 items and offset x 100 the width is 100*14*2+700 = 3500.
-			collider.size = new Vector3(m_Offset.x*num*2.0f + 700.0f,m_Offset.y*num*2.0f + 640.0f,0.0f);
+			collider.size = new Vector3(m_Offset.x*count*2.0f + 700.0f,m_Offset.y*count*2.0f + 640.0f,0.0f);
 		}		
 	
 	}	

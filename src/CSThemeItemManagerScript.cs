@@ -21,9 +21,9 @@ public class CSThemeItemManagerScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	
-		int num = m_ScenePhotoDataArray.Length;
+		int count = m_ScenePhotoDataArray.Length;
 
-		for(int i = 0;i<num;i++){
+		for(int i = 0;i<count;i++){
 		
 			//Create theme item
 			GameObject item = Instantiate(m_ThemeItem,Vector3.zero,Quaternion.identity) as GameObject;			
@@ -85,7 +85,7 @@ public class CSThemeItemManagerScript : MonoBehaviour {
 		//Set scroll bounds
 		BoxCollider collider = GetComponent<BoxCollider>();
 		if(collider){
-			collider.size = new Vector3(m_Offset.x*num*2.0f + 700.0f,m_Offset.y*num*2.0f + 640.0f,0.0f);
+			collider.size = new Vector3(m_Offset.x*count*2.0f + 700.0f,m_Offset.y*count*2.0f + 640.0f,0.0f);
 		}		
 	
 	}

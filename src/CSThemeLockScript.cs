@@ -18,8 +18,8 @@ public class CSThemeLockScript : MonoBehaviour
         }
         // The purchase condition reads the save data of the theme named by the first level's
         // m_PreSceneType, not this theme's own.
-        CSSaveDataScript.CSThemeSceneSaveData currentLevelSaveData = CSSaveDataScript.m_ThemeSceneSaveData[(int)sceneData.m_LevelDataArray[0].m_PreSceneType];
-        if (currentLevelSaveData.m_IsFinishFirst[sceneData.m_LevelDataArray[0].m_PreSceneLevel - 1])
+        CSSaveDataScript.CSThemeSceneSaveData preSceneSaveData = CSSaveDataScript.m_ThemeSceneSaveData[(int)sceneData.m_LevelDataArray[0].m_PreSceneType];
+        if (preSceneSaveData.m_IsFinishFirst[sceneData.m_LevelDataArray[0].m_PreSceneLevel - 1])
         {
             m_BuyButton.SetActive(true);
             m_ScenePrice.text = sceneData.m_LevelDataArray[0].m_Price.ToString();

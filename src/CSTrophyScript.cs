@@ -21,13 +21,13 @@ public class CSTrophyScript : MonoBehaviour {
 	void Start () {
 	
 		//Get trophy number
-		int num = m_TrophyTitle.Length;
+		int count = m_TrophyTitle.Length;
 				
 		//Create trophy list
-		m_TrophyList = new GameObject[num];
+		m_TrophyList = new GameObject[count];
 		
 		//Create trophy
-		for(int i = 0;i<num;i++){
+		for(int i = 0;i<count;i++){
 		
 			//Create trophy object
 			m_TrophyList[i] = Instantiate(m_TrophyObject,Vector3.zero,Quaternion.identity) as GameObject;
