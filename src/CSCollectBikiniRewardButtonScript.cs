@@ -59,7 +59,6 @@ public class CSCollectBikiniRewardButtonScript : MonoBehaviour
 		CSDataBaseScript.CSBikiniData bikini = CSDataBaseScript.instance.GetBikiniData(m_BikiniType);
 		if(m_ButtonType == BUTTON_TYPE.GOLDREWARD)
 		{
-			bikini = CSDataBaseScript.instance.GetBikiniData(m_BikiniType);
 			Reward(bikini.m_CollectGoldRewardData);
 			
 			// Flurry Event Logging
@@ -67,7 +66,6 @@ public class CSCollectBikiniRewardButtonScript : MonoBehaviour
 		}
 		else if(m_ButtonType == BUTTON_TYPE.SILVERREWARD)
 		{
-			bikini = CSDataBaseScript.instance.GetBikiniData(m_BikiniType);
 			Reward(bikini.m_CollectSilverRewardData);
 			
 			// Flurry Event Logging

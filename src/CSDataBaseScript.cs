@@ -537,10 +537,8 @@ public class CSDataBaseScript : MonoBehaviour {
 	
 	public float GetAppreciate(CSGlobalDefineScript.REFEREE_TYPE referee, CSGlobalDefineScript.ATTRIBUTE_TYPE att, int attvalue)
 	{
-		float res = 0;
-		
 		// Always returns 0; the arguments are not read.
-		return res;
+		return 0;
 	}
 	
 	//Get By Type
@@ -675,7 +673,6 @@ public class CSDataBaseScript : MonoBehaviour {
 				continue;
 			if (rankTable.m_CoinCountMin <= coinmax && rankTable.m_CoinCountMax > coinmax) {
 				
-				int index = 0;				
 				foreach (CSScoreRankRange rankRange in rankTable.m_RankTable) {
 					if (rankRange.m_UpperLimit == -1) {
 						if (score >= rankRange.m_LowerLimit) {
@@ -688,8 +685,6 @@ public class CSDataBaseScript : MonoBehaviour {
 					} else if (score >= rankRange.m_LowerLimit && score < rankRange.m_UpperLimit){
 						rank = CSGlobalDefineScript.STARRNAK_TYPE.RANK_2STAR;
 					}
-
-					index++;
 					
 					if (rank != CSGlobalDefineScript.STARRNAK_TYPE.RANK_MAX) {						
 						return rank;

@@ -49,7 +49,7 @@ public class CSHUDSprayInkScript : UnityEngine.MonoBehaviour
                 // Alpha is sqrt(time/5). A time of 1.25 gives 0.5, and any time above 5 gives a
                 // value over 1.
                 float alpha = m_DropInkTime / 5.0f;
-                alpha = (float)UnityEngine.Mathf.Sqrt(alpha);
+                alpha = UnityEngine.Mathf.Sqrt(alpha);
 
                 for (int i = 0; i < max; i++)
                 {

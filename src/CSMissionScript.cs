@@ -370,8 +370,7 @@ public class CSMissionScript : MonoBehaviour {
 	}
 	
 	public bool HasTutorialMission() {
-		bool v = (m_runningMission[(int)MISSION_CLASS.TUTORIAL].m_missionIndex != -1) ? true : false;
-		return v;
+		return m_runningMission[(int)MISSION_CLASS.TUTORIAL].m_missionIndex != -1;
 	}
 	public CSMissionInfo GetTutorialMissionInfo() {
 		return GetMissionInfo(MISSION_CLASS.TUTORIAL);

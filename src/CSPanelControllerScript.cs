@@ -141,8 +141,6 @@ public class CSPanelControllerScript : MonoBehaviour {
 		} else {
 			m_CurrentPanel = null;
 		}
-		
-		prefab = null;
 	}
 	
 	/// <summary>

@@ -316,8 +316,7 @@ public class CSResultControlScript : MonoBehaviour {
 			scale = Vector3.one * 0.5f;
 		}
 
-		Color color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
-		star.color = color;
+		star.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 		// Each star starts at ten times size and transparent, then bounces down to size while
 		// fading in.
 		star.transform.parent.localScale = Vector3.one * 10;

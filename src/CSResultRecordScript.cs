@@ -97,8 +97,7 @@ public class CSResultRecordScript : MonoBehaviour {
 		}
 		
 		sprite.gameObject.SetActive(true);
-		Color color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
-		sprite.color = color;
+		sprite.color = new Color(1.0f, 1.0f, 1.0f, 0.0f);
 		sprite.transform.localScale = m_NewRecordSize * 10;
 		
 		// When the badge finishes landing, the root is asked to shake.

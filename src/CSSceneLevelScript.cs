@@ -68,8 +68,6 @@ public class CSSceneLevelScript : MonoBehaviour
         UILabel levelNumberLabel = m_LevelNumber.GetComponent<UILabel>();
         levelNumberLabel.text = level.ToString();
 
-        UILabel rankLabel = m_Rank.GetComponent<UILabel>();
-
         m_Level = level;
         m_SceneType = type;
 
@@ -128,8 +126,6 @@ public class CSSceneLevelScript : MonoBehaviour
 
         CSSelectScript.m_SelectScene.m_SceneType = m_SceneType ;
         CSSelectScript.m_SelectScene.m_SceneLevel = m_Level ;
-
-        CSDataBaseScript.CSSceneData dataBaseScene = CSDataBaseScript.instance.GetSceneData(m_SceneType);
 
         GameObject characterSelect_Menu = Instantiate(m_CharacterSelectMenu, Vector3.zero, Quaternion.identity) as GameObject;
         GameObject stageMenu = GameObject.FindGameObjectWithTag("StageMenu");

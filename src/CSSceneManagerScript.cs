@@ -236,8 +236,7 @@ public class CSSceneManagerScript : MonoBehaviour {
 			return null;
 		}
 		
-		Transform targetTracker = CSCommonFunctionScript.GetChildByContains(m_LoadScene.transform, dummyname);
-		return targetTracker;
+		return CSCommonFunctionScript.GetChildByContains(m_LoadScene.transform, dummyname);
 	}
 
 	public void SetTrackerSpeed(float speed) {

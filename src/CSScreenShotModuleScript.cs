@@ -100,7 +100,7 @@ public class CSScreenShotModuleScript : CSModuleBaseScript {
 	private void FadeInFinish()
 	{
 		CSModuleSystemInterface.Instance.ChangeModule(4);
-		CSFadeUIScript.DestoryFadeInAction(new System.Action(FadeInFinish));
+		CSFadeUIScript.DestoryFadeInAction(FadeInFinish);
 		
 		CSFadeUIScript.CallFadeOut(null,0.5f);
 	}
