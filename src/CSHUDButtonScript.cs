@@ -89,8 +89,8 @@ public class CSHUDButtonScript : MonoBehaviour
   
   void FinishForRetry()
   {
-    // When the item check returns ALL the game goes straight back to gameplay; otherwise module 6
-    // opens instead.
+    // When the item check returns ITEMBOTHHAVE the game goes straight back to gameplay; otherwise
+    // the item-over module opens instead.
     if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
     {
       CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE);

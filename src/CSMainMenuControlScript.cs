@@ -316,7 +316,7 @@ public class CSMainMenuControlScript : MonoBehaviour
                 ShowAngel3DModel();
             }
 
-            // The announcement page opens only for the CHINESE_CHT language in the GLOBAL region,
+            // The announcement page opens only for the CHINESE_CHT language in the DEFAULT region,
             // once per run, and only with a non-empty URL.
             if (CSLocalizedStringScript.Language == CSLocalizedStringScript.LANGUAGE.CHINESE_CHT
                 && CSRegionDatabaseManagerScript.regionVersion == CSGlobalDefineScript.REGION_VERSION.DEFAULT
@@ -456,7 +456,7 @@ public class CSMainMenuControlScript : MonoBehaviour
 
         CSAudioManager.PlaySound((int)CSAudioManager.AUDIO_ID.CLICK);
 
-        // Opening the stage menu moves the tutorial on: PRESS_PLAY goes to SELECT_TUTORIAL_THEME,
+        // Opening the stage menu moves the tutorial on: PRESS_PLAY_FIRST goes to SELECT_TUTORIAL_THEME,
         // and PRESS_PLAY_SECOND goes to PRESS_MISSION_BUTTON.
         if (CSSaveDataScript.m_TutorialStep == CSSaveDataScript.TUTORIALSTEP_TYPE.PRESS_PLAY_FIRST)
         {

@@ -275,7 +275,7 @@ public class CSResultButtonScript : MonoBehaviour
     void FinishForRetry()
     {
         // Retry goes to the item-over module instead of gameplay when the item check reports
-        // anything other than ITEM_OVER_NONE.
+        // anything other than ITEMBOTHHAVE.
         if (CSItemOverControlScript.IsItemOver() == CSItemOverControlScript.ITEMOVER_TYPE.ITEMBOTHHAVE)
         {
             CSModuleSystemInterface.Instance.ChangeModule((int)CSGlobalDefineScript.GAMEMODULE_TYPE.GAMEPLAY_MODULE);
